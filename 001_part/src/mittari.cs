@@ -1,0 +1,106 @@
+using System;
+using UnityEngine;
+
+[Serializable]
+public class mittari : MonoBehaviour
+{
+	public Transform mittari1;
+	public Transform mittari2;
+	public Transform viisari1;
+	public Transform viisari2;
+	public Light valo1;
+	public Light valo2;
+	public float aika;
+
+	public virtual void Start()
+	{
+		// Half-gap between the dials grows with screen width, e.g. a width of 960 gives 960 * 0.25
+		// / 480 = 0.5, so x = 0.7.
+		float num = (float)Screen.width * 1f * 0.25f / 480f;
+		float num2 = 0.2f;
+		float num3 = num + num2;
+		Vector3 localPosition = mittari1.localPosition;
+		localPosition.x = num3;
+		mittari1.localPosition = localPosition;
+		// The second dial and needle mirror the first across x = 0.
+		float num8 = 0 - num - num2;
+		Vector3 localPosition15 = mittari2.localPosition;
+		localPosition15.x = num8;
+		mittari2.localPosition = localPosition15;
+		float num9 = num + num2;
+		Vector3 localPosition16 = viisari1.localPosition;
+		localPosition16.x = num9;
+		viisari1.localPosition = localPosition16;
+		float num10 = 0 - num - num2;
+		Vector3 localPosition17 = viisari2.localPosition;
+		localPosition17.x = num10;
+		viisari2.localPosition = localPosition17;
+		// The same uniform scale on dials and needles keeps each needle matched to its dial.
+		float num11 = 0.022f;
+		Vector3 b = new Vector3(num11, num11, num11);
+		mittari1.localScale = b;
+		mittari2.localScale = b;
+		viisari1.localScale = b;
+		viisari2.localScale = b;
+		if (valo1 != null)
+		{
+			valo1.gameObject.SetActive(false);
+		}
+		if (valo2 != null)
+		{
+			valo2.gameObject.SetActive(false);
+		}
+		aika = 0f;
+	}
+
+	public virtual void Update()
+	{
+		aika += Time.deltaTime;
+		if (viisari1.localEulerAngles.z > 30f && viisari1.localEulerAngles.z < 60f)
+		{
+			// The light toggles at most once per second while the needle stays in range.
+			if (!(aika <= 1f))
+			{
+				aika = 0f;
+				if (!valo1.gameObject.activeSelf)
+				{
+					valo1.gameObject.SetActive(true);
+				}
+				else
+				{
+					valo1.gameObject.SetActive(false);
+				}
+			}
+		}
+		else
+		{
+			// Outside the range the light is forced off, so it never stays lit.
+			valo1.gameObject.SetActive(false);
+		}
+		// Both lights share one timer, so a reset here also delays the next blink of the other
+		// light.
+		if (viisari2.localEulerAngles.z < -30f || (viisari2.localEulerAngles.z > 60f && viisari2.localEulerAngles.z < 335f))
+		{
+			if (!(aika <= 1f))
+			{
+				aika = 0f;
+				if (!valo2.gameObject.activeSelf)
+				{
+					valo2.gameObject.SetActive(true);
+				}
+				else
+				{
+					valo2.gameObject.SetActive(false);
+				}
+			}
+		}
+		else
+		{
+			valo2.gameObject.SetActive(false);
+		}
+	}
+
+	public virtual void Main()
+	{
+	}
+}
