@@ -1,0 +1,322 @@
+// Stand-in for the Unity engine's GUI: immediate-mode GUI and GUILayout controls drawn from OnGUI, their
+// styles and skins, and the GUIText and GUITexture components. Nothing is rendered: each control drawn in a
+// frame is kept with its text and screen rectangle (Host.Drawn), and a click that the host makes at a screen
+// point makes the control under it react in that frame, as a tap would.
+using System;
+using System.Collections.Generic;
+using System.Linq;
+
+namespace UnityEngine
+{
+	public enum TextAnchor { UpperLeft, UpperCenter, UpperRight, MiddleLeft, MiddleCenter, MiddleRight, LowerLeft, LowerCenter, LowerRight }
+	public enum TextAlignment { Left, Center, Right }
+	public enum FontStyle { Normal, Bold, Italic, BoldAndItalic }
+	public enum ScaleMode { StretchToFill, ScaleAndCrop, ScaleToFit }
+	public enum ImagePosition { ImageLeft, ImageAbove, ImageOnly, TextOnly }
+
+	public class Font : Object { }
+
+	public class RectOffset
+	{
+		public int left, right, top, bottom;
+		public RectOffset() { }
+		public RectOffset(int left, int right, int top, int bottom) { this.left = left; this.right = right; this.top = top; this.bottom = bottom; }
+	}
+
+	public class GUIStyleState
+	{
+		public Texture2D background;
+		public Color textColor = Color.white;
+	}
+
+	public class GUIStyle
+	{
+		public string name = "";
+		public Font font;
+		public int fontSize;
+		public FontStyle fontStyle;
+		public TextAnchor alignment;
+		public bool wordWrap, stretchWidth, stretchHeight;
+		public float fixedWidth, fixedHeight;
+		public ImagePosition imagePosition;
+		public GUIStyleState normal = new GUIStyleState(), hover = new GUIStyleState(), active = new GUIStyleState(),
+			focused = new GUIStyleState(), onNormal = new GUIStyleState(), onHover = new GUIStyleState(), onActive = new GUIStyleState();
+		public RectOffset padding = new RectOffset(), margin = new RectOffset(), border = new RectOffset(), overflow = new RectOffset();
+		public GUIStyle() { }
+		public GUIStyle(GUIStyle other)
+		{
+			if (other == null) return;
+			name = other.name; font = other.font; fontSize = other.fontSize; fontStyle = other.fontStyle; alignment = other.alignment;
+			wordWrap = other.wordWrap; normal = other.normal; hover = other.hover; active = other.active; padding = other.padding; margin = other.margin;
+		}
+		public static GUIStyle none => new GUIStyle();
+		public static implicit operator GUIStyle(string name) => GUI.skin.GetStyle(name);
+	}
+
+	public class GUISkin : Object
+	{
+		public Font font;
+		public GUIStyle box = new GUIStyle(), button = new GUIStyle(), toggle = new GUIStyle(), label = new GUIStyle(),
+			textField = new GUIStyle(), textArea = new GUIStyle(), window = new GUIStyle(),
+			horizontalSlider = new GUIStyle(), horizontalSliderThumb = new GUIStyle(),
+			verticalSlider = new GUIStyle(), verticalSliderThumb = new GUIStyle(),
+			horizontalScrollbar = new GUIStyle(), verticalScrollbar = new GUIStyle(), scrollView = new GUIStyle();
+		public GUIStyle[] customStyles = new GUIStyle[0];
+		public GUIStyle GetStyle(string name) => customStyles.FirstOrDefault(s => s.name == name) ?? label;
+		public GUIStyle FindStyle(string name) => customStyles.FirstOrDefault(s => s.name == name);
+	}
+
+	public class GUIContent
+	{
+		public string text = "", tooltip = "";
+		public Texture image;
+		public GUIContent() { }
+		public GUIContent(string text) { this.text = text; }
+		public GUIContent(Texture image) { this.image = image; }
+		public GUIContent(string text, Texture image) { this.text = text; this.image = image; }
+		public GUIContent(string text, string tooltip) { this.text = text; this.tooltip = tooltip; }
+		public static GUIContent none => new GUIContent();
+		internal string Shown => !string.IsNullOrEmpty(text) ? text : image != null ? image.name : "";
+	}
+
+	public static class GUI
+	{
+		public delegate void WindowFunction(int id);
+
+		static GUISkin defaultSkin = new GUISkin();
+		static GUISkin _skin;
+		public static GUISkin skin { get => _skin ?? defaultSkin; set => _skin = value; }
+		public static Color color = Color.white, backgroundColor = Color.white, contentColor = Color.white;
+		public static bool enabled = true, changed;
+		public static int depth;
+		public static string tooltip = "";
+
+		static readonly Stack<Vector2> offsets = new Stack<Vector2>();
+		static Vector2 offset;
+		static int windowDepth;
+		static List<Rect> windows = new List<Rect>(), lastWindows = new List<Rect>();
+		static bool clickUsed;
+		static float layoutY;
+
+		internal static void Reset() { offsets.Clear(); offset = Vector2.zero; windows.Clear(); lastWindows.Clear(); _skin = null; color = Color.white; enabled = true; }
+		internal static void BeginFrame()
+		{
+			Host.drawn.Clear();
+			lastWindows = windows; windows = new List<Rect>();
+			clickUsed = false;
+		}
+		/// <summary>Each script's OnGUI starts with the default skin and no offset, as in the engine.</summary>
+		internal static void EndScript()
+		{
+			offsets.Clear(); offset = Vector2.zero; windowDepth = 0; _skin = null; color = Color.white; enabled = true; layoutY = 0;
+		}
+		internal static void EndFrame()
+		{
+			foreach (GameObject g in Scene.objects.ToArray())
+			{
+				if (!g.activeInHierarchy) continue;
+				GUITexture tx = g.guiTexture;
+				if (tx && tx.enabled) Host.drawn.Add(new Drawn { Kind = "GUITexture", Text = g.name, Rect = ToGui(tx.GetScreenRect()) });
+				GUIText gt = g.guiText;
+				if (gt && gt.enabled) Host.drawn.Add(new Drawn { Kind = "GUIText", Text = gt.text, Rect = ToGui(gt.GetScreenRect()) });
+			}
+		}
+		internal static Rect ToGui(Rect r) => new Rect(r.x, Screen.height - r.y - r.height, r.width, r.height);
+
+		static Rect Abs(Rect r) => new Rect(r.x + offset.x, r.y + offset.y, r.width, r.height);
+		static Rect Draw(string kind, Rect r, string text)
+		{
+			Rect a = Abs(r);
+			Host.drawn.Add(new Drawn { Kind = kind, Text = text ?? "", Rect = a });
+			return a;
+		}
+		/// <summary>The click of this frame, when it falls in the rectangle and no window above takes it.</summary>
+		static bool Clicked(Rect a)
+		{
+			if (!enabled || clickUsed || !Input.click.HasValue) return false;
+			Vector2 p = Input.click.Value;
+			if (!a.Contains(p)) return false;
+			if (windowDepth == 0 && lastWindows.Any(w => w.Contains(p))) return false;
+			clickUsed = true;
+			return true;
+		}
+
+		public static void Label(Rect r, string text) => Draw("Label", r, text);
+		public static void Label(Rect r, string text, GUIStyle style) => Draw("Label", r, text);
+		public static void Label(Rect r, Texture image) => Draw("Label", r, image?.name);
+		public static void Label(Rect r, Texture image, GUIStyle style) => Draw("Label", r, image?.name);
+		public static void Label(Rect r, GUIContent content) => Draw("Label", r, content.Shown);
+		public static void Label(Rect r, GUIContent content, GUIStyle style) => Draw("Label", r, content.Shown);
+		public static void Box(Rect r, string text) => Draw("Box", r, text);
+		public static void Box(Rect r, string text, GUIStyle style) => Draw("Box", r, text);
+		public static void Box(Rect r, Texture image) => Draw("Box", r, image?.name);
+		public static void Box(Rect r, Texture image, GUIStyle style) => Draw("Box", r, image?.name);
+		public static void Box(Rect r, GUIContent content) => Draw("Box", r, content.Shown);
+		public static void Box(Rect r, GUIContent content, GUIStyle style) => Draw("Box", r, content.Shown);
+		public static string TextArea(Rect r, string text) { Draw("TextArea", r, text); return text; }
+		public static string TextArea(Rect r, string text, GUIStyle style) { Draw("TextArea", r, text); return text; }
+		public static void DrawTexture(Rect r, Texture image) => Draw("Texture", r, image?.name);
+		public static void DrawTexture(Rect r, Texture image, ScaleMode mode) => Draw("Texture", r, image?.name);
+		public static void DrawTexture(Rect r, Texture image, ScaleMode mode, bool alphaBlend) => Draw("Texture", r, image?.name);
+		public static void DrawTexture(Rect r, Texture image, ScaleMode mode, bool alphaBlend, float aspect) => Draw("Texture", r, image?.name);
+
+		public static bool Button(Rect r, string text) => Clicked(Draw("Button", r, text));
+		public static bool Button(Rect r, string text, GUIStyle style) => Clicked(Draw("Button", r, text));
+		public static bool Button(Rect r, Texture image) => Clicked(Draw("Button", r, image?.name));
+		public static bool Button(Rect r, Texture image, GUIStyle style) => Clicked(Draw("Button", r, image?.name));
+		public static bool Button(Rect r, GUIContent content) => Clicked(Draw("Button", r, content.Shown));
+		public static bool Button(Rect r, GUIContent content, GUIStyle style) => Clicked(Draw("Button", r, content.Shown));
+		public static bool Toggle(Rect r, bool value, string text) => Clicked(Draw("Toggle", r, text)) ? !value : value;
+		public static bool Toggle(Rect r, bool value, string text, GUIStyle style) => Toggle(r, value, text);
+
+		public static int SelectionGrid(Rect r, int selected, string[] texts, int xCount) => Grid(r, selected, texts, xCount);
+		public static int SelectionGrid(Rect r, int selected, string[] texts, int xCount, GUIStyle style) => Grid(r, selected, texts, xCount);
+		public static int SelectionGrid(Rect r, int selected, GUIContent[] contents, int xCount) => Grid(r, selected, contents.Select(c => c.Shown).ToArray(), xCount);
+		public static int SelectionGrid(Rect r, int selected, Texture[] images, int xCount) => Grid(r, selected, images.Select(i => i?.name).ToArray(), xCount);
+		static int Grid(Rect r, int selected, string[] texts, int xCount)
+		{
+			int rows = (texts.Length + xCount - 1) / xCount;
+			float w = r.width / xCount, h = rows > 0 ? r.height / rows : r.height;
+			int chosen = selected;
+			for (int i = 0; i < texts.Length; i++)
+			{
+				Rect cell = new Rect(r.x + i % xCount * w, r.y + i / xCount * h, w, h);
+				if (Clicked(Draw(i == selected ? "SelectionGrid*" : "SelectionGrid", cell, texts[i]))) chosen = i;
+			}
+			if (chosen != selected) changed = true;
+			return chosen;
+		}
+
+		/// <summary>A click on the slider puts its value where the click falls between top and bottom.</summary>
+		public static float VerticalSlider(Rect r, float value, float topValue, float bottomValue) =>
+			VerticalSlider(r, value, topValue, bottomValue, skin.verticalSlider, skin.verticalSliderThumb);
+		public static float VerticalSlider(Rect r, float value, float topValue, float bottomValue, GUIStyle slider, GUIStyle thumb)
+		{
+			Rect a = Draw("Slider", r, value.ToString("0.##", System.Globalization.CultureInfo.InvariantCulture));
+			if (!Clicked(a)) return value;
+			changed = true;
+			return topValue + (Input.click.Value.y - a.y) / a.height * (bottomValue - topValue);
+		}
+		public static float HorizontalSlider(Rect r, float value, float leftValue, float rightValue)
+		{
+			Rect a = Draw("Slider", r, value.ToString("0.##", System.Globalization.CultureInfo.InvariantCulture));
+			if (!Clicked(a)) return value;
+			changed = true;
+			return leftValue + (Input.click.Value.x - a.x) / a.width * (rightValue - leftValue);
+		}
+
+		public static Rect Window(int id, Rect r, WindowFunction func, string text) => Window(id, r, func, text, skin.window);
+		public static Rect Window(int id, Rect r, WindowFunction func, string text, GUIStyle style)
+		{
+			Rect a = Draw("Window", r, text);
+			windows.Add(a);
+			offsets.Push(offset);
+			offset = new Vector2(a.x, a.y);
+			float y = layoutY;
+			layoutY = 20;
+			windowDepth++;
+			try { func(id); }
+			finally { windowDepth--; offset = offsets.Pop(); layoutY = y; }
+			return r;
+		}
+		public static Rect Window(int id, Rect r, WindowFunction func, GUIContent content) => Window(id, r, func, content.Shown);
+		public static void DragWindow() { }
+		public static void DragWindow(Rect r) { }
+		public static void BringWindowToFront(int id) { }
+		public static void FocusWindow(int id) { }
+
+		public static void BeginGroup(Rect r) => BeginGroup(r, "");
+		public static void BeginGroup(Rect r, string text) => BeginGroup(r, text, skin.box);
+		public static void BeginGroup(Rect r, string text, GUIStyle style)
+		{
+			Rect a = string.IsNullOrEmpty(text) ? Abs(r) : Draw("Group", r, text);
+			offsets.Push(offset);
+			offset = new Vector2(a.x, a.y);
+		}
+		public static void BeginGroup(Rect r, GUIStyle style) => BeginGroup(r, "", style);
+		public static void EndGroup() { if (offsets.Count > 0) offset = offsets.Pop(); }
+
+		public static Vector2 BeginScrollView(Rect r, Vector2 scroll, Rect view) => BeginScrollView(r, scroll, view, false, false);
+		public static Vector2 BeginScrollView(Rect r, Vector2 scroll, Rect view, bool alwaysShowHorizontal, bool alwaysShowVertical)
+		{
+			Rect a = Abs(r);
+			offsets.Push(offset);
+			offset = new Vector2(a.x - scroll.x + view.x, a.y - scroll.y + view.y);
+			return scroll;
+		}
+		public static Vector2 BeginScrollView(Rect r, Vector2 scroll, Rect view, GUIStyle horizontal, GUIStyle vertical) => BeginScrollView(r, scroll, view, false, false);
+		public static void EndScrollView() { if (offsets.Count > 0) offset = offsets.Pop(); }
+
+		internal static Rect NextLayout(float height)
+		{
+			Rect r = new Rect(10, layoutY, 200, height);
+			layoutY += height + 4;
+			return r;
+		}
+		internal static bool LayoutButton(string text) => Clicked(Draw("Button", NextLayout(24), text));
+		internal static void LayoutLabel(string text) => Draw("Label", NextLayout(20), text);
+	}
+
+	public class GUILayoutOption { }
+
+	public static class GUILayout
+	{
+		public static void Label(string text, params GUILayoutOption[] options) => GUI.LayoutLabel(text);
+		public static void Label(string text, GUIStyle style, params GUILayoutOption[] options) => GUI.LayoutLabel(text);
+		public static void Label(Texture image, params GUILayoutOption[] options) => GUI.LayoutLabel(image?.name);
+		public static bool Button(string text, params GUILayoutOption[] options) => GUI.LayoutButton(text);
+		public static bool Button(string text, GUIStyle style, params GUILayoutOption[] options) => GUI.LayoutButton(text);
+		public static GUILayoutOption Width(float w) => new GUILayoutOption();
+		public static GUILayoutOption Height(float h) => new GUILayoutOption();
+	}
+
+	public class GUIElement : Behaviour
+	{
+		internal virtual Rect GetScreenRect() => new Rect();
+		/// <summary>Whether a screen point (origin bottom-left) falls on the element.</summary>
+		public bool HitTest(Vector3 screenPosition) => enabled && gameObject.activeInHierarchy && GetScreenRect().Contains(screenPosition);
+		public Rect GetScreenRect(Camera camera) => GetScreenRect();
+	}
+
+	public class GUIText : GUIElement
+	{
+		public string text = "";
+		public Vector2 pixelOffset;
+		public Font font;
+		public int fontSize;
+		public FontStyle fontStyle;
+		public TextAlignment alignment;
+		public TextAnchor anchor;
+		public float lineSpacing = 1, tabSize = 4;
+		public bool richText;
+		public Color color = Color.white;
+		Material _material;
+		public Material material { get => _material ??= new Material(); set => _material = value; }
+		/// <summary>An estimate of the text's box: a size-wide cell a character, a line high, placed by its anchor.</summary>
+		internal override Rect GetScreenRect()
+		{
+			Vector3 p = transform.position;
+			int size = fontSize > 0 ? fontSize : 16;
+			string[] lines = (text ?? "").Split('\n');
+			float w = lines.Max(l => l.Length) * size * 0.6f, h = lines.Length * size * 1.2f;
+			float x = p.x * Screen.width + pixelOffset.x, y = p.y * Screen.height + pixelOffset.y;
+			int col = (int)anchor % 3, row = (int)anchor / 3;
+			return new Rect(x - w * col / 2f, y - h * (2 - row) / 2f, w, h);
+		}
+	}
+
+	public class GUITexture : GUIElement
+	{
+		public Texture texture;
+		public Color color = new Color(0.5f, 0.5f, 0.5f, 0.5f);
+		public Rect pixelInset;
+		public RectOffset border = new RectOffset();
+		/// <summary>The place on the screen from the transform's viewport point and scale, and the pixel inset.</summary>
+		internal override Rect GetScreenRect()
+		{
+			Vector3 p = transform.position, s = transform.localScale;
+			float w = s.x * Screen.width, h = s.y * Screen.height;
+			return new Rect(p.x * Screen.width - w / 2 + pixelInset.x, p.y * Screen.height - h / 2 + pixelInset.y, w + pixelInset.width, h + pixelInset.height);
+		}
+	}
+}
