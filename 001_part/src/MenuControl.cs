@@ -183,8 +183,7 @@ public class MenuControl : MonoBehaviour {
 						yleis.tasoIkkuna = true;
 						selected = 2;
 						seq = PlayerPrefs.GetInt ("tie_kaupunki" + "seqInd");
-						// Key prefix differs from the seqInd key just above.
-						lkm = PlayerPrefs.GetInt ("tie_tiekaupunki" + "lkmInd");
+						lkm = PlayerPrefs.GetInt ("tie_kaupunki" + "lkmInd");
 						luettuTaso = seq * 6 + lkm + 1;
 					}
 					

@@ -45,7 +45,7 @@ public class Tormays : MonoBehaviour {
 
 	// scripti, josta voidaan pyytää mm. pelaajan nopeus:
 	public liikutaAutosIxberel skripti;
-	public enemyMove skr2;
+	public enemyMoveMenu skr2;
 	public carDamageOma skrDamage;
 	public RecourcePool skrRP;
 
@@ -107,7 +107,7 @@ public class Tormays : MonoBehaviour {
 			skrDamage = (carDamageOma) kohde.GetComponent (typeof (carDamageOma));
 		}
 
-		skr2 = (enemyMove) this.GetComponent (typeof (enemyMove));
+		skr2 = (enemyMoveMenu) this.GetComponent (typeof (enemyMoveMenu));
 
 		kohde = GameObject.Find ("recourcePool");
 		if (kohde != null)

@@ -10,7 +10,7 @@ public class gameControl : MonoBehaviour
 	/// Handles taps that begin on this object's GUI texture; the button's action is set by
 	/// toiminto.
 	/// </summary>
-	public virtual void OnUpdate()
+	public virtual void Update()
 	{
 		bool flag = true;
 		Touch[] touches = Input.touches;

@@ -88,3 +88,8 @@ public class talletettavat
 
 	public float suuntaSave;
 }
+
+[Serializable]
+public class tieTN
+{
+}

@@ -16,3 +16,18 @@ public class tieModels : MonoBehaviour
 	{
 	}
 }
+
+[Serializable]
+public class seqModel
+{
+}
+
+[Serializable]
+public class roadBlock
+{
+}
+
+[Serializable]
+public class roadModel
+{
+}

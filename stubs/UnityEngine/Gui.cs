@@ -241,7 +241,7 @@ namespace UnityEngine
 		{
 			Rect a = Abs(r);
 			offsets.Push(offset);
-			offset = new Vector2(a.x - scroll.x + view.x, a.y - scroll.y + view.y);
+			offset = new Vector2(a.x - scroll.x - view.x, a.y - scroll.y - view.y);
 			return scroll;
 		}
 		public static Vector2 BeginScrollView(Rect r, Vector2 scroll, Rect view, GUIStyle horizontal, GUIStyle vertical) => BeginScrollView(r, scroll, view, false, false);

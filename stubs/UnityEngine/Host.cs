@@ -54,8 +54,14 @@ namespace UnityEngine
 		public static void HoldKey(string name) { KeyCode k = Input.Key(name); Input.nextDown.Add(k); Input.held.Add(k); }
 		public static void ReleaseKey(string name) => Input.held.Remove(Input.Key(name));
 		public static void Click(float x, float y) { Input.nextClick = new Vector2(x, y); }
-		public static void Touch(float x, float y, TouchPhase phase) =>
-			Input.nextTouches.Add(new Touch { position = new Vector2(x, Screen.height - y), phase = phase, deltaTime = FrameTime });
+		static Vector2 lastTouch;
+		/// <summary>A touch for the next frame; deltaPosition is its move from the touch given before it (zero when it Began).</summary>
+		public static void Touch(float x, float y, TouchPhase phase)
+		{
+			Vector2 p = new Vector2(x, Screen.height - y);
+			Input.nextTouches.Add(new Touch { position = p, deltaPosition = phase == TouchPhase.Began ? Vector2.zero : p - lastTouch, phase = phase, deltaTime = FrameTime });
+			lastTouch = p;
+		}
 		public static void Tilt(Vector3 acceleration) => Input.acceleration = acceleration;
 
 		public static void Trigger(GameObject trigger, GameObject other)
@@ -100,26 +106,28 @@ namespace UnityEngine
 		internal static readonly Dictionary<int, string> names = new Dictionary<int, string>();
 		internal static object pending;
 		static bool building;
-		static readonly Dictionary<(Type, string), MethodInfo> methods = new Dictionary<(Type, string), MethodInfo>();
+		static readonly Dictionary<(Type, string), MethodInfo[]> methods = new Dictionary<(Type, string), MethodInfo[]>();
 
 		internal static void Add(GameObject go) => objects.Add(go);
 
 		internal static Type TypeByName(string name) =>
 			AppDomain.CurrentDomain.GetAssemblies().Select(a => a.GetTypes().FirstOrDefault(t => t.Name == name && typeof(Component).IsAssignableFrom(t))).FirstOrDefault(t => t != null);
 
-		internal static MethodInfo Method(Type type, string name)
+		internal static MethodInfo Method(Type type, string name) => Method(type, name, null);
+		/// <summary>The method of that name, the overload that takes the argument first, then one that takes none.</summary>
+		internal static MethodInfo Method(Type type, string name, object arg)
 		{
-			if (methods.TryGetValue((type, name), out MethodInfo m)) return m;
-			for (Type t = type; t != null && m == null; t = t.BaseType)
-				m = t.GetMethods(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly)
-					.Where(x => x.Name == name && x.GetParameters().Length <= 1).OrderByDescending(x => x.GetParameters().Length).FirstOrDefault();
-			return methods[(type, name)] = m;
+			if (!methods.TryGetValue((type, name), out MethodInfo[] all))
+				methods[(type, name)] = all = type.GetMethods(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic)
+					.Where(x => x.Name == name && x.GetParameters().Length <= 1).OrderByDescending(x => x.GetParameters().Length).ToArray();
+			return all.FirstOrDefault(x => x.GetParameters().Length == 1 && arg != null && x.GetParameters()[0].ParameterType.IsInstanceOfType(arg))
+				?? all.FirstOrDefault();
 		}
 
 		/// <summary>Calls the method on the script, with the argument when it takes one.</summary>
 		internal static bool Call(MonoBehaviour b, string name, object arg)
 		{
-			MethodInfo m = Method(b.GetType(), name);
+			MethodInfo m = Method(b.GetType(), name, arg);
 			if (m == null) return false;
 			ParameterInfo[] ps = m.GetParameters();
 			if (ps.Length == 1 && arg != null && !ps[0].ParameterType.IsInstanceOfType(arg))

@@ -1,0 +1,7 @@
+using UnityEngine;
+
+[System.Serializable]
+public class pageScroll : MonoBehaviour
+{
+	public bool triggered;
+}
