@@ -40,11 +40,9 @@ public static class Program
 		string line;
 		while (!Host.QuitCalled && (line = Console.ReadLine()) != null)
 		{
-			List<string> a = Split(line);
-			if (a.Count == 0) continue;
 			try
 			{
-				if (!Run(a, line.Trim())) Console.WriteLine(Usage);
+				if (!Command(line)) Console.WriteLine(Usage);
 			}
 			catch (Exception e) when (e is FormatException || e is ArgumentException || e is IndexOutOfRangeException || e is ArgumentOutOfRangeException)
 			{
@@ -52,6 +50,13 @@ public static class Program
 			}
 		}
 		PlayerPrefs.Save();
+	}
+
+	/// <summary>Runs one typed command; false when it is not one.</summary>
+	public static bool Command(string line)
+	{
+		List<string> a = Split(line);
+		return a.Count == 0 || Run(a, line.Trim());
 	}
 
 	static bool Run(List<string> a, string line)

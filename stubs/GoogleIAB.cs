@@ -43,6 +43,17 @@ public static class GoogleIABManager
 	public static event Action<string> purchaseFailedEvent;
 	public static event Action<string> consumePurchaseFailedEvent;
 
+	internal static void reset()
+	{
+		billingSupportedEvent = null;
+		billingNotSupportedEvent = null;
+		queryInventorySucceededEvent = null;
+		queryInventoryFailedEvent = null;
+		purchaseSucceededEvent = null;
+		purchaseFailedEvent = null;
+		consumePurchaseFailedEvent = null;
+	}
+
 	internal static void billingSupported()
 	{
 		if (billingSupportedEvent != null) billingSupportedEvent();
@@ -88,6 +99,14 @@ public static class GoogleIAB
 	public static void testSucceedNextPurchase()
 	{
 		succeedNextPurchase = true;
+	}
+
+	// The host's fresh start: no listeners, nothing owned.
+	internal static void reset()
+	{
+		GoogleIABManager.reset();
+		owned.Clear();
+		succeedNextPurchase = false;
 	}
 
 	public static void init(string publicKey)

@@ -87,11 +87,13 @@ namespace UnityEngine
 		/// <summary>Empties the scene, the scenes registered, input and time, for a fresh start.</summary>
 		public static void Reset()
 		{
-			Scene.objects.Clear(); Scene.destroys.Clear(); Scene.toAwake.Clear(); scenes.Clear(); Scene.names.Clear();
+			foreach (GameObject go in Scene.objects.ToArray()) Scene.DestroyNow(go);
+			Scene.destroys.Clear(); Scene.toAwake.Clear(); scenes.Clear(); Scene.names.Clear();
 			drawn.Clear(); GUI.Reset(); Input.Reset(); Physics.ignored.Clear();
 			Time.time = 0; Time.timeScale = 1; Time.frameCount = 0; QuitCalled = false;
 			Scene.pending = null; Application.loadedLevel = 0; Application.loadedLevelName = "";
 			AudioListener.pause = false; AudioListener.volume = 1;
+			GoogleIAB.reset();
 		}
 
 		internal static void Loaded(int index) => SceneLoaded?.Invoke(index);
@@ -185,6 +187,7 @@ namespace UnityEngine
 			Time.deltaTime = Host.FrameTime * Time.timeScale;
 			Time.time += Time.deltaTime;
 			Input.BeginFrame();
+			if (Input.click.HasValue) MouseDown();
 			foreach (MonoBehaviour b in Live().ToArray())
 				if (b.enabled && !b.started && !b.destroyed) { b.started = true; Call(b, "Start", null); }
 			foreach (MonoBehaviour b in Live().ToArray()) if (b.enabled && b.started && !b.destroyed) Call(b, "Update", null);
@@ -198,6 +201,14 @@ namespace UnityEngine
 			foreach (var d in destroys.ToArray())
 				if (d.at <= Time.time) { destroys.Remove(d); DestroyNow(d.obj); }
 			LoadPending();
+		}
+
+		/// <summary>OnMouseDown to the GUI element under the mouse, else to the collider that the main camera's ray hits.</summary>
+		static void MouseDown()
+		{
+			GameObject hit = objects.ToArray().LastOrDefault(g => g.components.OfType<GUIElement>().Any(e => e.HitTest(Input.mousePosition)));
+			if (hit == null && Camera.main && Physics.Raycast(Camera.main.ScreenPointToRay(Input.mousePosition), out RaycastHit r)) hit = r.collider.gameObject;
+			if (hit) Deliver(hit, "OnMouseDown", null);
 		}
 
 		internal static void DestroyNow(Object o)
