@@ -239,7 +239,8 @@ public class enemyMoveMenu : MonoBehaviour
 		updateAika += Time.deltaTime;
 		rayAika += Time.deltaTime;
 		aika += Time.deltaTime;
-		osumaAika += Time.deltaTime;
+		if (osuma)
+			osumaAika += Time.deltaTime;
 		if (!(aika <= startAika) && aaniLahde != null)
 		{
 			if (yhteisalue != null)

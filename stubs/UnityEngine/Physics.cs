@@ -34,7 +34,7 @@ namespace UnityEngine
 		public bool Raycast(Ray ray, out RaycastHit hit, float distance)
 		{
 			hit = default;
-			if (!bounds.IntersectRay(ray, out float d) || d > distance) return false;
+			if (bounds.Contains(ray.origin) || !bounds.IntersectRay(ray, out float d) || d > distance) return false;
 			hit = new RaycastHit { point = ray.GetPoint(d), distance = d, collider = this, normal = -ray.direction };
 			return true;
 		}
