@@ -102,7 +102,7 @@ public class ClassicTests : Play
 		Assert.Equal(ase, Auto.ase);
 		Assert.Equal(weapon, Auto.weapon.name);
 		Assert.Same(Host.FindAny(Car).transform, Auto.weapon.transform.parent);
-		Assert.Single(Host.FindAny(Car).GetComponentsInChildren<Transform>().Where(t => t.name.EndsWith("(Clone)")).Select(t => t.name + "/" + t.gameObject.GetInstanceID()));
+		Assert.Single(Host.FindAny(Car).GetComponentsInChildren<Transform>().Where(t => t.name.EndsWith("(Clone)")).Select(t => t.name));
 		Do("touch 425 455 Began", "frames 1");
 		Assert.Equal(ase, Auto.ase);
 		Assert.Equal(weapon, Auto.weapon.name);

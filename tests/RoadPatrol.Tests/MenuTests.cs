@@ -173,7 +173,7 @@ public class MenuTests : Play
 		Start(0, ("pisteet", 20000));
 		Do("frames 1", "click iconStoreAmmo");
 		Assert.True(Shows("20000"));
-		Assert.Equal(Time.timeScale, 0);
+		Assert.Equal(0, Time.timeScale);
 		Assert.Equal(180, Host.Drawn.First(d => d.Text == "BUY:20000\ncoins" && Column(0).Contains(d.Rect.center)).Rect.width, 1);
 		Tap("BUY:20000", Column(0));
 		Assert.Equal(1000, Saved("submachinegunBullets"));
@@ -216,7 +216,7 @@ public class MenuTests : Play
 		Assert.Equal(-1, Saved("machinegunBullets"));
 		Assert.Equal(2, Saved("ase"));
 		Assert.Equal(4900, Saved("pisteet"));
-		Do("click iconStoreAmmo");
+		Do("frames 1", "click iconStoreAmmo");
 		Assert.Equal(new[] { "Machinegun\n Bought" }, InColumn(1, "Label", ""));
 
 		Tap("BUY:$0.99", Column(0));
