@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using System.Linq;
 using UnityEngine;
 using Xunit;
@@ -97,12 +98,13 @@ public class ClassicTests : Play
 	public void Weapon_picked_in_the_pause_menu_is_mounted_saved_and_kept_after_a_reload(int x, int ase, string weapon)
 	{
 		Start(1, ("ase", ase == 0 ? 3 : 0));
+		string before = Auto.weapon.name;
 		Do($"click {x} 157", "frames 1");
+		Assert.Null(Host.FindAny(before));
 		Assert.Equal(ase, PlayerPrefs.GetInt("ase"));
 		Assert.Equal(ase, Auto.ase);
-		Assert.Equal(weapon, Auto.weapon.name);
-		Assert.Same(Host.FindAny(Car).transform, Auto.weapon.transform.parent);
-		Assert.Single(Host.FindAny(Car).GetComponentsInChildren<Transform>().Where(t => t.name.EndsWith("(Clone)")).Select(t => t.name));
+		Transform car = Host.FindAny(Car).transform;
+		Assert.Equal(new[] { weapon }, car.GetComponentsInChildren<Transform>().Where(t => t.parent == car && t.name.EndsWith("(Clone)")).Select(t => t.name));
 		Do("touch 425 455 Began", "frames 1");
 		Assert.Equal(ase, Auto.ase);
 		Assert.Equal(weapon, Auto.weapon.name);
@@ -139,10 +141,13 @@ public class ClassicTests : Play
 		Do("frames 80");
 		Assert.False(Active("valo1"));
 		Do($"send \"{Car}\" gasolineUpdate -80");
-		int switches = 0;
-		for (int i = 0, on = 0; i < 160; i++) { Do("frames 1"); if (Active("valo1") != (on == 1)) { on ^= 1; switches++; } }
-		Assert.InRange(switches, 3, 4);
+		List<int> switched = new List<int>();
+		for (int i = 0; switched.Count < 3 && i < 200; i++) { Do("frames 1"); if (Active("valo1") != (switched.Count % 2 == 1)) switched.Add(i); }
+		Assert.Equal(3, switched.Count);
+		Assert.InRange(switched[2] - switched[1], 49, 53);
 		Assert.False(Active("valo2"));
+		Do($"send \"{Car}\" gasolineUpdate 100", "frames 60");
+		Assert.False(Active("valo1"));
 	}
 
 	[Theory]

@@ -163,20 +163,20 @@ public class MenuTests : Play
 		Assert.True(Shows("Training"));
 		Do("click iconStoreUnlimited", "click $1.99", "frames 3");
 		Assert.True(Shows("Please wait."));
-		Assert.Equal(0, Saved("shotgun"));
-		Assert.Equal(0, Saved("ase"));
+		Assert.Equal(0, PlayerPrefs.GetInt("shotgun"));
+		Assert.False(PlayerPrefs.HasKey("ase"));
 	}
 
 	[Fact]
 	public void Coin_shop_opens_at_the_dearest_affordable_pack_and_BUY_adds_ammo_and_takes_the_coins()
 	{
-		Start(0, ("pisteet", 20000));
+		Start(0, ("pisteet", 20000), ("submachinegunBullets", 50));
 		Do("frames 1", "click iconStoreAmmo");
 		Assert.True(Shows("20000"));
 		Assert.Equal(0, Time.timeScale);
 		Assert.Equal(180, Host.Drawn.First(d => d.Text == "BUY:20000\ncoins" && Column(0).Contains(d.Rect.center)).Rect.width, 1);
 		Tap("BUY:20000", Column(0));
-		Assert.Equal(1000, Saved("submachinegunBullets"));
+		Assert.Equal(1050, Saved("submachinegunBullets"));
 		Assert.Equal(1, Saved("ase"));
 		Assert.Equal(0, Saved("pisteet"));
 		Assert.Null(Host.FindAny("ostosIkkuna(Clone)"));
@@ -201,9 +201,12 @@ public class MenuTests : Play
 		Tap("BUY:20000", Column(0));
 		Assert.True(Shows("Close"));
 		Assert.True(Shows("4900"));
-		Assert.Equal(4900, Saved("pisteet"));
-		Assert.Equal(0, Saved("submachinegunBullets"));
+		Assert.Equal(4900, PlayerPrefs.GetInt("pisteet"));
+		Assert.Equal(0, PlayerPrefs.GetInt("submachinegunBullets"));
 		Assert.False(PlayerPrefs.HasKey("ase"));
+		Do("click Close");
+		Assert.Equal(1, Time.timeScale);
+		Assert.True(Shows("Training"));
 	}
 
 	[Fact]
@@ -222,9 +225,9 @@ public class MenuTests : Play
 		Tap("BUY:$0.99", Column(0));
 		Do("frames 3");
 		Assert.True(Shows("Please wait."));
-		Assert.Equal(0, Saved("submachinegun"));
-		Assert.Equal(0, Saved("submachinegunBullets"));
-		Assert.Equal(2, Saved("ase"));
+		Assert.Equal(0, PlayerPrefs.GetInt("submachinegun"));
+		Assert.Equal(0, PlayerPrefs.GetInt("submachinegunBullets"));
+		Assert.Equal(2, PlayerPrefs.GetInt("ase"));
 	}
 
 	[Fact]
