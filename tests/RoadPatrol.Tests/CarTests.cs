@@ -4,22 +4,8 @@ using Xunit;
 
 public class CarTests : Play
 {
-	static liikutaAutosIxberel Car => Script<liikutaAutosIxberel>("L200-FBX_oma");
 	static Rect At(string name) => Drawn(name).Rect;
 	static string[] Buttons => Host.Drawn.Where(d => d.Kind == "Button").Select(d => d.Text).ToArray();
-
-	static int Saved(string key)
-	{
-		Host.PrefsFolder = Host.PrefsFolder;
-		return PlayerPrefs.GetInt(key);
-	}
-
-	static void Game(params (string, int)[] saved)
-	{
-		Start(0, saved);
-		Do("frames 1");
-		Host.Load(1);
-	}
 
 	static void Episode(int level, params (string, int)[] saved)
 	{
@@ -31,7 +17,7 @@ public class CarTests : Play
 	public void Player_car_lays_out_the_HUD_for_the_screen_drives_fires_scores_and_rights_itself()
 	{
 		Host.SetScreen(1600, 960);
-		Game();
+		Road(1);
 		Do("frames 1");
 		Assert.Equal(new Rect(1400, 760, 200, 200), At("naytto_kaasu(Clone)"));
 		Assert.Equal(new Rect(0, 760, 200, 200), At("naytto_jarru(Clone)"));
@@ -59,7 +45,7 @@ public class CarTests : Play
 	[Fact]
 	public void Gear_rule_reverses_from_standstill_on_brake_and_brakes_while_rolling_forward()
 	{
-		Game();
+		Road(1);
 		Do("hold DownArrow", "frames 20");
 		Assert.Equal((-1, 1f, 0f), (Car.Car.gearInput, Car.Car.motorInput, Car.Car.brakeInput));
 		Assert.True(Car.transform.position.z < -0.5f);
@@ -79,7 +65,7 @@ public class CarTests : Play
 	[Fact]
 	public void Q_cycles_owned_weapons_unlimited_ammo_never_runs_out_and_an_empty_gun_switches()
 	{
-		Game(("submachinegunBullets", 2), ("shotgun", 1), ("mortarBullets", 3));
+		Road(1, ("submachinegunBullets", 2), ("shotgun", 1), ("mortarBullets", 3));
 		Do("key Q");
 		Assert.True(Shows("naytto_tommygun(Clone)") && Shows("2"));
 		Do("key Q");
@@ -103,7 +89,7 @@ public class CarTests : Play
 	[Fact]
 	public void Damage_phases_switch_smoke_heal_and_at_100_the_car_is_wrecked_and_the_store_offered()
 	{
-		Game();
+		Road(1);
 		Do("hit enemy_gunu1 L200-FBX_oma", "hit enemy_gunu1 L200-FBX_oma", "hit enemy_gunu1 L200-FBX_oma");
 		Assert.Equal(4, Car.phase);
 		Assert.Equal((true, false, false), (Car.savuMustempi.activeSelf, Car.savuTuli.activeSelf, Car.savuValkoinen.activeSelf));
@@ -129,7 +115,7 @@ public class CarTests : Play
 	[Fact]
 	public void A_wrecked_car_reloads_the_level_when_the_store_has_nothing_left_to_offer()
 	{
-		Game(("shotgun", 1));
+		Road(1, ("shotgun", 1));
 		liikutaAutosIxberel wrecked = Car;
 		Do("send L200-FBX_oma damageUpdate 100", "frames 160");
 		Assert.False(Shows("Store"));
@@ -215,7 +201,7 @@ public class CarTests : Play
 	[Fact]
 	public void Escape_asks_before_the_menu_and_No_returns_to_the_game()
 	{
-		Game(("shotgun", 1), ("pisteet", 600));
+		Road(1, ("shotgun", 1), ("pisteet", 600));
 		Do("hit Gun_auto_uusi crate", "hit Gun_auto_uusi crate", "frames 1");
 		Do("key Escape", "frames 1");
 		Assert.True(Shows("Go to menu?"));
@@ -233,7 +219,7 @@ public class CarTests : Play
 	[Fact]
 	public void Windows_stack_time_stops_while_any_is_open_and_runs_when_the_last_closes()
 	{
-		Game();
+		Road(1);
 		Do("key O", "frames 1");
 		Assert.Equal(new[] { "Continue", "Menu", "Help", "Options" }, Buttons);
 		Assert.False(Shows("naytto_kaasu(Clone)"));

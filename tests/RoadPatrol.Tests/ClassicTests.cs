@@ -7,8 +7,8 @@ public class ClassicTests : Play
 {
 	public ClassicTests() : base(true) { }
 
-	const string Car = "L200-FBX_oma(Clone)";
-	static LiikutaAutoa Auto => Script<LiikutaAutoa>(Car);
+	const string CarName = "L200-FBX_oma(Clone)";
+	static LiikutaAutoa Auto => Script<LiikutaAutoa>(CarName);
 	static bool Active(string name) => Host.FindAny(name).activeSelf;
 
 	[Fact]
@@ -103,7 +103,7 @@ public class ClassicTests : Play
 		Assert.Null(Host.FindAny(before));
 		Assert.Equal(ase, PlayerPrefs.GetInt("ase"));
 		Assert.Equal(ase, Auto.ase);
-		Transform car = Host.FindAny(Car).transform;
+		Transform car = Host.FindAny(CarName).transform;
 		Assert.Equal(new[] { weapon }, car.GetComponentsInChildren<Transform>().Where(t => t.parent == car && t.name.EndsWith("(Clone)")).Select(t => t.name));
 		Do("touch 425 455 Began", "frames 1");
 		Assert.Equal(ase, Auto.ase);
@@ -140,13 +140,13 @@ public class ClassicTests : Play
 		Assert.Equal(-m.mittari1.localPosition.x, m.mittari2.localPosition.x, 4);
 		Do("frames 80");
 		Assert.False(Active("valo1"));
-		Do($"send \"{Car}\" gasolineUpdate -80");
+		Do($"send \"{CarName}\" gasolineUpdate -80");
 		List<int> switched = new List<int>();
 		for (int i = 0; switched.Count < 3 && i < 200; i++) { Do("frames 1"); if (Active("valo1") != (switched.Count % 2 == 1)) switched.Add(i); }
 		Assert.Equal(3, switched.Count);
 		Assert.InRange(switched[2] - switched[1], 49, 53);
 		Assert.False(Active("valo2"));
-		Do($"send \"{Car}\" gasolineUpdate 100", "frames 60");
+		Do($"send \"{CarName}\" gasolineUpdate 100", "frames 60");
 		Assert.False(Active("valo1"));
 	}
 
@@ -160,11 +160,11 @@ public class ClassicTests : Play
 	{
 		Start(1);
 		string[] all = { "savuValkoinen", "savuMusta", "savuMustempi", "savuTuli", "savuTuli_loppu" };
-		Do($"send \"{Car}\" damageUpdate {damage}");
+		Do($"send \"{CarName}\" damageUpdate {damage}");
 		Assert.Equal(torque, Auto.maxTorque);
 		Assert.Equal(smoke.Split(' ', System.StringSplitOptions.RemoveEmptyEntries), all.Where(Active));
 		Assert.True(Script<AudioSource>("tormaysAaniSuuri").isPlaying);
-		Do($"send \"{Car}\" damageUpdate -200");
+		Do($"send \"{CarName}\" damageUpdate -200");
 		Assert.Equal(0, Auto.damage);
 		Assert.Equal(500, Auto.maxTorque);
 		Assert.Empty(all.Where(Active));
@@ -175,7 +175,7 @@ public class ClassicTests : Play
 	public void Wrecked_car_reloads_the_episode_after_five_seconds_keeping_the_score()
 	{
 		Start(2);
-		Do($"send \"{Car}\" laskePisteet probe", $"send \"{Car}\" damageUpdate 100", "frames 240");
+		Do($"send \"{CarName}\" laskePisteet probe", $"send \"{CarName}\" damageUpdate 100", "frames 240");
 		LiikutaAutoa wrecked = Auto;
 		Assert.Equal(100, wrecked.damage);
 		Do("frames 20");

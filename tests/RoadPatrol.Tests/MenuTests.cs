@@ -27,12 +27,6 @@ public class MenuTests : Play
 
 	static Rect Slider(int i) => Host.Drawn.Where(d => d.Kind == "Slider").ElementAt(i).Rect;
 
-	static int Saved(string key)
-	{
-		Host.PrefsFolder = Host.PrefsFolder;
-		return PlayerPrefs.GetInt(key);
-	}
-
 	static void Restart()
 	{
 		string prefs = Host.PrefsFolder;

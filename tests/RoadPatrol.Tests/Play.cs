@@ -27,6 +27,23 @@ public abstract class Play : IDisposable
 		if (scene is int i) Host.Load(i); else Host.Load((string)scene);
 	}
 
+	/// <summary>The game as a player starts it: the menu first, then the scene.</summary>
+	protected static void Road(int scene, params (string key, int value)[] saved)
+	{
+		Start(0, saved);
+		Do("frames 2");
+		Host.Load(scene);
+	}
+
+	/// <summary>What the PlayerPrefs file keeps.</summary>
+	protected static int Saved(string key)
+	{
+		Host.PrefsFolder = Host.PrefsFolder;
+		return PlayerPrefs.GetInt(key);
+	}
+
+	protected static liikutaAutosIxberel Car => Script<liikutaAutosIxberel>("L200-FBX_oma");
+
 	protected static void Do(params string[] commands)
 	{
 		foreach (string c in commands) Assert.True(Program.Command(c), c);

@@ -6,14 +6,6 @@ using Xunit;
 
 public class WorldTests : Play
 {
-	static void Road(int scene, params (string key, int value)[] saved)
-	{
-		Start(0, saved);
-		Do("frames 2");
-		Host.Load(scene);
-	}
-
-	static liikutaAutosIxberel Car => Script<liikutaAutosIxberel>("L200-FBX_oma");
 	static enemyMoveMenu Enemy => Script<enemyMoveMenu>("enemy");
 	static int Count(string name) => UnityEngine.Object.FindObjectsOfType(typeof(GameObject)).Cast<GameObject>().Count(g => g.name == name);
 	static float DamageBar => Drawn("naytto_carDamage(Clone)").Rect.x;
