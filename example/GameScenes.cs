@@ -1,4 +1,5 @@
 using UnityEngine;
+using static Parts;
 
 /// <summary>Scenes 1-3 (the episodes) and "testiauto9TestDrive" (training): the road with highwayDrive2 and one
 /// of each thing on it, the player's car "L200-FBX_oma" with its HUD and window prefabs, the camera and the
@@ -169,25 +170,7 @@ public static class GameScenes
 		a.kysymysIkkuna_valikkoon = Window("kysymysIkkuna_valikkoon", "menu", "Go to menu?", klick, materiaalit);
 		a.ajastinIkkuna = Window("ajastinIkkuna", "train1_loppu", "", klick, materiaalit);
 
-		GameObject kauppa = new GameObject("ostosIkkuna");
-		ostosIkkuna o = kauppa.AddComponent<ostosIkkuna>();
-		o.skin = new GUISkin { name = "ostosSkin" };
-		o.naytto_tommygun = a.naytto_tommygun;
-		o.naytto_machinegun = a.naytto_machine;
-		o.naytto_shotgun = a.naytto_shotgun;
-		o.naytto_mortar = a.naytto_mortar;
-		o.naytto_tommygunBullet = Icon("naytto_tommygunBullet", 150, 75);
-		o.naytto_machinegunBullet = Icon("naytto_machinegunBullet", 150, 75);
-		o.naytto_shotgunBullet = Icon("naytto_shotgunBullet", 150, 75);
-		o.naytto_mortarBullet = Icon("naytto_mortarBullet", 150, 75);
-		o.naytto_coins = a.naytto_coins;
-		o.iconArrowRight = Tex("iconArrowRight");
-		o.iconArrowLeft = Tex("iconArrowLeft");
-		o.iconArrowUp = Tex("iconArrowUp");
-		o.iconArrowDown = Tex("iconArrowDown");
-		o.ostosAani = Prefab(Sound("ostosAani"));
-		o.klickAani = klick;
-		a.ostosIkkuna = Prefab(kauppa);
+		a.ostosIkkuna = CoinShop(a.naytto_tommygun, a.naytto_machine, a.naytto_shotgun, a.naytto_mortar, a.naytto_coins, klick);
 
 		GameObject yhteis = new GameObject("Yhteisalue");
 		yhteis.AddComponent<Yhteisalue>();
@@ -315,30 +298,7 @@ public static class GameScenes
 		}
 	}
 
-	static GameObject Prefab(GameObject go)
-	{
-		Host.MakePrefab(go);
-		return go;
-	}
-
-	static GameObject Child(GameObject parent, string name, float x, float y, float z)
-	{
-		GameObject go = new GameObject(name);
-		go.transform.parent = parent.transform;
-		go.transform.localPosition = new Vector3(x, y, z);
-		return go;
-	}
-
-	static Texture2D Tex(string name) => new Texture2D(64, 64) { name = name };
-
 	static AudioClip Clip(string name) => new AudioClip { name = name };
-
-	static GameObject Sound(string name)
-	{
-		GameObject go = new GameObject(name);
-		go.AddComponent<AudioSource>().clip = Clip(name);
-		return go;
-	}
 
 	static AudioSource Source(GameObject parent, string name)
 	{
@@ -400,16 +360,6 @@ public static class GameScenes
 		b.size = new Vector3(w, h, d);
 		b.isTrigger = trigger;
 		return b;
-	}
-
-	static GUITexture Icon(string name, float w, float h)
-	{
-		GameObject go = new GameObject(name);
-		GUITexture t = go.AddComponent<GUITexture>();
-		t.texture = Tex(name);
-		t.pixelInset = new Rect(0, 0, w, h);
-		Host.MakePrefab(go);
-		return t;
 	}
 
 	static GUIText Text(string name)

@@ -1,4 +1,5 @@
 using UnityEngine;
+using static Parts;
 
 /// <summary>Scene 0, the main menu: "L200-FBX_menu" with menuSceneControl, its prefabs and its animated background.</summary>
 public static class MenuScene
@@ -77,25 +78,7 @@ public static class MenuScene
 		w.naytto_pistol = Icon("naytto_pistol");
 		c.ajastinIkkuna = Prefab(ajastin);
 
-		GameObject ostos = new GameObject("ostosIkkuna");
-		ostosIkkuna o = ostos.AddComponent<ostosIkkuna>();
-		o.skin = new GUISkin { name = "ostosSkin" };
-		o.naytto_tommygun = c.naytto_tommygun;
-		o.naytto_machinegun = c.naytto_machine;
-		o.naytto_shotgun = c.naytto_shotgun;
-		o.naytto_mortar = c.naytto_mortar;
-		o.naytto_tommygunBullet = Icon("naytto_tommygunBullet");
-		o.naytto_machinegunBullet = Icon("naytto_machinegunBullet");
-		o.naytto_shotgunBullet = Icon("naytto_shotgunBullet");
-		o.naytto_mortarBullet = Icon("naytto_mortarBullet");
-		o.naytto_coins = Icon("naytto_coins");
-		o.iconArrowRight = Tex("iconArrowRight");
-		o.iconArrowLeft = Tex("iconArrowLeft");
-		o.iconArrowUp = Tex("iconArrowUp");
-		o.iconArrowDown = Tex("iconArrowDown");
-		o.ostosAani = Prefab(Sound("ostosAani"));
-		o.klickAani = c.klickAani;
-		c.ostosIkkuna = Prefab(ostos);
+		c.ostosIkkuna = CoinShop(c.naytto_tommygun, c.naytto_machine, c.naytto_shotgun, c.naytto_mortar, Icon("naytto_coins"), c.klickAani);
 
 		GameObject gun = Child(menu, "gun");
 		gun.tag = "AseAuto";
@@ -126,37 +109,6 @@ public static class MenuScene
 
 		Light(new GameObject("Aurinko"));
 		Light(new GameObject("Kuu"));
-	}
-
-	static GameObject Prefab(GameObject go)
-	{
-		Host.MakePrefab(go);
-		return go;
-	}
-
-	static GameObject Child(GameObject parent, string name)
-	{
-		GameObject go = new GameObject(name);
-		go.transform.parent = parent.transform;
-		return go;
-	}
-
-	static Texture2D Tex(string name) => new Texture2D(64, 64) { name = name };
-
-	static GUITexture Icon(string name)
-	{
-		GameObject go = new GameObject(name);
-		GUITexture t = go.AddComponent<GUITexture>();
-		t.texture = Tex(name);
-		Host.MakePrefab(go);
-		return t;
-	}
-
-	static GameObject Sound(string name)
-	{
-		GameObject go = new GameObject(name);
-		go.AddComponent<AudioSource>().clip = new AudioClip { name = name };
-		return go;
 	}
 
 	static GameObject Obstacle(string name)
