@@ -345,18 +345,15 @@ namespace UnityEngine
 		public static void LoadLevel(int index) => Scene.pending = index;
 		public static void LoadLevel(string name) => Scene.pending = name;
 		public static void Quit() { PlayerPrefs.Save(); Host.QuitCalled = true; Debug.Log("Application.Quit"); }
+		/// <summary>The language of this machine's culture, by its English name.</summary>
 		public static SystemLanguage systemLanguage
 		{
 			get
 			{
-				string n = CultureInfo.CurrentUICulture.TwoLetterISOLanguageName;
-				foreach (SystemLanguage l in Enum.GetValues(typeof(SystemLanguage)))
-				{
-					try { if (CultureInfo.GetCultureInfo(l == SystemLanguage.Hugarian ? "Hungarian" : l.ToString()).TwoLetterISOLanguageName == n) return l; }
-					catch (CultureNotFoundException) { }
-					if (CultureInfo.GetCultures(CultureTypes.NeutralCultures).Any(c => c.EnglishName == l.ToString() && c.TwoLetterISOLanguageName == n)) return l;
-				}
-				return SystemLanguage.English;
+				CultureInfo c = CultureInfo.CurrentUICulture;
+				while (!c.IsNeutralCulture && !c.Equals(CultureInfo.InvariantCulture)) c = c.Parent;
+				string name = c.EnglishName == "Hungarian" ? "Hugarian" : c.EnglishName;
+				return Enum.TryParse(name, out SystemLanguage l) ? l : SystemLanguage.English;
 			}
 		}
 	}
