@@ -170,12 +170,21 @@ namespace UnityEngine
 		public void Clear() => emitted = 0;
 		public void Emit(int count) => emitted += count;
 
-		/// <summary>The host's particle hit: one particle at the target, flying along the system's forward.</summary>
+		/// <summary>The host's particle hit: one particle from the system to the nearest solid collider of the target.</summary>
 		internal void Hit(GameObject target)
 		{
 			if (!hits.TryGetValue(target, out List<CollisionEvent> list)) hits[target] = list = new List<CollisionEvent>();
 			list.Clear();
-			list.Add(new CollisionEvent { intersection = target.transform.position, normal = -transform.forward, velocity = transform.forward * startSpeed, collider = target.collider });
+			Vector3 from = transform.position, at = target.transform.position;
+			Collider hit = target.collider;
+			float best = float.PositiveInfinity;
+			foreach (Collider c in target.GetComponentsInChildren<Collider>())
+			{
+				Vector3 p = c.bounds.ClosestPoint(from);
+				if (!c.isTrigger && (p - from).sqrMagnitude < best) { best = (p - from).sqrMagnitude; at = p; hit = c; }
+			}
+			Vector3 d = at == from ? transform.forward : (at - from).normalized;
+			list.Add(new CollisionEvent { intersection = at, normal = -d, velocity = d * startSpeed, collider = hit });
 		}
 		public int safeCollisionEventSize => hits.Values.Select(l => l.Count).DefaultIfEmpty(0).Max();
 		public int GetCollisionEvents(GameObject go, CollisionEvent[] events)

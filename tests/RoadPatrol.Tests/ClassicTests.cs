@@ -35,7 +35,7 @@ public class ClassicTests : Play
 		GameObject tie = Host.FindAny(road);
 		Assert.NotNull(tie);
 		Assert.Equal(Vector3.zero, tie.transform.position);
-		Assert.Single(new[] { "tie_highway(Clone)", "tie_kaupunki(Clone)", "tie_motherShip(Clone)" }.Where(n => Host.FindAny(n) != null));
+		Assert.Single(new[] { "tie_highway(Clone)", "tie_kaupunki(Clone)", "tie_motherShip(Clone)" }, n => Host.FindAny(n) != null);
 	}
 
 	[Fact]
@@ -167,7 +167,7 @@ public class ClassicTests : Play
 		Do($"send \"{CarName}\" damageUpdate -200");
 		Assert.Equal(0, Auto.damage);
 		Assert.Equal(500, Auto.maxTorque);
-		Assert.Empty(all.Where(Active));
+		Assert.DoesNotContain(all, Active);
 		Assert.True(Script<AudioSource>("kello").isPlaying);
 	}
 

@@ -139,7 +139,9 @@ public class WorldTests : Play
 	public void Enemy_gun_hit_damages_the_car_and_shows_a_hit_effect_on_it()
 	{
 		Road(1);
+		Vector3[] body = Body;
 		Do("hit enemy_gunu1 L200-FBX_oma", "frames 1");
+		Assert.NotEqual(body, Body);
 		Assert.True(DamageBar > -90);
 		Assert.Same(Car.transform, Host.FindAny("osumaAuto(Clone)").transform.parent);
 		Do("frames 50");
