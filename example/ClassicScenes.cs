@@ -41,7 +41,7 @@ public static class ClassicScenes
 		GameObject store = new GameObject("Store");
 		store.transform.localScale = Vector3.zero;
 		GUITexture tx = store.AddComponent<GUITexture>();
-		tx.texture = new Texture2D(64, 64, "Store");
+		tx.texture = Parts.Tex("Store");
 		tx.pixelInset = new Rect(400, 20, 60, 40);
 		MenuControl s = store.AddComponent<MenuControl>();
 		s.episodeName = "Store";
@@ -173,7 +173,7 @@ public static class ClassicScenes
 		GameObject go = new GameObject(nimi);
 		go.transform.localScale = Vector3.zero;
 		GUITexture t = go.AddComponent<GUITexture>();
-		t.texture = new Texture2D(64, 64, nimi);
+		t.texture = Parts.Tex(nimi);
 		t.pixelInset = new Rect(x, y, w, h);
 		return t;
 	}

@@ -333,7 +333,6 @@ public static class GameScenes
 		GameObject go = new GameObject(name);
 		Mesh mesh = new Mesh { name = name };
 		mesh.vertices = new Vector3[] { new Vector3(-1, 0, -2), new Vector3(1, 0, -2), new Vector3(1, 0, 2), new Vector3(-1, 0, 2), new Vector3(0, 1, 0) };
-		mesh.triangles = new int[] { 0, 1, 2, 0, 2, 3, 0, 1, 4, 1, 2, 4, 2, 3, 4, 3, 0, 4 };
 		go.AddComponent<MeshFilter>().sharedMesh = mesh;
 		go.AddComponent<MeshRenderer>();
 		return go;

@@ -63,7 +63,6 @@ namespace UnityEngine
 			horizontalScrollbar = new GUIStyle(), verticalScrollbar = new GUIStyle(), scrollView = new GUIStyle();
 		public GUIStyle[] customStyles = new GUIStyle[0];
 		public GUIStyle GetStyle(string name) => customStyles.FirstOrDefault(s => s.name == name) ?? label;
-		public GUIStyle FindStyle(string name) => customStyles.FirstOrDefault(s => s.name == name);
 	}
 
 	public class GUIContent
@@ -197,13 +196,6 @@ namespace UnityEngine
 			changed = true;
 			return topValue + (Input.click.Value.y - a.y) / a.height * (bottomValue - topValue);
 		}
-		public static float HorizontalSlider(Rect r, float value, float leftValue, float rightValue)
-		{
-			Rect a = Draw("Slider", r, value.ToString("0.##", System.Globalization.CultureInfo.InvariantCulture));
-			if (!Clicked(a)) return value;
-			changed = true;
-			return leftValue + (Input.click.Value.x - a.x) / a.width * (rightValue - leftValue);
-		}
 
 		public static Rect Window(int id, Rect r, WindowFunction func, string text) => Window(id, r, func, text, skin.window);
 		public static Rect Window(int id, Rect r, WindowFunction func, string text, GUIStyle style)
@@ -222,8 +214,6 @@ namespace UnityEngine
 		public static Rect Window(int id, Rect r, WindowFunction func, GUIContent content) => Window(id, r, func, content.Shown);
 		public static void DragWindow() { }
 		public static void DragWindow(Rect r) { }
-		public static void BringWindowToFront(int id) { }
-		public static void FocusWindow(int id) { }
 
 		public static void BeginGroup(Rect r) => BeginGroup(r, "");
 		public static void BeginGroup(Rect r, string text) => BeginGroup(r, text, skin.box);
@@ -266,8 +256,6 @@ namespace UnityEngine
 		public static void Label(Texture image, params GUILayoutOption[] options) => GUI.LayoutLabel(image?.name);
 		public static bool Button(string text, params GUILayoutOption[] options) => GUI.LayoutButton(text);
 		public static bool Button(string text, GUIStyle style, params GUILayoutOption[] options) => GUI.LayoutButton(text);
-		public static GUILayoutOption Width(float w) => new GUILayoutOption();
-		public static GUILayoutOption Height(float h) => new GUILayoutOption();
 	}
 
 	public class GUIElement : Behaviour

@@ -73,9 +73,8 @@ namespace UnityEngine
 		{
 			Vector3 d = (a.transform.position - b.transform.position).normalized;
 			if (d == Vector3.zero) d = Vector3.forward;
-			Vector3 point = (a.transform.position + b.transform.position) * 0.5f;
-			Scene.Contact(a, "OnCollisionEnter", new Collision(b, d * speed, point));
-			Scene.Contact(b, "OnCollisionEnter", new Collision(a, -d * speed, point));
+			Scene.Contact(a, "OnCollisionEnter", new Collision(b, d * speed));
+			Scene.Contact(b, "OnCollisionEnter", new Collision(a, -d * speed));
 		}
 		public static void ParticleHit(GameObject emitter, GameObject target)
 		{
@@ -311,21 +310,13 @@ namespace UnityEngine
 		public static float deltaTime { get; internal set; }
 		public static float timeScale = 1;
 		public static int frameCount { get; internal set; }
-		public static float fixedDeltaTime = 0.02f;
-		public static float realtimeSinceStartup => time;
-		public static float timeSinceLevelLoad => time;
 	}
 
 	public static class Screen
 	{
 		public static int width { get; internal set; } = 800;
 		public static int height { get; internal set; } = 480;
-		public static float dpi => 160;
-		public static int sleepTimeout;
-		public static bool showCursor;
 	}
-
-	public enum RuntimePlatform { Android, IPhonePlayer, WindowsPlayer, OSXPlayer, LinuxPlayer, WindowsEditor, OSXEditor }
 
 	public enum SystemLanguage
 	{
@@ -340,8 +331,6 @@ namespace UnityEngine
 		public static int loadedLevel { get; internal set; }
 		public static string loadedLevelName { get; internal set; } = "";
 		public static int targetFrameRate = -1;
-		public static RuntimePlatform platform => RuntimePlatform.LinuxPlayer;
-		public static bool isEditor => false;
 		public static void LoadLevel(int index) => Scene.pending = index;
 		public static void LoadLevel(string name) => Scene.pending = name;
 		public static void Quit() { PlayerPrefs.Save(); Host.QuitCalled = true; Debug.Log("Application.Quit"); }
@@ -362,10 +351,8 @@ namespace UnityEngine
 
 	public struct Touch
 	{
-		public int fingerId;
 		public Vector2 position, deltaPosition;
 		public float deltaTime;
-		public int tapCount;
 		public TouchPhase phase;
 	}
 
@@ -388,9 +375,6 @@ namespace UnityEngine
 		public static Vector3 acceleration { get; internal set; }
 		public static Vector3 mousePosition { get; private set; }
 		public static Touch[] touches => current;
-		public static int touchCount => current.Length;
-		public static Touch GetTouch(int i) => current[i];
-		public static bool anyKeyDown => down.Count > 0 || click.HasValue;
 
 		internal static KeyCode Key(string name)
 		{
@@ -430,10 +414,8 @@ namespace UnityEngine
 		public static bool GetKey(string name) => held.Contains(Key(name));
 		public static bool GetKeyDown(KeyCode k) => down.Contains(k);
 		public static bool GetKeyDown(string name) => down.Contains(Key(name));
-		public static bool GetKeyUp(KeyCode k) => false;
 		public static bool GetMouseButtonDown(int button) => button == 0 && click.HasValue;
 		public static bool GetMouseButtonUp(int button) => button == 0 && click.HasValue;
-		public static bool GetMouseButton(int button) => button == 0 && click.HasValue;
 		public static float GetAxis(string axis)
 		{
 			if (axis == "Horizontal") return (GetKey(KeyCode.RightArrow) ? 1 : 0) - (GetKey(KeyCode.LeftArrow) ? 1 : 0);
@@ -473,11 +455,8 @@ namespace UnityEngine
 		}
 
 		public static bool HasKey(string key) => values.ContainsKey(key);
-		public static void DeleteKey(string key) => values.Remove(key);
-		public static void DeleteAll() => values.Clear();
 		public static void SetInt(string key, int value) => values[key] = value;
 		public static void SetFloat(string key, float value) => values[key] = value;
-		public static void SetString(string key, string value) => values[key] = value;
 		public static int GetInt(string key) => GetInt(key, 0);
 		public static int GetInt(string key, int defaultValue) => values.TryGetValue(key, out object v) && v is int i ? i : defaultValue;
 		public static float GetFloat(string key) => GetFloat(key, 0);
@@ -490,7 +469,6 @@ namespace UnityEngine
 	{
 		public static void Log(object message) => Console.WriteLine(message);
 		public static void Log(object message, Object context) => Console.WriteLine(message);
-		public static void LogWarning(object message) => Console.WriteLine("Warning: " + message);
 		public static void LogError(object message) => Console.WriteLine("Error: " + message);
 		public static void LogException(Exception e) => Console.WriteLine("Exception: " + e);
 		public static void DrawLine(Vector3 a, Vector3 b) { }
@@ -505,7 +483,6 @@ namespace UnityEngine
 		public static string[] names => new[] { "Fastest", "Fast", "Simple", "Good", "Beautiful", "Fantastic" };
 		public static void SetQualityLevel(int index) => level = index;
 		public static void SetQualityLevel(int index, bool applyExpensiveChanges) => level = index;
-		public static int GetQualityLevel() => level;
 	}
 
 	/// <summary>Read from this machine; there is no graphics device.</summary>
@@ -520,6 +497,5 @@ namespace UnityEngine
 		public static int processorCount => Environment.ProcessorCount;
 		public static bool supportsShadows => false;
 		public static int systemMemorySize => (int)(GC.GetGCMemoryInfo().TotalAvailableMemoryBytes / (1024 * 1024));
-		public static string operatingSystem => Environment.OSVersion.ToString();
 	}
 }

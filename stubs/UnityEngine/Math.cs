@@ -48,7 +48,6 @@ namespace UnityEngine
 		public float magnitude => (float)Math.Sqrt(x * x + y * y + z * z);
 		public float sqrMagnitude => x * x + y * y + z * z;
 		public Vector3 normalized { get { float m = magnitude; return m > 1e-5f ? this / m : zero; } }
-		public void Normalize() { this = normalized; }
 		public float this[int i]
 		{
 			get => i == 0 ? x : i == 1 ? y : z;
@@ -181,7 +180,6 @@ namespace UnityEngine
 		public const float PI = (float)Math.PI;
 		public const float Deg2Rad = PI / 180f;
 		public const float Rad2Deg = 180f / PI;
-		public const float Infinity = float.PositiveInfinity;
 		public const float Epsilon = float.Epsilon;
 		public static float Abs(float f) => Math.Abs(f);
 		public static int Abs(int i) => Math.Abs(i);
@@ -210,7 +208,6 @@ namespace UnityEngine
 		public static int FloorToInt(float f) => (int)Math.Floor(f);
 		public static int CeilToInt(float f) => (int)Math.Ceiling(f);
 		public static int RoundToInt(float f) => (int)Math.Round(f, MidpointRounding.ToEven);
-		public static bool Approximately(float a, float b) => Math.Abs(a - b) < 1e-6f * Math.Max(1, Math.Max(Math.Abs(a), Math.Abs(b)));
 	}
 
 	public static class Random
@@ -230,15 +227,12 @@ namespace UnityEngine
 				return v.normalized;
 			}
 		}
-		public static Vector3 insideUnitSphere => onUnitSphere * value;
 	}
 
 	public struct Rect
 	{
 		public float x, y, width, height;
 		public Rect(float x, float y, float width, float height) { this.x = x; this.y = y; this.width = width; this.height = height; }
-		public float xMin { get => x; set { width += x - value; x = value; } }
-		public float yMin { get => y; set { height += y - value; y = value; } }
 		public float xMax { get => x + width; set => width = value - x; }
 		public float yMax { get => y + height; set => height = value - y; }
 		public float left => x;
@@ -249,7 +243,6 @@ namespace UnityEngine
 		public Vector2 center => new Vector2(x + width / 2, y + height / 2);
 		public bool Contains(Vector2 p) => p.x >= x && p.x < x + width && p.y >= y && p.y < y + height;
 		public bool Contains(Vector3 p) => Contains((Vector2)p);
-		public bool Overlaps(Rect o) => o.x < xMax && o.xMax > x && o.y < yMax && o.yMax > y;
 		public override string ToString() => $"({x:F0}, {y:F0}, {width:F0}, {height:F0})";
 	}
 
@@ -259,14 +252,9 @@ namespace UnityEngine
 		public Color(float r, float g, float b, float a) { this.r = r; this.g = g; this.b = b; this.a = a; }
 		public Color(float r, float g, float b) : this(r, g, b, 1) { }
 		public static Color white => new Color(1, 1, 1);
-		public static Color black => new Color(0, 0, 0);
 		public static Color red => new Color(1, 0, 0);
-		public static Color green => new Color(0, 1, 0);
-		public static Color blue => new Color(0, 0, 1);
-		public static Color yellow => new Color(1, 0.92f, 0.016f);
 		public static Color gray => new Color(0.5f, 0.5f, 0.5f);
 		public static Color grey => gray;
-		public static Color clear => new Color(0, 0, 0, 0);
 		public static Color Lerp(Color x, Color y, float t)
 		{
 			t = Mathf.Clamp01(t);

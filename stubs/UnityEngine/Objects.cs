@@ -10,7 +10,6 @@ using System.Reflection;
 namespace UnityEngine
 {
 	public enum SendMessageOptions { RequireReceiver, DontRequireReceiver }
-	public enum PrimitiveType { Sphere, Capsule, Cylinder, Cube, Plane }
 
 	[AttributeUsage(AttributeTargets.Class)] public class AddComponentMenu : Attribute { public AddComponentMenu(string menu) { } }
 	[AttributeUsage(AttributeTargets.Class, AllowMultiple = true)] public class RequireComponent : Attribute { public RequireComponent(Type t) { } }
@@ -41,7 +40,6 @@ namespace UnityEngine
 		{
 			if (o) Scene.destroys.Add((o, Time.time + t));
 		}
-		public static void DestroyImmediate(Object o) => Scene.DestroyNow(o);
 		public static void DontDestroyOnLoad(Object o)
 		{
 			GameObject go = o as GameObject ?? (o as Component)?.gameObject;
@@ -60,7 +58,6 @@ namespace UnityEngine
 			for (int i = 0; i < found.Count; i++) a.SetValue(found[i], i);
 			return (Object[])a;
 		}
-		public static Object FindObjectOfType(Type type) => FindObjectsOfType(type).FirstOrDefault();
 	}
 
 	public class GameObject : Object
@@ -149,7 +146,6 @@ namespace UnityEngine
 		public ParticleSystem particleSystem => GetComponent<ParticleSystem>();
 		public ParticleEmitter particleEmitter => GetComponent<ParticleEmitter>();
 		public ConstantForce constantForce => GetComponent<ConstantForce>();
-		public Animation animation => GetComponent<Animation>();
 
 		public void SendMessage(string method) => SendMessage(method, null, SendMessageOptions.RequireReceiver);
 		public void SendMessage(string method, object value) => SendMessage(method, value, SendMessageOptions.RequireReceiver);
@@ -197,7 +193,6 @@ namespace UnityEngine
 			return Scene.objects.FirstOrDefault(g => g.name == name && g.activeInHierarchy);
 		}
 		public static GameObject FindWithTag(string tag) => Scene.objects.FirstOrDefault(g => g.tag == tag && g.activeInHierarchy);
-		public static GameObject FindGameObjectWithTag(string tag) => FindWithTag(tag);
 		public static GameObject[] FindGameObjectsWithTag(string tag) => Scene.objects.Where(g => g.tag == tag && g.activeInHierarchy).ToArray();
 	}
 
@@ -231,7 +226,6 @@ namespace UnityEngine
 		public ParticleSystem particleSystem => go.particleSystem;
 		public ParticleEmitter particleEmitter => go.particleEmitter;
 		public ConstantForce constantForce => go.constantForce;
-		public Animation animation => go.animation;
 
 		public void SendMessage(string method) => go.SendMessage(method);
 		public void SendMessage(string method, object value) => go.SendMessage(method, value);
@@ -263,7 +257,6 @@ namespace UnityEngine
 			object r = m.Invoke(this, m.GetParameters().Length == 1 ? new[] { value } : null);
 			return StartCoroutine((IEnumerator)r);
 		}
-		public void StopAllCoroutines() => coroutines.Clear();
 		public static void print(object message) => Debug.Log(message);
 	}
 
@@ -297,7 +290,6 @@ namespace UnityEngine
 		}
 		internal void SetParentLocal(Transform p) { _parent?.children.Remove(this); _parent = p; p?.children.Add(this); }
 		public Transform root => _parent == null ? this : _parent.root;
-		public int childCount => children.Count;
 		public Transform GetChild(int i) => children[i];
 		public Transform Find(string name)
 		{
@@ -309,7 +301,6 @@ namespace UnityEngine
 			}
 			return t;
 		}
-		public Transform FindChild(string name) => Find(name);
 		public IEnumerator GetEnumerator() => children.ToList().GetEnumerator();
 		public bool IsChildOf(Transform p) => this == p || (_parent != null && _parent.IsChildOf(p));
 
@@ -353,12 +344,6 @@ namespace UnityEngine
 			else rotation = q * rotation;
 		}
 		public void Rotate(Vector3 axis, float angle) => localRotation = localRotation * Quaternion.AngleAxis(angle, axis);
-		public void RotateAround(Vector3 point, Vector3 axis, float angle)
-		{
-			Quaternion q = Quaternion.AngleAxis(angle, axis);
-			position = point + q * (position - point);
-			rotation = q * rotation;
-		}
 		public void LookAt(Transform target) => LookAt(target.position);
 		public void LookAt(Vector3 point) { Vector3 d = point - position; if (d.sqrMagnitude > 0) rotation = Quaternion.LookRotation(d); }
 	}

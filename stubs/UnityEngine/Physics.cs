@@ -8,15 +8,11 @@ using System.Linq;
 namespace UnityEngine
 {
 	public enum ForceMode { Force, Acceleration, Impulse, VelocityChange }
-	public enum RigidbodyInterpolation { None, Interpolate, Extrapolate }
-
-	public class PhysicMaterial : Object { public float dynamicFriction, staticFriction, bounciness; }
 
 	public class Collider : Component
 	{
 		public bool enabled = true;
 		public bool isTrigger;
-		public PhysicMaterial material;
 		public Rigidbody attachedRigidbody
 		{
 			get { for (Transform t = transform; t != null; t = t.parent) if (t.gameObject.rigidbody) return t.gameObject.rigidbody; return null; }
@@ -53,36 +49,17 @@ namespace UnityEngine
 		internal override Vector3 LocalSize => Vector3.one * radius * 2;
 		internal override Vector3 LocalCenter => center;
 	}
-	public class CapsuleCollider : Collider
-	{
-		public Vector3 center;
-		public float radius = 0.5f, height = 2;
-		internal override Vector3 LocalSize => new Vector3(radius * 2, height, radius * 2);
-		internal override Vector3 LocalCenter => center;
-	}
-	public class MeshCollider : Collider { public Mesh sharedMesh; public bool convex; }
-
 	public struct WheelHit
 	{
-		public Vector3 point, normal, forwardDir, sidewaysDir;
-		public float force, forwardSlip, sidewaysSlip;
-		public Collider collider;
+		public Vector3 point, normal;
+		public float force;
 	}
-
-	public struct WheelFrictionCurve
-	{
-		public float extremumSlip, extremumValue, asymptoteSlip, asymptoteValue, stiffness;
-	}
-
-	public class JointSpring { public float spring, damper, targetPosition; }
 
 	public class WheelCollider : Collider
 	{
 		public float motorTorque, brakeTorque, steerAngle;
-		public float radius = 0.4f, suspensionDistance = 0.2f, mass = 1;
+		public float radius = 0.4f;
 		public Vector3 center;
-		public WheelFrictionCurve forwardFriction, sidewaysFriction;
-		public JointSpring suspensionSpring = new JointSpring();
 		internal override Vector3 LocalSize => new Vector3(0.2f, radius * 2, radius * 2);
 		internal override Vector3 LocalCenter => center;
 		/// <summary>Revolutions a minute, from the speed of the rigidbody that carries the wheel.</summary>
@@ -96,28 +73,19 @@ namespace UnityEngine
 				return v / (2 * Mathf.PI * radius) * 60;
 			}
 		}
-		public bool isGrounded => true;
 		public bool GetGroundHit(out WheelHit hit)
 		{
-			hit = new WheelHit { point = transform.position - transform.up * radius, normal = transform.up, forwardDir = transform.forward, sidewaysDir = transform.right, force = 1 };
-			return isGrounded;
+			hit = new WheelHit { point = transform.position - transform.up * radius, normal = transform.up, force = 1 };
+			return true;
 		}
 	}
 
 	public class Rigidbody : Component
 	{
 		public Vector3 velocity, angularVelocity;
-		public float mass = 1, drag, angularDrag = 0.05f, maxAngularVelocity = 7;
-		public bool isKinematic, useGravity = true, detectCollisions = true, freezeRotation;
-		public Vector3 centerOfMass, inertiaTensor = Vector3.one;
-		public RigidbodyInterpolation interpolation;
-		public Vector3 position { get => transform.position; set => transform.position = value; }
-		public Quaternion rotation { get => transform.rotation; set => transform.rotation = value; }
-		public Vector3 worldCenterOfMass => transform.TransformPoint(centerOfMass);
-		public void MovePosition(Vector3 p) => transform.position = p;
-		public void MoveRotation(Quaternion r) => transform.rotation = r;
-		public void Sleep() { velocity = Vector3.zero; angularVelocity = Vector3.zero; }
-		public void WakeUp() { }
+		public float mass = 1, drag;
+		public bool isKinematic;
+		public Vector3 centerOfMass;
 
 		public void AddForce(Vector3 force) => AddForce(force, ForceMode.Force);
 		public void AddForce(float x, float y, float z) => AddForce(new Vector3(x, y, z));
@@ -135,15 +103,6 @@ namespace UnityEngine
 		public void AddRelativeForce(Vector3 force) => AddForce(transform.TransformDirection(force));
 		public void AddRelativeForce(Vector3 force, ForceMode mode) => AddForce(transform.TransformDirection(force), mode);
 		public void AddRelativeForce(float x, float y, float z, ForceMode mode) => AddRelativeForce(new Vector3(x, y, z), mode);
-		public void AddTorque(Vector3 torque) => AddTorque(torque, ForceMode.Force);
-		public void AddTorque(Vector3 torque, ForceMode mode)
-		{
-			if (!isKinematic) angularVelocity += mode == ForceMode.Force ? torque / mass * Time.deltaTime : mode == ForceMode.Impulse ? torque / mass : torque;
-		}
-		public void AddRelativeTorque(Vector3 torque) => AddTorque(transform.TransformDirection(torque));
-		public void AddRelativeTorque(Vector3 torque, ForceMode mode) => AddTorque(transform.TransformDirection(torque), mode);
-		public void AddForceAtPosition(Vector3 force, Vector3 position) => AddForce(force);
-		public void AddForceAtPosition(Vector3 force, Vector3 position, ForceMode mode) => AddForce(force, mode);
 		/// <summary>Pushes away from the point, weaker with the distance, nothing past the radius.</summary>
 		public void AddExplosionForce(float force, Vector3 position, float radius) => AddExplosionForce(force, position, radius, 0, ForceMode.Force);
 		public void AddExplosionForce(float force, Vector3 position, float radius, float upwards) => AddExplosionForce(force, position, radius, upwards, ForceMode.Force);
@@ -184,22 +143,14 @@ namespace UnityEngine
 		public Rigidbody rigidbody => collider?.attachedRigidbody;
 	}
 
-	public struct ContactPoint
-	{
-		public Vector3 point, normal;
-		public Collider thisCollider, otherCollider;
-	}
-
 	public class Collision
 	{
 		public Vector3 relativeVelocity;
 		public GameObject gameObject;
-		public ContactPoint[] contacts;
-		internal Collision(GameObject other, Vector3 relativeVelocity, Vector3 point)
+		internal Collision(GameObject other, Vector3 relativeVelocity)
 		{
 			gameObject = other;
 			this.relativeVelocity = relativeVelocity;
-			contacts = new[] { new ContactPoint { point = point, normal = relativeVelocity.normalized, otherCollider = other.collider } };
 		}
 		public Collider collider => gameObject.collider ?? gameObject.GetComponentInChildren<Collider>();
 		public Transform transform => gameObject.transform;
@@ -209,7 +160,6 @@ namespace UnityEngine
 	public static class Physics
 	{
 		internal static readonly HashSet<(Collider, Collider)> ignored = new HashSet<(Collider, Collider)>();
-		public static Vector3 gravity = new Vector3(0, -9.81f, 0);
 
 		internal static IEnumerable<Collider> All() =>
 			Scene.objects.ToArray().Where(g => g.activeInHierarchy).SelectMany(g => g.components.OfType<Collider>()).Where(c => c.enabled);
@@ -240,7 +190,6 @@ namespace UnityEngine
 			if (ignore) { ignored.Add((a, b)); ignored.Add((b, a)); }
 			else { ignored.Remove((a, b)); ignored.Remove((b, a)); }
 		}
-		public static bool Ignored(Collider a, Collider b) => ignored.Contains((a, b));
 
 		public static bool Raycast(Vector3 origin, Vector3 direction) => Raycast(new Ray(origin, direction), out _, float.PositiveInfinity);
 		public static bool Raycast(Vector3 origin, Vector3 direction, float distance) => Raycast(new Ray(origin, direction), out _, distance);
