@@ -10,71 +10,34 @@ namespace UnityEngine
 {
 	public enum TextAnchor { UpperLeft, UpperCenter, UpperRight, MiddleLeft, MiddleCenter, MiddleRight, LowerLeft, LowerCenter, LowerRight }
 	public enum TextAlignment { Left, Center, Right }
-	public enum FontStyle { Normal, Bold, Italic, BoldAndItalic }
 	public enum ScaleMode { StretchToFill, ScaleAndCrop, ScaleToFit }
-	public enum ImagePosition { ImageLeft, ImageAbove, ImageOnly, TextOnly }
 
 	public class Font : Object { }
 
-	public class RectOffset
-	{
-		public int left, right, top, bottom;
-		public RectOffset() { }
-		public RectOffset(int left, int right, int top, int bottom) { this.left = left; this.right = right; this.top = top; this.bottom = bottom; }
-	}
-
 	public class GUIStyleState
 	{
-		public Texture2D background;
 		public Color textColor = Color.white;
 	}
 
 	public class GUIStyle
 	{
-		public string name = "";
 		public Font font;
 		public int fontSize;
-		public FontStyle fontStyle;
 		public TextAnchor alignment;
-		public bool wordWrap, stretchWidth, stretchHeight;
-		public float fixedWidth, fixedHeight;
-		public ImagePosition imagePosition;
-		public GUIStyleState normal = new GUIStyleState(), hover = new GUIStyleState(), active = new GUIStyleState(),
-			focused = new GUIStyleState(), onNormal = new GUIStyleState(), onHover = new GUIStyleState(), onActive = new GUIStyleState();
-		public RectOffset padding = new RectOffset(), margin = new RectOffset(), border = new RectOffset(), overflow = new RectOffset();
-		public GUIStyle() { }
-		public GUIStyle(GUIStyle other)
-		{
-			if (other == null) return;
-			name = other.name; font = other.font; fontSize = other.fontSize; fontStyle = other.fontStyle; alignment = other.alignment;
-			wordWrap = other.wordWrap; normal = other.normal; hover = other.hover; active = other.active; padding = other.padding; margin = other.margin;
-		}
-		public static GUIStyle none => new GUIStyle();
-		public static implicit operator GUIStyle(string name) => GUI.skin.GetStyle(name);
+		public GUIStyleState normal = new GUIStyleState();
 	}
 
 	public class GUISkin : Object
 	{
 		public Font font;
-		public GUIStyle box = new GUIStyle(), button = new GUIStyle(), toggle = new GUIStyle(), label = new GUIStyle(),
-			textField = new GUIStyle(), textArea = new GUIStyle(), window = new GUIStyle(),
-			horizontalSlider = new GUIStyle(), horizontalSliderThumb = new GUIStyle(),
-			verticalSlider = new GUIStyle(), verticalSliderThumb = new GUIStyle(),
-			horizontalScrollbar = new GUIStyle(), verticalScrollbar = new GUIStyle(), scrollView = new GUIStyle();
-		public GUIStyle[] customStyles = new GUIStyle[0];
-		public GUIStyle GetStyle(string name) => customStyles.FirstOrDefault(s => s.name == name) ?? label;
+		public GUIStyle button = new GUIStyle(), label = new GUIStyle(), toggle = new GUIStyle(), textArea = new GUIStyle(), window = new GUIStyle();
 	}
 
 	public class GUIContent
 	{
-		public string text = "", tooltip = "";
+		public string text = "";
 		public Texture image;
-		public GUIContent() { }
-		public GUIContent(string text) { this.text = text; }
 		public GUIContent(Texture image) { this.image = image; }
-		public GUIContent(string text, Texture image) { this.text = text; this.image = image; }
-		public GUIContent(string text, string tooltip) { this.text = text; this.tooltip = tooltip; }
-		public static GUIContent none => new GUIContent();
 		internal string Shown => !string.IsNullOrEmpty(text) ? text : image != null ? image.name : "";
 	}
 
@@ -87,7 +50,6 @@ namespace UnityEngine
 		public static GUISkin skin { get => _skin ?? defaultSkin; set => _skin = value; }
 		public static Color color = Color.white, backgroundColor = Color.white, contentColor = Color.white;
 		public static bool enabled = true, changed;
-		public static int depth;
 		public static string tooltip = "";
 
 		static readonly Stack<Vector2> offsets = new Stack<Vector2>();
@@ -165,8 +127,6 @@ namespace UnityEngine
 		public static bool Button(Rect r, Texture image, GUIStyle style) => Clicked(Draw("Button", r, image?.name));
 		public static bool Button(Rect r, GUIContent content) => Clicked(Draw("Button", r, content.Shown));
 		public static bool Button(Rect r, GUIContent content, GUIStyle style) => Clicked(Draw("Button", r, content.Shown));
-		public static bool Toggle(Rect r, bool value, string text) => Clicked(Draw("Toggle", r, text)) ? !value : value;
-		public static bool Toggle(Rect r, bool value, string text, GUIStyle style) => Toggle(r, value, text);
 
 		public static int SelectionGrid(Rect r, int selected, string[] texts, int xCount) => Grid(r, selected, texts, xCount);
 		public static int SelectionGrid(Rect r, int selected, string[] texts, int xCount, GUIStyle style) => Grid(r, selected, texts, xCount);
@@ -188,7 +148,7 @@ namespace UnityEngine
 
 		/// <summary>A click on the slider puts its value where the click falls between top and bottom.</summary>
 		public static float VerticalSlider(Rect r, float value, float topValue, float bottomValue) =>
-			VerticalSlider(r, value, topValue, bottomValue, skin.verticalSlider, skin.verticalSliderThumb);
+			VerticalSlider(r, value, topValue, bottomValue, null, null);
 		public static float VerticalSlider(Rect r, float value, float topValue, float bottomValue, GUIStyle slider, GUIStyle thumb)
 		{
 			Rect a = Draw("Slider", r, value.ToString("0.##", System.Globalization.CultureInfo.InvariantCulture));
@@ -212,18 +172,13 @@ namespace UnityEngine
 			return r;
 		}
 		public static Rect Window(int id, Rect r, WindowFunction func, GUIContent content) => Window(id, r, func, content.Shown);
-		public static void DragWindow() { }
-		public static void DragWindow(Rect r) { }
 
-		public static void BeginGroup(Rect r) => BeginGroup(r, "");
-		public static void BeginGroup(Rect r, string text) => BeginGroup(r, text, skin.box);
 		public static void BeginGroup(Rect r, string text, GUIStyle style)
 		{
 			Rect a = string.IsNullOrEmpty(text) ? Abs(r) : Draw("Group", r, text);
 			offsets.Push(offset);
 			offset = new Vector2(a.x, a.y);
 		}
-		public static void BeginGroup(Rect r, GUIStyle style) => BeginGroup(r, "", style);
 		public static void EndGroup() { if (offsets.Count > 0) offset = offsets.Pop(); }
 
 		public static Vector2 BeginScrollView(Rect r, Vector2 scroll, Rect view) => BeginScrollView(r, scroll, view, false, false);
@@ -272,11 +227,8 @@ namespace UnityEngine
 		public Vector2 pixelOffset;
 		public Font font;
 		public int fontSize;
-		public FontStyle fontStyle;
 		public TextAlignment alignment;
 		public TextAnchor anchor;
-		public float lineSpacing = 1, tabSize = 4;
-		public bool richText;
 		public Color color = Color.white;
 		Material _material;
 		public Material material { get => _material ??= new Material(); set => _material = value; }
@@ -298,7 +250,6 @@ namespace UnityEngine
 		public Texture texture;
 		public Color color = new Color(0.5f, 0.5f, 0.5f, 0.5f);
 		public Rect pixelInset;
-		public RectOffset border = new RectOffset();
 		/// <summary>The place on the screen from the transform's viewport point and scale, and the pixel inset.</summary>
 		internal override Rect GetScreenRect()
 		{

@@ -267,7 +267,7 @@ namespace UnityEngine
 
 		static GameObject CopyTree(GameObject src, Transform parent, Dictionary<Object, Object> map)
 		{
-			GameObject go = new GameObject(src.name, true) { tag = src.tag, layer = src.layer, selfActive = src.selfActive };
+			GameObject go = new GameObject(src.name, true) { tag = src.tag, selfActive = src.selfActive };
 			map[src] = go;
 			foreach (Component c in src.components)
 			{
@@ -461,8 +461,6 @@ namespace UnityEngine
 		public static int GetInt(string key, int defaultValue) => values.TryGetValue(key, out object v) && v is int i ? i : defaultValue;
 		public static float GetFloat(string key) => GetFloat(key, 0);
 		public static float GetFloat(string key, float defaultValue) => values.TryGetValue(key, out object v) && v is float f ? f : defaultValue;
-		public static string GetString(string key) => GetString(key, "");
-		public static string GetString(string key, string defaultValue) => values.TryGetValue(key, out object v) && v is string s ? s : defaultValue;
 	}
 
 	public static class Debug
@@ -471,10 +469,6 @@ namespace UnityEngine
 		public static void Log(object message, Object context) => Console.WriteLine(message);
 		public static void LogError(object message) => Console.WriteLine("Error: " + message);
 		public static void LogException(Exception e) => Console.WriteLine("Exception: " + e);
-		public static void DrawLine(Vector3 a, Vector3 b) { }
-		public static void DrawLine(Vector3 a, Vector3 b, Color c) { }
-		public static void DrawRay(Vector3 a, Vector3 d) { }
-		public static void DrawRay(Vector3 a, Vector3 d, Color c) { }
 	}
 
 	public static class QualitySettings

@@ -40,11 +40,9 @@ namespace UnityEngine
 		public static Vector3 zero => new Vector3(0, 0, 0);
 		public static Vector3 one => new Vector3(1, 1, 1);
 		public static Vector3 forward => new Vector3(0, 0, 1);
-		public static Vector3 back => new Vector3(0, 0, -1);
 		public static Vector3 up => new Vector3(0, 1, 0);
 		public static Vector3 down => new Vector3(0, -1, 0);
 		public static Vector3 right => new Vector3(1, 0, 0);
-		public static Vector3 left => new Vector3(-1, 0, 0);
 		public float magnitude => (float)Math.Sqrt(x * x + y * y + z * z);
 		public float sqrMagnitude => x * x + y * y + z * z;
 		public Vector3 normalized { get { float m = magnitude; return m > 1e-5f ? this / m : zero; } }
@@ -58,16 +56,6 @@ namespace UnityEngine
 		public static float Dot(Vector3 a, Vector3 b) => a.x * b.x + a.y * b.y + a.z * b.z;
 		public static Vector3 Cross(Vector3 a, Vector3 b) => new Vector3(a.y * b.z - a.z * b.y, a.z * b.x - a.x * b.z, a.x * b.y - a.y * b.x);
 		public static Vector3 Scale(Vector3 a, Vector3 b) => new Vector3(a.x * b.x, a.y * b.y, a.z * b.z);
-		public static float Angle(Vector3 a, Vector3 b)
-		{
-			float d = Mathf.Clamp(Dot(a.normalized, b.normalized), -1, 1);
-			return (float)Math.Acos(d) * Mathf.Rad2Deg;
-		}
-		public static Vector3 MoveTowards(Vector3 a, Vector3 b, float step)
-		{
-			Vector3 d = b - a; float m = d.magnitude;
-			return m <= step || m == 0 ? b : a + d / m * step;
-		}
 		public static Vector3 operator +(Vector3 a, Vector3 b) => new Vector3(a.x + b.x, a.y + b.y, a.z + b.z);
 		public static Vector3 operator -(Vector3 a, Vector3 b) => new Vector3(a.x - b.x, a.y - b.y, a.z - b.z);
 		public static Vector3 operator -(Vector3 a) => new Vector3(-a.x, -a.y, -a.z);
@@ -127,7 +115,6 @@ namespace UnityEngine
 
 		public static Quaternion Inverse(Quaternion q) => new Quaternion(-q.x, -q.y, -q.z, q.w);
 		public static float Dot(Quaternion a, Quaternion b) => a.x * b.x + a.y * b.y + a.z * b.z + a.w * b.w;
-		public static float Angle(Quaternion a, Quaternion b) => (float)Math.Acos(Math.Min(Math.Abs(Dot(a, b)), 1)) * 2 * Mathf.Rad2Deg;
 
 		public static Quaternion Slerp(Quaternion a, Quaternion b, float t)
 		{
@@ -180,13 +167,8 @@ namespace UnityEngine
 		public const float PI = (float)Math.PI;
 		public const float Deg2Rad = PI / 180f;
 		public const float Rad2Deg = 180f / PI;
-		public const float Epsilon = float.Epsilon;
 		public static float Abs(float f) => Math.Abs(f);
 		public static int Abs(int i) => Math.Abs(i);
-		public static float Min(float a, float b) => a < b ? a : b;
-		public static float Max(float a, float b) => a > b ? a : b;
-		public static int Min(int a, int b) => a < b ? a : b;
-		public static int Max(int a, int b) => a > b ? a : b;
 		public static float Clamp(float v, float min, float max) => v < min ? min : v > max ? max : v;
 		public static int Clamp(int v, int min, int max) => v < min ? min : v > max ? max : v;
 		public static float Clamp01(float v) => Clamp(v, 0, 1);
@@ -233,10 +215,6 @@ namespace UnityEngine
 	{
 		public float x, y, width, height;
 		public Rect(float x, float y, float width, float height) { this.x = x; this.y = y; this.width = width; this.height = height; }
-		public float xMax { get => x + width; set => width = value - x; }
-		public float yMax { get => y + height; set => height = value - y; }
-		public float left => x;
-		public float top => y;
 		public float bottom => y + height;
 		public float right => x + width;
 		public void Set(float x, float y, float width, float height) { this.x = x; this.y = y; this.width = width; this.height = height; }
@@ -254,7 +232,6 @@ namespace UnityEngine
 		public static Color white => new Color(1, 1, 1);
 		public static Color red => new Color(1, 0, 0);
 		public static Color gray => new Color(0.5f, 0.5f, 0.5f);
-		public static Color grey => gray;
 		public static Color Lerp(Color x, Color y, float t)
 		{
 			t = Mathf.Clamp01(t);

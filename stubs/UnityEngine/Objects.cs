@@ -65,7 +65,6 @@ namespace UnityEngine
 		internal readonly List<Component> components = new List<Component>();
 		internal bool selfActive = true, kept, asset;
 		public string tag = "Untagged";
-		public int layer;
 
 		public GameObject() : this("New Game Object") { }
 		public GameObject(string name)
@@ -112,7 +111,6 @@ namespace UnityEngine
 		public Component GetComponent(Type type) => components.FirstOrDefault(type.IsInstanceOfType);
 		public Component GetComponent(string type) => components.FirstOrDefault(c => c.GetType().Name == type);
 		public T[] GetComponents<T>() where T : class => components.OfType<T>().ToArray();
-		public Component[] GetComponents(Type type) => components.Where(type.IsInstanceOfType).ToArray();
 		public T GetComponentInChildren<T>() where T : class => (T)(object)GetComponentInChildren(typeof(T));
 		public Component GetComponentInChildren(Type type)
 		{
@@ -192,7 +190,6 @@ namespace UnityEngine
 			}
 			return Scene.objects.FirstOrDefault(g => g.name == name && g.activeInHierarchy);
 		}
-		public static GameObject FindWithTag(string tag) => Scene.objects.FirstOrDefault(g => g.tag == tag && g.activeInHierarchy);
 		public static GameObject[] FindGameObjectsWithTag(string tag) => Scene.objects.Where(g => g.tag == tag && g.activeInHierarchy).ToArray();
 	}
 
@@ -331,9 +328,6 @@ namespace UnityEngine
 		}
 		public Vector3 InverseTransformDirection(Vector3 d) => Quaternion.Inverse(rotation) * d;
 
-		public void Translate(Vector3 v) => Translate(v, Space.Self);
-		public void Translate(float x, float y, float z) => Translate(new Vector3(x, y, z));
-		public void Translate(Vector3 v, Space space) => position += space == Space.Self ? TransformDirection(v) : v;
 		public void Rotate(Vector3 euler) => Rotate(euler, Space.Self);
 		public void Rotate(float x, float y, float z) => Rotate(new Vector3(x, y, z));
 		public void Rotate(float x, float y, float z, Space space) => Rotate(new Vector3(x, y, z), space);

@@ -183,7 +183,6 @@ namespace UnityEngine
 			}
 		}
 
-		public static void IgnoreCollision(Collider a, Collider b) => IgnoreCollision(a, b, true);
 		public static void IgnoreCollision(Collider a, Collider b, bool ignore)
 		{
 			if (a == null || b == null) return;
