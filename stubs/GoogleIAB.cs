@@ -8,12 +8,10 @@ using System.Collections.Generic;
 public class GooglePurchase
 {
 	public string productId { get; private set; }
-	public string orderId { get; private set; }
 
-	public GooglePurchase(string productId, string orderId)
+	public GooglePurchase(string productId)
 	{
 		this.productId = productId;
-		this.orderId = orderId;
 	}
 }
 
@@ -40,7 +38,6 @@ public static class GoogleIABManager
 	public static event Action<List<GooglePurchase>, List<GoogleSkuInfo>> queryInventorySucceededEvent;
 	public static event Action<string> queryInventoryFailedEvent;
 	public static event Action<GooglePurchase> purchaseSucceededEvent;
-	public static event Action<string> purchaseFailedEvent;
 	public static event Action<string> consumePurchaseFailedEvent;
 
 	internal static void reset()
@@ -50,7 +47,6 @@ public static class GoogleIABManager
 		queryInventorySucceededEvent = null;
 		queryInventoryFailedEvent = null;
 		purchaseSucceededEvent = null;
-		purchaseFailedEvent = null;
 		consumePurchaseFailedEvent = null;
 	}
 
@@ -67,11 +63,6 @@ public static class GoogleIABManager
 	internal static void purchaseSucceeded(GooglePurchase purchase)
 	{
 		if (purchaseSucceededEvent != null) purchaseSucceededEvent(purchase);
-	}
-
-	internal static void purchaseFailed(string error)
-	{
-		if (purchaseFailedEvent != null) purchaseFailedEvent(error);
 	}
 
 	internal static void consumePurchaseFailed(string error)
@@ -93,7 +84,6 @@ public static class GoogleIAB
 
 	private static List<GooglePurchase> owned = new List<GooglePurchase>();
 	private static bool succeedNextPurchase;
-	private static int orders;
 
 	// For tests only: the next purchaseProduct call succeeds.
 	public static void testSucceedNextPurchase()
@@ -127,13 +117,9 @@ public static class GoogleIAB
 	public static void purchaseProduct(string sku)
 	{
 		if (!succeedNextPurchase)
-		{
-			GoogleIABManager.purchaseFailed("Purchase of " + sku + " was not completed");
 			return;
-		}
 		succeedNextPurchase = false;
-		orders++;
-		GooglePurchase purchase = new GooglePurchase(sku, "test." + orders);
+		GooglePurchase purchase = new GooglePurchase(sku);
 		owned.Add(purchase);
 		GoogleIABManager.purchaseSucceeded(purchase);
 	}
