@@ -187,13 +187,13 @@ namespace UnityEngine
 			Time.time += Time.deltaTime;
 			Input.BeginFrame();
 			if (Input.click.HasValue) MouseDown();
-			foreach (MonoBehaviour b in Live().ToArray())
-				if (b.enabled && !b.started && !b.destroyed) { b.started = true; Call(b, "Start", null); }
+			StartNew();
 			foreach (MonoBehaviour b in Live().ToArray()) if (b.enabled && b.started && !b.destroyed) Call(b, "Update", null);
 			foreach (MonoBehaviour b in Live().ToArray())
 				foreach (IEnumerator e in b.coroutines.ToArray()) if (b.enabled && !b.destroyed) StepCoroutine(b, e);
 			Physics.Step(Time.deltaTime);
 			foreach (MonoBehaviour b in Live().ToArray()) if (b.enabled && b.started && !b.destroyed) Call(b, "LateUpdate", null);
+			StartNew();
 			GUI.BeginFrame();
 			foreach (MonoBehaviour b in Live().ToArray()) if (b.enabled && b.started && !b.destroyed) { GUI.EndScript(); Call(b, "OnGUI", null); }
 			GUI.EndFrame();
@@ -208,6 +208,13 @@ namespace UnityEngine
 			GameObject hit = objects.ToArray().LastOrDefault(g => g.components.OfType<GUIElement>().Any(e => e.HitTest(Input.mousePosition)));
 			if (hit == null && Camera.main && Physics.Raycast(Camera.main.ScreenPointToRay(Input.mousePosition), out RaycastHit r)) hit = r.collider.gameObject;
 			if (hit) Deliver(hit, "OnMouseDown", null);
+		}
+
+		/// <summary>Start for the scripts that have not had it, so that what this frame made is drawn in it.</summary>
+		static void StartNew()
+		{
+			foreach (MonoBehaviour b in Live().ToArray())
+				if (b.enabled && !b.started && !b.destroyed) { b.started = true; Call(b, "Start", null); }
 		}
 
 		internal static void DestroyNow(Object o)
