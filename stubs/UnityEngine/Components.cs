@@ -154,7 +154,6 @@ namespace UnityEngine
 		public Vector3 worldVelocity;
 		public Particle[] particles = new Particle[0];
 		public int particleCount => particles.Length;
-		public void Emit() => Emit(1);
 		public void Emit(int count)
 		{
 			List<Particle> all = particles.ToList();

@@ -104,34 +104,14 @@ namespace UnityEngine
 
 		public static void Label(Rect r, string text) => Draw("Label", r, text);
 		public static void Label(Rect r, string text, GUIStyle style) => Draw("Label", r, text);
-		public static void Label(Rect r, Texture image) => Draw("Label", r, image?.name);
-		public static void Label(Rect r, Texture image, GUIStyle style) => Draw("Label", r, image?.name);
-		public static void Label(Rect r, GUIContent content) => Draw("Label", r, content.Shown);
-		public static void Label(Rect r, GUIContent content, GUIStyle style) => Draw("Label", r, content.Shown);
 		public static void Box(Rect r, string text) => Draw("Box", r, text);
-		public static void Box(Rect r, string text, GUIStyle style) => Draw("Box", r, text);
-		public static void Box(Rect r, Texture image) => Draw("Box", r, image?.name);
-		public static void Box(Rect r, Texture image, GUIStyle style) => Draw("Box", r, image?.name);
-		public static void Box(Rect r, GUIContent content) => Draw("Box", r, content.Shown);
-		public static void Box(Rect r, GUIContent content, GUIStyle style) => Draw("Box", r, content.Shown);
 		public static string TextArea(Rect r, string text) { Draw("TextArea", r, text); return text; }
-		public static string TextArea(Rect r, string text, GUIStyle style) { Draw("TextArea", r, text); return text; }
 		public static void DrawTexture(Rect r, Texture image) => Draw("Texture", r, image?.name);
-		public static void DrawTexture(Rect r, Texture image, ScaleMode mode) => Draw("Texture", r, image?.name);
-		public static void DrawTexture(Rect r, Texture image, ScaleMode mode, bool alphaBlend) => Draw("Texture", r, image?.name);
-		public static void DrawTexture(Rect r, Texture image, ScaleMode mode, bool alphaBlend, float aspect) => Draw("Texture", r, image?.name);
 
 		public static bool Button(Rect r, string text) => Clicked(Draw("Button", r, text));
-		public static bool Button(Rect r, string text, GUIStyle style) => Clicked(Draw("Button", r, text));
-		public static bool Button(Rect r, Texture image) => Clicked(Draw("Button", r, image?.name));
-		public static bool Button(Rect r, Texture image, GUIStyle style) => Clicked(Draw("Button", r, image?.name));
 		public static bool Button(Rect r, GUIContent content) => Clicked(Draw("Button", r, content.Shown));
-		public static bool Button(Rect r, GUIContent content, GUIStyle style) => Clicked(Draw("Button", r, content.Shown));
 
 		public static int SelectionGrid(Rect r, int selected, string[] texts, int xCount) => Grid(r, selected, texts, xCount);
-		public static int SelectionGrid(Rect r, int selected, string[] texts, int xCount, GUIStyle style) => Grid(r, selected, texts, xCount);
-		public static int SelectionGrid(Rect r, int selected, GUIContent[] contents, int xCount) => Grid(r, selected, contents.Select(c => c.Shown).ToArray(), xCount);
-		public static int SelectionGrid(Rect r, int selected, Texture[] images, int xCount) => Grid(r, selected, images.Select(i => i?.name).ToArray(), xCount);
 		static int Grid(Rect r, int selected, string[] texts, int xCount)
 		{
 			int rows = (texts.Length + xCount - 1) / xCount;
@@ -171,7 +151,6 @@ namespace UnityEngine
 			finally { windowDepth--; offset = offsets.Pop(); layoutY = y; }
 			return r;
 		}
-		public static Rect Window(int id, Rect r, WindowFunction func, GUIContent content) => Window(id, r, func, content.Shown);
 
 		public static void BeginGroup(Rect r, string text, GUIStyle style)
 		{
@@ -181,7 +160,6 @@ namespace UnityEngine
 		}
 		public static void EndGroup() { if (offsets.Count > 0) offset = offsets.Pop(); }
 
-		public static Vector2 BeginScrollView(Rect r, Vector2 scroll, Rect view) => BeginScrollView(r, scroll, view, false, false);
 		public static Vector2 BeginScrollView(Rect r, Vector2 scroll, Rect view, bool alwaysShowHorizontal, bool alwaysShowVertical)
 		{
 			Rect a = Abs(r);
@@ -207,10 +185,7 @@ namespace UnityEngine
 	public static class GUILayout
 	{
 		public static void Label(string text, params GUILayoutOption[] options) => GUI.LayoutLabel(text);
-		public static void Label(string text, GUIStyle style, params GUILayoutOption[] options) => GUI.LayoutLabel(text);
-		public static void Label(Texture image, params GUILayoutOption[] options) => GUI.LayoutLabel(image?.name);
 		public static bool Button(string text, params GUILayoutOption[] options) => GUI.LayoutButton(text);
-		public static bool Button(string text, GUIStyle style, params GUILayoutOption[] options) => GUI.LayoutButton(text);
 	}
 
 	public class GUIElement : Behaviour
@@ -229,7 +204,6 @@ namespace UnityEngine
 		public int fontSize;
 		public TextAlignment alignment;
 		public TextAnchor anchor;
-		public Color color = Color.white;
 		Material _material;
 		public Material material { get => _material ??= new Material(); set => _material = value; }
 		/// <summary>An estimate of the text's box: a size-wide cell a character, a line high, placed by its anchor.</summary>

@@ -420,7 +420,6 @@ namespace UnityEngine
 		public static bool GetKey(KeyCode k) => held.Contains(k);
 		public static bool GetKey(string name) => held.Contains(Key(name));
 		public static bool GetKeyDown(KeyCode k) => down.Contains(k);
-		public static bool GetKeyDown(string name) => down.Contains(Key(name));
 		public static bool GetMouseButtonDown(int button) => button == 0 && click.HasValue;
 		public static bool GetMouseButtonUp(int button) => button == 0 && click.HasValue;
 		public static float GetAxis(string axis)
@@ -483,7 +482,6 @@ namespace UnityEngine
 		static int level = 3;
 		public static string[] names => new[] { "Fastest", "Fast", "Simple", "Good", "Beautiful", "Fantastic" };
 		public static void SetQualityLevel(int index) => level = index;
-		public static void SetQualityLevel(int index, bool applyExpensiveChanges) => level = index;
 	}
 
 	/// <summary>Read from this machine; there is no graphics device.</summary>

@@ -9,14 +9,10 @@ namespace UnityEngine
 		public float x, y;
 		public Vector2(float x, float y) { this.x = x; this.y = y; }
 		public static Vector2 zero => new Vector2(0, 0);
-		public static Vector2 one => new Vector2(1, 1);
 		public float magnitude => (float)Math.Sqrt(x * x + y * y);
 		public float sqrMagnitude => x * x + y * y;
-		public Vector2 normalized { get { float m = magnitude; return m > 1e-5f ? this / m : zero; } }
 		public float this[int i] { get => i == 0 ? x : y; set { if (i == 0) x = value; else y = value; } }
 		public static Vector2 Lerp(Vector2 a, Vector2 b, float t) { t = Mathf.Clamp01(t); return a + (b - a) * t; }
-		public static float Distance(Vector2 a, Vector2 b) => (a - b).magnitude;
-		public static float Dot(Vector2 a, Vector2 b) => a.x * b.x + a.y * b.y;
 		public static Vector2 operator +(Vector2 a, Vector2 b) => new Vector2(a.x + b.x, a.y + b.y);
 		public static Vector2 operator -(Vector2 a, Vector2 b) => new Vector2(a.x - b.x, a.y - b.y);
 		public static Vector2 operator -(Vector2 a) => new Vector2(-a.x, -a.y);
@@ -88,7 +84,6 @@ namespace UnityEngine
 		public static Quaternion Euler(Vector3 e) => Euler(e.x, e.y, e.z);
 		/// <summary>The old form, in radians.</summary>
 		public static Quaternion EulerAngles(float x, float y, float z) => Euler(x * Mathf.Rad2Deg, y * Mathf.Rad2Deg, z * Mathf.Rad2Deg);
-		public static Quaternion EulerAngles(Vector3 e) => EulerAngles(e.x, e.y, e.z);
 
 		public Vector3 eulerAngles
 		{
@@ -132,7 +127,6 @@ namespace UnityEngine
 			float m = (float)Math.Sqrt(Dot(r, r));
 			return new Quaternion(r.x / m, r.y / m, r.z / m, r.w / m);
 		}
-		public static Quaternion Lerp(Quaternion a, Quaternion b, float t) => Slerp(a, b, t);
 
 		public static Quaternion LookRotation(Vector3 forward) => LookRotation(forward, Vector3.up);
 		public static Quaternion LookRotation(Vector3 forward, Vector3 up)
@@ -168,9 +162,7 @@ namespace UnityEngine
 		public const float Deg2Rad = PI / 180f;
 		public const float Rad2Deg = 180f / PI;
 		public static float Abs(float f) => Math.Abs(f);
-		public static int Abs(int i) => Math.Abs(i);
 		public static float Clamp(float v, float min, float max) => v < min ? min : v > max ? max : v;
-		public static int Clamp(int v, int min, int max) => v < min ? min : v > max ? max : v;
 		public static float Clamp01(float v) => Clamp(v, 0, 1);
 		public static float Lerp(float a, float b, float t) => a + (b - a) * Clamp01(t);
 		public static float Repeat(float t, float length) => t - (float)Math.Floor(t / length) * length;
@@ -216,11 +208,9 @@ namespace UnityEngine
 		public float x, y, width, height;
 		public Rect(float x, float y, float width, float height) { this.x = x; this.y = y; this.width = width; this.height = height; }
 		public float bottom => y + height;
-		public float right => x + width;
 		public void Set(float x, float y, float width, float height) { this.x = x; this.y = y; this.width = width; this.height = height; }
 		public Vector2 center => new Vector2(x + width / 2, y + height / 2);
 		public bool Contains(Vector2 p) => p.x >= x && p.x < x + width && p.y >= y && p.y < y + height;
-		public bool Contains(Vector3 p) => Contains((Vector2)p);
 		public override string ToString() => $"({x:F0}, {y:F0}, {width:F0}, {height:F0})";
 	}
 

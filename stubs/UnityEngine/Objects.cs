@@ -80,7 +80,6 @@ namespace UnityEngine
 		}
 
 		public Transform transform => (Transform)components[0];
-		public GameObject gameObject => this;
 		public bool activeSelf => selfActive;
 		public bool activeInHierarchy => selfActive && !destroyed && (transform.parent == null || transform.parent.gameObject.activeInHierarchy);
 		public bool active { get => activeInHierarchy; set => SetActive(value); }
@@ -93,7 +92,6 @@ namespace UnityEngine
 		public bool CompareTag(string t) => tag == t;
 
 		public T AddComponent<T>() where T : Component => (T)AddComponent(typeof(T));
-		public Component AddComponent(string className) => AddComponent(Scene.TypeByName(className));
 		public Component AddComponent(Type type)
 		{
 			Component c = (Component)Activator.CreateInstance(type, true);
@@ -147,15 +145,11 @@ namespace UnityEngine
 
 		public void SendMessage(string method) => SendMessage(method, null, SendMessageOptions.RequireReceiver);
 		public void SendMessage(string method, object value) => SendMessage(method, value, SendMessageOptions.RequireReceiver);
-		public void SendMessage(string method, SendMessageOptions options) => SendMessage(method, null, options);
 		public void SendMessage(string method, object value, SendMessageOptions options)
 		{
 			if (!Scene.Deliver(this, method, value) && options == SendMessageOptions.RequireReceiver)
 				Debug.LogError("SendMessage " + method + " has no receiver!");
 		}
-		public void SendMessageUpwards(string method) => SendMessageUpwards(method, null, SendMessageOptions.RequireReceiver);
-		public void SendMessageUpwards(string method, object value) => SendMessageUpwards(method, value, SendMessageOptions.RequireReceiver);
-		public void SendMessageUpwards(string method, SendMessageOptions options) => SendMessageUpwards(method, null, options);
 		public void SendMessageUpwards(string method, object value, SendMessageOptions options)
 		{
 			bool any = false;
@@ -164,7 +158,6 @@ namespace UnityEngine
 		}
 		public void BroadcastMessage(string method) => BroadcastMessage(method, null, SendMessageOptions.RequireReceiver);
 		public void BroadcastMessage(string method, object value) => BroadcastMessage(method, value, SendMessageOptions.RequireReceiver);
-		public void BroadcastMessage(string method, SendMessageOptions options) => BroadcastMessage(method, null, options);
 		public void BroadcastMessage(string method, object value, SendMessageOptions options)
 		{
 			bool any = Broadcast(method, value);
@@ -201,11 +194,9 @@ namespace UnityEngine
 		public override string name { get => go?.name; set { if (go) go.name = value; } }
 		public string tag { get => go.tag; set => go.tag = value; }
 		public bool active { get => go.active; set => go.active = value; }
-		public bool CompareTag(string t) => go.tag == t;
 
 		public T GetComponent<T>() where T : class => go.GetComponent<T>();
 		public Component GetComponent(Type type) => go.GetComponent(type);
-		public Component GetComponent(string type) => go.GetComponent(type);
 		public T[] GetComponents<T>() where T : class => go.GetComponents<T>();
 		public T GetComponentInChildren<T>() where T : class => go.GetComponentInChildren<T>();
 		public Component GetComponentInChildren(Type type) => go.GetComponentInChildren(type);
@@ -214,20 +205,10 @@ namespace UnityEngine
 
 		public AudioSource audio => go.audio;
 		public Light light => go.light;
-		public Camera camera => go.camera;
 		public Rigidbody rigidbody => go.rigidbody;
-		public Collider collider => go.collider;
 		public Renderer renderer => go.renderer;
-		public GUIText guiText => go.guiText;
-		public GUITexture guiTexture => go.guiTexture;
-		public ParticleSystem particleSystem => go.particleSystem;
-		public ParticleEmitter particleEmitter => go.particleEmitter;
 		public ConstantForce constantForce => go.constantForce;
 
-		public void SendMessage(string method) => go.SendMessage(method);
-		public void SendMessage(string method, object value) => go.SendMessage(method, value);
-		public void SendMessage(string method, SendMessageOptions options) => go.SendMessage(method, options);
-		public void SendMessage(string method, object value, SendMessageOptions options) => go.SendMessage(method, value, options);
 		public void SendMessageUpwards(string method, object value = null, SendMessageOptions options = SendMessageOptions.RequireReceiver) => go.SendMessageUpwards(method, value, options);
 		public void BroadcastMessage(string method, object value = null, SendMessageOptions options = SendMessageOptions.RequireReceiver) => go.BroadcastMessage(method, value, options);
 	}
@@ -319,7 +300,6 @@ namespace UnityEngine
 		public Vector3 up => rotation * Vector3.up;
 
 		public Vector3 TransformPoint(Vector3 p) => position + rotation * Vector3.Scale(lossyScale, p);
-		public Vector3 TransformPoint(float x, float y, float z) => TransformPoint(new Vector3(x, y, z));
 		public Vector3 TransformDirection(Vector3 d) => rotation * d;
 		public Vector3 InverseTransformPoint(Vector3 p)
 		{
@@ -330,14 +310,12 @@ namespace UnityEngine
 
 		public void Rotate(Vector3 euler) => Rotate(euler, Space.Self);
 		public void Rotate(float x, float y, float z) => Rotate(new Vector3(x, y, z));
-		public void Rotate(float x, float y, float z, Space space) => Rotate(new Vector3(x, y, z), space);
 		public void Rotate(Vector3 euler, Space space)
 		{
 			Quaternion q = Quaternion.Euler(euler);
 			if (space == Space.Self) localRotation = localRotation * q;
 			else rotation = q * rotation;
 		}
-		public void Rotate(Vector3 axis, float angle) => localRotation = localRotation * Quaternion.AngleAxis(angle, axis);
 		public void LookAt(Transform target) => LookAt(target.position);
 		public void LookAt(Vector3 point) { Vector3 d = point - position; if (d.sqrMagnitude > 0) rotation = Quaternion.LookRotation(d); }
 	}

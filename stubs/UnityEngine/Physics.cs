@@ -88,7 +88,6 @@ namespace UnityEngine
 		public Vector3 centerOfMass;
 
 		public void AddForce(Vector3 force) => AddForce(force, ForceMode.Force);
-		public void AddForce(float x, float y, float z) => AddForce(new Vector3(x, y, z));
 		public void AddForce(Vector3 force, ForceMode mode)
 		{
 			if (isKinematic) return;
@@ -103,8 +102,6 @@ namespace UnityEngine
 		public void AddRelativeForce(Vector3 force) => AddForce(transform.TransformDirection(force));
 		public void AddRelativeForce(Vector3 force, ForceMode mode) => AddForce(transform.TransformDirection(force), mode);
 		public void AddRelativeForce(float x, float y, float z, ForceMode mode) => AddRelativeForce(new Vector3(x, y, z), mode);
-		/// <summary>Pushes away from the point, weaker with the distance, nothing past the radius.</summary>
-		public void AddExplosionForce(float force, Vector3 position, float radius) => AddExplosionForce(force, position, radius, 0, ForceMode.Force);
 		public void AddExplosionForce(float force, Vector3 position, float radius, float upwards) => AddExplosionForce(force, position, radius, upwards, ForceMode.Force);
 		public void AddExplosionForce(float force, Vector3 position, float radius, float upwards, ForceMode mode)
 		{
@@ -140,7 +137,6 @@ namespace UnityEngine
 		public float distance;
 		public Collider collider;
 		public Transform transform => collider?.transform;
-		public Rigidbody rigidbody => collider?.attachedRigidbody;
 	}
 
 	public class Collision
@@ -153,8 +149,6 @@ namespace UnityEngine
 			this.relativeVelocity = relativeVelocity;
 		}
 		public Collider collider => gameObject.collider ?? gameObject.GetComponentInChildren<Collider>();
-		public Transform transform => gameObject.transform;
-		public Rigidbody rigidbody => gameObject.rigidbody;
 	}
 
 	public static class Physics
@@ -190,10 +184,7 @@ namespace UnityEngine
 			else { ignored.Remove((a, b)); ignored.Remove((b, a)); }
 		}
 
-		public static bool Raycast(Vector3 origin, Vector3 direction) => Raycast(new Ray(origin, direction), out _, float.PositiveInfinity);
-		public static bool Raycast(Vector3 origin, Vector3 direction, float distance) => Raycast(new Ray(origin, direction), out _, distance);
 		public static bool Raycast(Vector3 origin, Vector3 direction, out RaycastHit hit) => Raycast(new Ray(origin, direction), out hit, float.PositiveInfinity);
-		public static bool Raycast(Vector3 origin, Vector3 direction, out RaycastHit hit, float distance) => Raycast(new Ray(origin, direction), out hit, distance);
 		public static bool Raycast(Ray ray, out RaycastHit hit) => Raycast(ray, out hit, float.PositiveInfinity);
 		public static bool Raycast(Ray ray, out RaycastHit hit, float distance)
 		{
@@ -203,7 +194,6 @@ namespace UnityEngine
 				if (c.Raycast(ray, out RaycastHit h, distance) && h.distance < best) { best = h.distance; hit = h; }
 			return best < float.PositiveInfinity;
 		}
-		public static bool Raycast(Ray ray, out RaycastHit hit, float distance, int layerMask) => Raycast(ray, out hit, distance);
 		public static Collider[] OverlapSphere(Vector3 position, float radius) =>
 			All().Where(c => (c.bounds.ClosestPoint(position) - position).sqrMagnitude <= radius * radius).ToArray();
 	}
