@@ -48,9 +48,8 @@ namespace UnityEngine
 		static GUISkin defaultSkin = new GUISkin();
 		static GUISkin _skin;
 		public static GUISkin skin { get => _skin ?? defaultSkin; set => _skin = value; }
-		public static Color color = Color.white, backgroundColor = Color.white, contentColor = Color.white;
-		public static bool enabled = true, changed;
-		public static string tooltip = "";
+		public static Color color = Color.white;
+		public static bool enabled = true;
 
 		static readonly Stack<Vector2> offsets = new Stack<Vector2>();
 		static Vector2 offset;
@@ -122,7 +121,6 @@ namespace UnityEngine
 				Rect cell = new Rect(r.x + i % xCount * w, r.y + i / xCount * h, w, h);
 				if (Clicked(Draw(i == selected ? "SelectionGrid*" : "SelectionGrid", cell, texts[i]))) chosen = i;
 			}
-			if (chosen != selected) changed = true;
 			return chosen;
 		}
 
@@ -133,7 +131,6 @@ namespace UnityEngine
 		{
 			Rect a = Draw("Slider", r, value.ToString("0.##", System.Globalization.CultureInfo.InvariantCulture));
 			if (!Clicked(a)) return value;
-			changed = true;
 			return topValue + (Input.click.Value.y - a.y) / a.height * (bottomValue - topValue);
 		}
 

@@ -111,9 +111,6 @@ namespace UnityEngine
 
 		internal static void Add(GameObject go) => objects.Add(go);
 
-		internal static Type TypeByName(string name) =>
-			AppDomain.CurrentDomain.GetAssemblies().Select(a => a.GetTypes().FirstOrDefault(t => t.Name == name && typeof(Component).IsAssignableFrom(t))).FirstOrDefault(t => t != null);
-
 		internal static MethodInfo Method(Type type, string name) => Method(type, name, null);
 		/// <summary>The method of that name, the overload that takes the argument first, then one that takes none.</summary>
 		internal static MethodInfo Method(Type type, string name, object arg)
