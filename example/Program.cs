@@ -1,8 +1,10 @@
 using System;
+using System.Collections;
 using System.Collections.Generic;
 using System.Globalization;
 using System.IO;
 using System.Linq;
+using System.Reflection;
 using UnityEngine;
 
 public static class Program
@@ -44,7 +46,7 @@ public static class Program
 			{
 				if (!Command(line)) Console.WriteLine(Usage);
 			}
-			catch (Exception e) when (e is FormatException || e is ArgumentException || e is IndexOutOfRangeException || e is ArgumentOutOfRangeException)
+			catch (Exception e) when (e is FormatException || e is ArgumentException || e is IndexOutOfRangeException || e is OverflowException)
 			{
 				Console.WriteLine(Usage);
 			}
@@ -112,10 +114,7 @@ public static class Program
 				if (a.Count < 3) return false;
 				GameObject o = Find(a[1]);
 				if (o == null) return true;
-				if (a.Count < 4) o.SendMessage(a[2]);
-				else if (int.TryParse(a[3], NumberStyles.Integer, CultureInfo.InvariantCulture, out int i)) o.SendMessage(a[2], i);
-				else if (float.TryParse(a[3], NumberStyles.Float, CultureInfo.InvariantCulture, out float f)) o.SendMessage(a[2], f);
-				else o.SendMessage(a[2], a[3]);
+				if (!Send(o, a[2], a.Count > 3 ? a[3] : null)) return false;
 				break;
 			}
 			default:
@@ -123,6 +122,41 @@ public static class Program
 		}
 		Host.Frames(1);
 		return true;
+	}
+
+	/// <summary>
+	/// A message from another object or an animation: it reaches the public methods of that name that the object's
+	/// scripts declare, one overload a script, the one that takes the typed argument. False when none takes it.
+	/// </summary>
+	static bool Send(GameObject o, string name, string arg)
+	{
+		bool found = false, sent = false;
+		foreach (MonoBehaviour b in o.GetComponents<MonoBehaviour>())
+			foreach (MethodInfo m in b.GetType().GetMethods(BindingFlags.Instance | BindingFlags.Public))
+			{
+				if (m.Name != name || m.DeclaringType.Assembly == typeof(MonoBehaviour).Assembly) continue;
+				found = true;
+				ParameterInfo[] ps = m.GetParameters();
+				object[] args = ps.Length == 0 ? null : new object[1];
+				if (ps.Length != (arg == null ? 0 : 1) || (args != null && !Parse(arg, ps[0].ParameterType, out args[0]))) continue;
+				try
+				{
+					if (m.Invoke(b, args) is IEnumerator e) b.StartCoroutine(e);
+				}
+				catch (TargetInvocationException ex) { Debug.LogException(ex.InnerException); }
+				sent = true;
+				break;
+			}
+		if (!found) Console.WriteLine("no public method \"" + name + "\" on \"" + o.name + "\"");
+		return sent || !found;
+	}
+
+	static bool Parse(string text, Type type, out object value)
+	{
+		value = null;
+		try { value = System.Convert.ChangeType(text, type, CultureInfo.InvariantCulture); }
+		catch (Exception e) when (e is InvalidCastException || e is FormatException || e is OverflowException) { }
+		return value != null;
 	}
 
 	static GameObject Find(string name)

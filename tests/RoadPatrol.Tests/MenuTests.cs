@@ -225,6 +225,17 @@ public class MenuTests : Play
 	}
 
 	[Fact]
+	public void A_typed_message_reaches_no_private_billing_callback_or_saving_and_a_mistyped_argument_is_refused()
+	{
+		Start(0);
+		Do("frames 1", "click iconStoreAmmo", "click 100 345", "frames 3", "send \"Store(Clone)\" Finished", "send \"Store(Clone)\" laskutusOK",
+			"send \"ostosIkkuna(Clone)\" talletaOstos shotgun", "send \"Store(Clone)\" HandleGoogleIABManagerpurchaseSucceededEvent machinegun", "frames 3");
+		Assert.True(Shows("Please wait."));
+		Assert.Equal(0, Saved("submachinegun") + Saved("shotgun") + Saved("machinegun"));
+		Assert.False(Program.Command("send L200-FBX_menu ilmoitus_ok shotgun"));
+	}
+
+	[Fact]
 	public void Billing_store_lists_prices_marks_owned_products_and_stays_one_store_across_menus()
 	{
 		Start(0, ("mortar", 1));
