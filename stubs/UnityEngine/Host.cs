@@ -284,27 +284,45 @@ namespace UnityEngine
 			return go;
 		}
 
+		/// <summary>A script gets what the engine serializes of it; an engine component its whole state.</summary>
 		static void CopyFields(Component from, Component to, Dictionary<Object, Object> map)
 		{
 			for (Type t = from.GetType(); t != typeof(MonoBehaviour) && t != typeof(Behaviour) && t != typeof(Component); t = t.BaseType)
 				foreach (FieldInfo f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
-				{
-					if (f.IsInitOnly || f.FieldType == typeof(List<Transform>)) continue;
-					f.SetValue(to, Remap(f.GetValue(from), map));
-				}
+					if (!f.IsInitOnly && (!(from is MonoBehaviour) || Serialized(f))) f.SetValue(to, Copy(f.GetValue(from), map));
 			if (from is Behaviour b) ((Behaviour)to).enabled = b.enabled;
 		}
 
-		static object Remap(object v, Dictionary<Object, Object> map)
+		/// <summary>Public or [SerializeField], not [NonSerialized], and of a type that the engine serializes.</summary>
+		static bool Serialized(FieldInfo f) => !f.IsInitOnly && !f.IsNotSerialized && (f.IsPublic || f.IsDefined(typeof(SerializeField))) && Serializable(f.FieldType);
+		static bool Serializable(Type t) => t.IsPrimitive || t.IsEnum || t == typeof(string) || typeof(Object).IsAssignableFrom(t)
+			|| (t.IsArray ? t.GetArrayRank() == 1 && Serializable(t.GetElementType())
+			: t.IsGenericType ? t.GetGenericTypeDefinition() == typeof(List<>) && Serializable(t.GetGenericArguments()[0])
+			: t.Namespace == "UnityEngine" || (t.IsDefined(typeof(SerializableAttribute), false) && t.Assembly != typeof(object).Assembly));
+
+		/// <summary>A reference inside the copied hierarchy points at the copy; arrays, lists and serialized classes are copied.</summary>
+		static object Copy(object v, Dictionary<Object, Object> map)
 		{
 			if (v is Object o) return map.TryGetValue(o, out Object c) ? c : o;
-			if (v is Array a && typeof(Object).IsAssignableFrom(a.GetType().GetElementType()))
+			if (v is Array a)
 			{
 				Array n = (Array)a.Clone();
-				for (int i = 0; i < n.Length; i++) n.SetValue(Remap(n.GetValue(i), map), i);
+				for (int i = 0; i < n.Length; i++) n.SetValue(Copy(n.GetValue(i), map), i);
 				return n;
 			}
-			return v;
+			if (v is IList l && v.GetType().IsGenericType)
+			{
+				IList n = (IList)Activator.CreateInstance(v.GetType());
+				foreach (object x in l) n.Add(Copy(x, map));
+				return n;
+			}
+			if (v == null || v is string || v.GetType().IsValueType || !Serializable(v.GetType())) return v;
+			Type type = v.GetType();
+			object k = type.GetConstructor(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic, Type.EmptyTypes) != null
+				? Activator.CreateInstance(type, true) : System.Runtime.CompilerServices.RuntimeHelpers.GetUninitializedObject(type);
+			foreach (FieldInfo f in type.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic))
+				if (Serialized(f)) f.SetValue(k, Copy(f.GetValue(v), map));
+			return k;
 		}
 	}
 

@@ -238,6 +238,8 @@ public class CarTests : Play
 		Assert.False(Shows("Paused"));
 		Assert.True(Shows("naytto_kaasu(Clone)"));
 		Assert.Equal(1, Time.timeScale);
+		Do("key O", "key Escape", "key O", "click Continue");
+		Assert.False(Shows("Paused"));
 		Do("key O", "frames 1", "click Menu");
 		Assert.Equal(("menuScene", 1f), (Application.loadedLevelName, Time.timeScale));
 	}
