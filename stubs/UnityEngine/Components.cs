@@ -59,17 +59,24 @@ namespace UnityEngine
 	}
 	public class MeshRenderer : Renderer { }
 
-	public class AudioClip : Object { }
+	/// <summary>A placeholder clip: a second of silence.</summary>
+	public class AudioClip : Object
+	{
+		public float length => 1;
+	}
 
 	public class AudioSource : Behaviour
 	{
 		public AudioClip clip;
 		public float volume = 1, pitch = 1, minDistance = 1;
 		public bool loop, playOnAwake = true;
-		public bool isPlaying { get; private set; }
-		public void Play() => isPlaying = true;
-		public void Stop() => isPlaying = false;
-		public void Pause() => isPlaying = false;
+		bool playing;
+		float end;
+		/// <summary>A clip that does not loop ends once its length has passed (in frames run, as sound runs while time is stopped).</summary>
+		public bool isPlaying => playing && clip != null && (loop || Time.frameCount * Host.FrameTime < end);
+		public void Play() { playing = true; end = Time.frameCount * Host.FrameTime + (clip != null ? clip.length : 0); }
+		public void Stop() => playing = false;
+		public void Pause() => playing = false;
 	}
 
 	public class AudioListener : Behaviour

@@ -216,6 +216,10 @@ public class WorldTests : Play
 		GameObject salt = Host.FindAny("suolaAani(Clone)");
 		Assert.True(salt.audio.isPlaying);
 		Assert.Equal(Host.FindAny("tynnyri").transform.position, salt.transform.position);
+		Do("frames 49");
+		Assert.False(salt.audio.isPlaying);
+		Do("hit saltEmitter2 tynnyri");
+		Assert.True(salt.audio.isPlaying);
 
 		Assert.Equal(1, Count("Yhteisalue(Clone)"));
 		Assert.Equal(0.3f, Script<Tormays>("crate").audio.volume);
