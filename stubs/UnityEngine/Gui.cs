@@ -53,12 +53,15 @@ namespace UnityEngine
 
 		static readonly Stack<Vector2> offsets = new Stack<Vector2>();
 		static Vector2 offset;
+		static readonly Stack<Rect?> clips = new Stack<Rect?>();
+		/// <summary>The rectangle of the scroll view being drawn: what lies outside it is not shown and takes no click.</summary>
+		static Rect? clip;
 		static int windowDepth;
 		static List<Rect> windows = new List<Rect>(), lastWindows = new List<Rect>();
 		static bool clickUsed;
 		static float layoutY;
 
-		internal static void Reset() { offsets.Clear(); offset = Vector2.zero; windows.Clear(); lastWindows.Clear(); _skin = null; color = Color.white; enabled = true; }
+		internal static void Reset() { offsets.Clear(); offset = Vector2.zero; clips.Clear(); clip = null; windows.Clear(); lastWindows.Clear(); _skin = null; color = Color.white; enabled = true; }
 		internal static void BeginFrame()
 		{
 			Host.drawn.Clear();
@@ -68,7 +71,7 @@ namespace UnityEngine
 		/// <summary>Each script's OnGUI starts with the default skin and no offset, as in the engine.</summary>
 		internal static void EndScript()
 		{
-			offsets.Clear(); offset = Vector2.zero; windowDepth = 0; _skin = null; color = Color.white; enabled = true; layoutY = 0;
+			offsets.Clear(); offset = Vector2.zero; clips.Clear(); clip = null; windowDepth = 0; _skin = null; color = Color.white; enabled = true; layoutY = 0;
 		}
 		internal static void EndFrame()
 		{
@@ -87,6 +90,7 @@ namespace UnityEngine
 		static Rect Draw(string kind, Rect r, string text)
 		{
 			Rect a = Abs(r);
+			if (clip is Rect c && !(a.x < c.x + c.width && c.x < a.x + a.width && a.y < c.bottom && c.y < a.bottom)) return a;
 			Host.drawn.Add(new Drawn { Kind = kind, Text = text ?? "", Rect = a });
 			return a;
 		}
@@ -95,7 +99,7 @@ namespace UnityEngine
 		{
 			if (!enabled || clickUsed || !Input.click.HasValue) return false;
 			Vector2 p = Input.click.Value;
-			if (!a.Contains(p)) return false;
+			if (!a.Contains(p) || (clip is Rect c && !c.Contains(p))) return false;
 			if (windowDepth == 0 && lastWindows.Any(w => w.Contains(p))) return false;
 			clickUsed = true;
 			return true;
@@ -160,12 +164,19 @@ namespace UnityEngine
 		public static Vector2 BeginScrollView(Rect r, Vector2 scroll, Rect view, bool alwaysShowHorizontal, bool alwaysShowVertical)
 		{
 			Rect a = Abs(r);
+			scroll = new Vector2(Mathf.Clamp(scroll.x, 0, Math.Max(0, view.width - r.width)), Mathf.Clamp(scroll.y, 0, Math.Max(0, view.height - r.height)));
 			offsets.Push(offset);
 			offset = new Vector2(a.x - scroll.x - view.x, a.y - scroll.y - view.y);
+			clips.Push(clip);
+			clip = a;
 			return scroll;
 		}
 		public static Vector2 BeginScrollView(Rect r, Vector2 scroll, Rect view, GUIStyle horizontal, GUIStyle vertical) => BeginScrollView(r, scroll, view, false, false);
-		public static void EndScrollView() { if (offsets.Count > 0) offset = offsets.Pop(); }
+		public static void EndScrollView()
+		{
+			if (offsets.Count > 0) offset = offsets.Pop();
+			if (clips.Count > 0) clip = clips.Pop();
+		}
 
 		internal static Rect NextLayout(float height)
 		{

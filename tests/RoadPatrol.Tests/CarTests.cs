@@ -10,7 +10,9 @@ public class CarTests : Play
 	static void Episode(int level, params (string, int)[] saved)
 	{
 		Start(0, saved.Append(("Episode1", 1)).ToArray());
-		Do("click Episode 1", "click E1/" + level, "frames 1");
+		Do("click Episode 1");
+		if (Drawn("E1/" + level) == null) Do("touch 100 200 Began", "touch 700 200 Moved", "frames 50");
+		Do("click E1/" + level, "frames 1");
 	}
 
 	[Fact]

@@ -67,9 +67,10 @@ public class ClassicTests : Play
 	{
 		Start(0, ("tie_highwayseqInd", 1), ("tie_highwaylkmInd", 2), ("tie_highwaygasLkm", 9));
 		Do("click Episode 1", "frames 1");
+		Assert.Null(Drawn("E1/9"));
+		Do("touch 100 200 Began", "touch 900 200 Moved");
 		Assert.Equal("Button", Drawn("E1/9").Kind);
 		Assert.Equal("Box", Drawn("E1/10").Kind);
-		Assert.Equal("Box", Drawn("E1/18").Kind);
 		Do("click E1/10", "frames 1");
 		Assert.Equal(0, Application.loadedLevel);
 		Do("click E1/9");

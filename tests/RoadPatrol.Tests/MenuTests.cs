@@ -76,13 +76,17 @@ public class MenuTests : Play
 	[Fact]
 	public void Episode_grid_starts_a_reached_level_and_Back_returns_to_the_menu()
 	{
-		Start(0, ("Episode1", 1), ("tie_highwaygasLkm", 4));
+		Start(0, ("Episode1", 1), ("tie_highwaygasLkm", 7));
 		Do("click Episode 1");
 		Assert.True(AudioListener.pause);
+		Assert.True(Shows("E1/7"));
+		Assert.Null(Drawn("E1/1"));
 		Do("click Back");
 		Assert.False(AudioListener.pause);
 		Assert.True(Shows("Training"));
-		Do("click Episode 1", "click E1/4");
+		Do("click Episode 1", "touch 100 200 Began", "touch 700 200 Moved", "frames 50");
+		Assert.Equal(20 * 800 / 480f, Drawn("E1/1").Rect.x, 1);
+		Do("click E1/4");
 		Assert.Equal(1, Application.loadedLevel);
 		Assert.Equal(4, PlayerPrefs.GetInt("valittuTaso"));
 	}
@@ -97,7 +101,6 @@ public class MenuTests : Play
 		Do("click " + episode);
 		Assert.Equal("Button", Drawn(lastOpen).Kind);
 		Assert.Equal("Box", Drawn(firstLocked).Kind);
-		Assert.Equal(19, Host.Drawn.Count(d => d.Text.StartsWith(episode.Replace("pisode ", ""))));
 		Do("click " + firstLocked);
 		Assert.Equal(0, Application.loadedLevel);
 		Assert.False(PlayerPrefs.HasKey("valittuTaso"));
@@ -185,10 +188,10 @@ public class MenuTests : Play
 		Do("frames 1", "click iconStoreAmmo");
 		Assert.Equal(new[]
 		{
-			new[] { "BUY:5000", "BUY:10000", "BUY:20000", "BUY:$0.99" },
-			new[] { "BUY:7500", "BUY:15000", "BUY:30000", "BUY:$1.49" },
-			new[] { "BUY:5000", "BUY:10000", "BUY:20000", "BUY:$1.99" },
-			new[] { "BUY:5000", "BUY:10000", "BUY:20000", "BUY:$2.49" },
+			new[] { "BUY:20000", "BUY:$0.99" },
+			new[] { "BUY:30000", "BUY:$1.49" },
+			new[] { "BUY:20000", "BUY:$1.99" },
+			new[] { "BUY:20000", "BUY:$2.49" },
 		}, Enumerable.Range(0, 4).Select(c => InColumn(c, "Button", "BUY:")));
 		Do("touch 100 200 Began", "touch 100 350 Moved", "touch 100 350 Ended", "frames 10");
 		Assert.Equal(180, Host.Drawn.First(d => d.Text == "BUY:20000\ncoins" && Column(0).Contains(d.Rect.center)).Rect.width, 1);

@@ -36,7 +36,7 @@ public class WorldTests : Play
 		Do("frames 50");
 		Assert.Equal(turned + 10, shop.eulerAngles.y, 2);
 		Do("trigger kauppa \"Collider Base\"", "frames 1");
-		Assert.True(Shows("Submachinegun\n250 ammo"));
+		Assert.True(Shows("Submachinegun\nUNLIMITED ammo"));
 		Do("key Escape", "trigger kauppa Collider_trigger_vasen", "frames 1");
 		Assert.Null(Host.FindAny("ostosIkkuna(Clone)"));
 
