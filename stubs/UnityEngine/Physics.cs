@@ -105,7 +105,7 @@ namespace UnityEngine
 		public void AddExplosionForce(float force, Vector3 position, float radius, float upwards) => AddExplosionForce(force, position, radius, upwards, ForceMode.Force);
 		public void AddExplosionForce(float force, Vector3 position, float radius, float upwards, ForceMode mode)
 		{
-			Vector3 d = transform.position - position + Vector3.down * upwards;
+			Vector3 d = transform.position - position + Vector3.up * upwards;
 			float dist = d.magnitude;
 			if (radius > 0 && dist > radius) return;
 			float f = radius > 0 ? force * (1 - dist / radius) : force;

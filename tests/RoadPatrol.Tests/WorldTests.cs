@@ -161,7 +161,7 @@ public class WorldTests : Play
 		Assert.Equal(new Vector3(8, 0.5f, 36), blast.transform.position);
 		Assert.True(blast.audio.isPlaying);
 		Assert.Equal(2, crate.hitCount);
-		Assert.True(crate.rigidbody.velocity.z > 0);
+		Assert.True(crate.rigidbody.velocity.z > 0 && crate.rigidbody.velocity.y > 0);
 		Assert.True(Shows("1"));
 		Do("frames 150");
 		Assert.True(blast == null);
