@@ -190,13 +190,20 @@ namespace UnityEngine
 				foreach (IEnumerator e in b.coroutines.ToArray()) if (b.enabled && !b.destroyed) StepCoroutine(b, e);
 			Physics.Step(Time.deltaTime);
 			foreach (MonoBehaviour b in Live().ToArray()) if (b.enabled && b.started && !b.destroyed) Call(b, "LateUpdate", null);
+			DestroyDue();
 			StartNew();
 			GUI.BeginFrame();
 			foreach (MonoBehaviour b in Live().ToArray()) if (b.enabled && b.started && !b.destroyed) { GUI.EndScript(); Call(b, "OnGUI", null); }
 			GUI.EndFrame();
+			DestroyDue();
+			LoadPending();
+		}
+
+		/// <summary>Object.Destroy takes effect after Update and LateUpdate, before the frame is drawn; one called from OnGUI after it.</summary>
+		static void DestroyDue()
+		{
 			foreach (var d in destroys.ToArray())
 				if (d.at <= Time.time) { destroys.Remove(d); DestroyNow(d.obj); }
-			LoadPending();
 		}
 
 		/// <summary>OnMouseDown to the GUI element under the mouse, else to the collider that the main camera's ray hits.</summary>

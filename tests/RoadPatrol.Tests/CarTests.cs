@@ -71,7 +71,7 @@ public class CarTests : Play
 		Do("key Q");
 		Assert.True(Shows("naytto_tommygun(Clone)") && Shows("2"));
 		Do("key Q");
-		Assert.True(Shows("naytto_shotgun(Clone)"));
+		Assert.True(Shows("naytto_shotgun(Clone)") && !Shows("naytto_tommygun(Clone)"));
 		Do("key Q", "key Q");
 		Assert.True(Shows("naytto_pistol(Clone)"));
 		Do("key Space", "key Space");
