@@ -100,7 +100,7 @@ public static class ClassicScenes
 
 		GameObject auto = new GameObject("L200-FBX_oma(Clone)");
 		auto.transform.position = new Vector3(0, 0.5f, 0);
-		auto.AddComponent<Rigidbody>();
+		auto.AddComponent<Rigidbody>().mass = 1500;
 		auto.AddComponent<BoxCollider>().size = new Vector3(2, 1.5f, 4.5f);
 		auto.AddComponent<AudioSource>();
 		LiikutaAutoa a = auto.AddComponent<LiikutaAutoa>();

@@ -47,10 +47,10 @@ public static class GameScenes
 
 		Child(auto, "CoM", 0, 0.5f, 0);
 		Child(auto, "AutoTarget", 0, 1, 0);
-		a.wheelFL = cc.WheelFL = Wheel(auto, "WheelFL", -0.85f, 1.4f);
-		a.wheelFR = cc.WheelFR = Wheel(auto, "WheelFR", 0.85f, 1.4f);
-		a.wheelRL = cc.WheelRL = Wheel(auto, "WheelRL", -0.85f, -1.4f);
-		a.wheelRR = cc.WheelRR = Wheel(auto, "WheelRR", 0.85f, -1.4f);
+		a.wheelFL = Wheel(auto, "WheelFL", -0.85f, 1.4f);
+		a.wheelFR = Wheel(auto, "WheelFR", 0.85f, 1.4f);
+		a.wheelRL = Wheel(auto, "WheelRL", -0.85f, -1.4f);
+		a.wheelRR = Wheel(auto, "WheelRR", 0.85f, -1.4f);
 		a.collFL = a.wheelFL;
 		a.collFR = a.wheelFR;
 		a.collRL = a.wheelRL;

@@ -26,11 +26,6 @@ public class CarSettings : MonoBehaviour
 
 public class CarControl : MonoBehaviour
 {
-	public WheelCollider WheelFL;
-	public WheelCollider WheelFR;
-	public WheelCollider WheelRL;
-	public WheelCollider WheelRR;
-
 	public float steerInput;
 	public float motorInput;
 	public float brakeInput;
@@ -47,8 +42,6 @@ public class CarControl : MonoBehaviour
 	public float airDrag = 0.005f;
 	public float maxSteerAngle = 25f;
 	public float wheelBase = 2.5f;
-	public float maxMotorTorque = 400f;
-	public float maxBrakeTorque = 1500f;
 
 	void Update()
 	{
@@ -71,21 +64,5 @@ public class CarControl : MonoBehaviour
 		float yawRate = speed * Mathf.Tan(steerAngle * Mathf.Deg2Rad) / wheelBase * Mathf.Rad2Deg;
 		transform.Rotate(0f, yawRate * dt, 0f);
 		rigidbody.velocity = transform.forward * speed + Vector3.up * vertical;
-
-		float torque = motor * maxMotorTorque;
-		float brake = Mathf.Clamp01(brakeInput) * maxBrakeTorque;
-		float handbrake = Mathf.Clamp01(handbrakeInput) * maxBrakeTorque;
-		SetWheel(WheelFL, steerAngle, torque, brake);
-		SetWheel(WheelFR, steerAngle, torque, brake);
-		SetWheel(WheelRL, 0f, torque, brake + handbrake);
-		SetWheel(WheelRR, 0f, torque, brake + handbrake);
-	}
-
-	void SetWheel(WheelCollider wheel, float steerAngle, float torque, float brake)
-	{
-		if (wheel == null) return;
-		wheel.steerAngle = steerAngle;
-		wheel.motorTorque = torque;
-		wheel.brakeTorque = brake;
 	}
 }

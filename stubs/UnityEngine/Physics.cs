@@ -1,6 +1,7 @@
 // Stand-in for the Unity engine's physics: colliders with bounds from their transforms, ray casts and
 // overlap tests against them, rigidbodies moved by their velocity each frame, forces by ForceMode, and
-// wheel colliders. There is no simulation beyond that: contacts come from the host (Host.Trigger/Collide).
+// wheel colliders whose motor and brake torque push and slow the body that carries them. There is no
+// simulation beyond that: contacts come from the host (Host.Trigger/Collide).
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -158,9 +159,18 @@ namespace UnityEngine
 		internal static IEnumerable<Collider> All() =>
 			Scene.objects.ToArray().Where(g => g.activeInHierarchy).SelectMany(g => g.components.OfType<Collider>()).Where(c => c.enabled);
 
-		/// <summary>Moves each rigidbody by its velocity, after its constant force.</summary>
+		/// <summary>Moves each rigidbody by its velocity, after its wheels' torque and its constant force.</summary>
 		internal static void Step(float dt)
 		{
+			foreach (WheelCollider w in All().OfType<WheelCollider>().ToArray())
+			{
+				Rigidbody rb = w.attachedRigidbody;
+				if (rb == null || rb.isKinematic) continue;
+				Vector3 f = w.transform.forward;
+				rb.AddForce(f * (w.motorTorque / w.radius));
+				float v = Vector3.Dot(rb.velocity, f);
+				rb.velocity -= f * (Math.Sign(v) * Math.Min(Math.Abs(v), w.brakeTorque / w.radius / rb.mass * dt));
+			}
 			foreach (GameObject g in Scene.objects.ToArray())
 			{
 				Rigidbody rb = g.rigidbody;

@@ -117,7 +117,8 @@ public class ClassicTests : Play
 		Start(1);
 		Assert.Equal(700, Drawn("Poljin_kaasu").Rect.x);
 		LiikutaAutoa a = Auto;
-		Do("hold UpArrow", "frames 10");
+		Do("hold UpArrow", "frames 100");
+		Assert.True(a.speed > 1 && a.transform.position.z > 1 && !Shows(" 0"));
 		Assert.Equal(a.maxTorque, a.takapyoraOikea.motorTorque);
 		Assert.Equal(a.maxTorque, a.etupyoraVasen.motorTorque);
 		Assert.True(a.audio.isPlaying);
