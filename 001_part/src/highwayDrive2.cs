@@ -48,6 +48,14 @@ public class highwayDrive2 : MonoBehaviour
 	}
 
 	/// <summary>
+	/// The Light setting is applied once when the level starts, as the menu applies it to its own scene.
+	/// </summary>
+	public virtual void Start ()
+	{
+		AsetaValoisuus ();
+	}
+
+	/// <summary>
 	/// Asked at a gas station before TalletaTila, so it gives the level that begins there.
 	/// </summary>
 	public virtual int haeNykyinenTaso ()

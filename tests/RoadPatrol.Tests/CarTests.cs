@@ -169,17 +169,18 @@ public class CarTests : Play
 	}
 
 	[Fact]
-	public void Episode_level_shows_its_counter_and_coins_saves_them_lights_after_options_and_hands_on_the_weapon()
+	public void Episode_level_shows_its_counter_and_coins_saves_them_lights_as_saved_and_after_options_and_hands_on_the_weapon()
 	{
-		Episode(4, ("tie_highwaygasLkm", 4), ("pisteet", 777), ("shadow", 1));
+		Episode(4, ("tie_highwaygasLkm", 4), ("pisteet", 777), ("shadow", 0));
 		Assert.True(Shows("E1 4/19") && Shows("777"));
+		Assert.False(Host.FindAny("Aurinko").light.enabled || Host.FindAny("Kuu").GetComponent<LensFlare>().enabled);
 		Do("hit Gun_auto_uusi crate", "hit Gun_auto_uusi crate", "frames 1");
 		Do("send tie_highway asetaAse 3");
 		Assert.Equal((3, 3), (PlayerPrefs.GetInt("ase"), Script<Tormays>("tynnyri").ase));
 
-		Do("key O", "frames 1", "click Options", "click Light on");
-		Assert.Equal(0, Saved("shadow"));
-		Assert.False(Host.FindAny("Aurinko").light.enabled || Host.FindAny("Kuu").GetComponent<LensFlare>().enabled);
+		Do("key O", "frames 1", "click Options", "click Light off");
+		Assert.Equal(1, Saved("shadow"));
+		Assert.True(Host.FindAny("Aurinko").light.enabled && Host.FindAny("Kuu").GetComponent<LensFlare>().enabled);
 		Assert.Equal(792, Saved("pisteet"));
 	}
 
