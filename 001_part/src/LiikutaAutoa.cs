@@ -321,8 +321,7 @@ public class LiikutaAutoa : MonoBehaviour
 		// Vertikaali liike
 		if (verti == 1) {
 			
-			// speed is the size of the velocity and never negative, so it is never below -maxSpeed
-			// in the reverse branch and reverse torque is always applied there.
+			// speed is the size of the velocity and never negative, so the same cap holds in reverse.
 			if (speed < maxSpeed) {
 				if (takapyoraOikea != null) { 
 					takapyoraOikea.motorTorque = maxTorque; 
@@ -353,7 +352,7 @@ public class LiikutaAutoa : MonoBehaviour
 			}// if		
 		 }else
 		if (verti == -1) {// peruuttaminen 
-			if (speed > -maxSpeed) {
+			if (speed < maxSpeed) {
 				if (takapyoraOikea != null) {
 					takapyoraOikea.motorTorque = -maxTorque; 
 					takapyoraVasen.motorTorque = -maxTorque;
@@ -426,6 +425,9 @@ public class LiikutaAutoa : MonoBehaviour
 			takapyoraOikea.brakeTorque = 100; 
 			takapyoraVasen.brakeTorque = 100; 
 			Debug.Log("Jarru "+takapyoraVasen.rpm+" "+ takapyoraOikea.rpm, gameObject);
+		}else{
+			takapyoraOikea.brakeTorque = 0; 
+			takapyoraVasen.brakeTorque = 0; 
 		}//if
 		
 		//Rotate the 3D counterparts by assigning the wheel collider's rpm to their 3d representation, to produce a spinning wheel effect
@@ -459,7 +461,8 @@ public class LiikutaAutoa : MonoBehaviour
 			gameObject.audio.enabled = false;
 		}
 		// phase represents the damage level
-		phase = Mathf.CeilToInt(damage/20);
+		// Damage is clamped at 100 in damageUpdate, so a wrecked car is given the default case here.
+		phase = damage >= 100f ? 6 : Mathf.CeilToInt(damage/20);
 		// The effects and the torque change only when the phase changes, so the switch runs once
 		// per step and not every frame.
 		if (phase != prev_phase) {

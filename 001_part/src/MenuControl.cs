@@ -104,7 +104,7 @@ public class MenuControl : MonoBehaviour {
 		if(yleis.tasoIkkuna){
 			for(int i = 0;i  < Input.touches.Length; i++){
 				if(Input.touches[i].phase == TouchPhase.Moved){
-					scrollPosition.x += Input.touches[i].deltaPosition.x;
+					scrollPosition.x -= Input.touches[i].deltaPosition.x;
 				}
 			}
 			

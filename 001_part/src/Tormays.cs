@@ -101,8 +101,8 @@ public class Tormays : MonoBehaviour {
 		kohde = GameObject.Find ("L200-FBX_oma");
 		if (kohde != null)
 		{
-			// Both car scripts stay null when the car object is not found, and the trigger and
-			// scoring paths rely on them.
+			// Both car scripts stay null when the car object is not found; the trigger then does
+			// not dent the car.
 			skripti = (liikutaAutosIxberel) kohde.GetComponent (typeof (liikutaAutosIxberel));
 			skrDamage = (carDamageOma) kohde.GetComponent (typeof (carDamageOma));
 		}
@@ -200,9 +200,9 @@ public class Tormays : MonoBehaviour {
 
 		Vector3 point = new Vector3 ();
 
-		if (other.name == "Collider_trigger_etuoikea" 
+		if ((other.name == "Collider_trigger_etuoikea" 
 		    || other.name == "Collider_trigger_etuvasen"
-		    || other.name == "Collider_trigger_katto" )
+		    || other.name == "Collider_trigger_katto") && skripti != null && skrDamage != null)
 		{
 			// The car's velocity is turned into the trigger collider's local axes before it is
 			// used as the dent direction.

@@ -68,12 +68,7 @@ public Yhteisalue yhteisalue;
 
 	public virtual void  Update (){
 		// rajahda clears rajahdys, so this check fires only once per object.
-		if (hitCount>hitKestavyys) if (rajahdys!=null) {
-			rajahda();
-			// Only the first child of each spawned piece gets the push, so every piece prefab
-			// needs a child with a Rigidbody.
-			for (int i=0;i<osat.Length;i++) if (osat[i]!=null) osat[i].transform.GetChild(0).rigidbody.AddExplosionForce(50000000,   transform.position, 25, 0);
-		}
+		if (hitCount>hitKestavyys) if (rajahdys!=null) rajahda();
 		if (pyorii > 0) this.gameObject.transform.Rotate(Vector3.forward * Time.deltaTime * pyorii);	
 	}
 	
@@ -109,6 +104,9 @@ public Yhteisalue yhteisalue;
 		if (osat.Length>0) {
 			Destroy (this.gameObject);
 			for (int i=0;i<osat.Length;i++) if (osat[i]!=null) osat[i] = (GameObject)Instantiate(osat[i], transform.position, transform.rotation);
+			// Only the first child of each spawned piece gets the push, so every piece prefab
+			// needs a child with a Rigidbody.
+			for (int i=0;i<osat.Length;i++) if (osat[i]!=null) osat[i].transform.GetChild(0).rigidbody.AddExplosionForce(50000000,   transform.position, 25, 0);
 		}
 		
 		// The gate opens only once no core reference is left. Each core counts as gone only after
@@ -136,6 +134,8 @@ public Yhteisalue yhteisalue;
 			obj.audio.volume = yhteisalue.fx_volume;
 			obj.audio.Play();
 			if (tuliParticle!=null) Destroy(tuliParticle);
+			// Each hit lit a fire of its own as a child of this object, so all of them are put out.
+			if (tuli!=null) foreach (Transform lapsi in transform) if (lapsi.name==tuli.name+"(Clone)") Destroy(lapsi.gameObject);
 			if (tuli!=null) tuli = null;
 			if (savu != null) savu.SetActive(false);
 			rajahdys=null;
@@ -193,10 +193,12 @@ public Yhteisalue yhteisalue;
 			
 				if (other.particleEmitter != null) {				
 					// The hit effect is placed at the particle with the largest z, starting from
-					// the emitter's own z. With no particles it appears at this object.
+					// the emitter's own z. With no particles, or none beyond the emitter, it
+					// appears at this object.
 					if (other.particleEmitter.particles!=null) if (other.particleEmitter.particles.Length>0) {
-						v.z = other.transform.position.z;
+						v = other.transform.position;
 						for (int i=0; i<other.particleEmitter.particles.Length; i++) if (other.particleEmitter.particles[i].position.z > v.z) v = other.particleEmitter.particles[i].position;
+						if (v == other.transform.position) v = transform.position;
 					} else v = transform.position;
 
 					p = (GameObject)Instantiate(osuma, v, transform.rotation);

@@ -115,7 +115,7 @@ public class carCollision : MonoBehaviour {
 					{
 						ob = Instantiate (osuma, kohta, this.gameObject.transform.rotation) as GameObject;
 						
-						if (ob.audio != null)
+						if (ob.audio != null && yhteisalue != null)
 							ob.audio.volume = yhteisalue.fx_volume;
 
 						// The hit effect is parented to the car so it follows the car during its

@@ -267,10 +267,11 @@ public class enemyMoveMenu : MonoBehaviour
 				}
 			}
 			// Speed cap and push grow with difficulty, e.g. difficulty 2 gives a cap of 15 and 70
-			// acceleration; both lines need yhteisalue set.
-			if (rigidbody != null && !(rigidbody.velocity.magnitude >= 5f + 5f * yhteisalue.difficulty))
+			// acceleration; without yhteisalue the settings' default difficulty 1 is used.
+			int difficulty = yhteisalue != null ? yhteisalue.difficulty : 1;
+			if (rigidbody != null && !(rigidbody.velocity.magnitude >= 5f + 5f * difficulty))
 			{
-				rigidbody.AddRelativeForce(0f, 0f, 30f + 20f * yhteisalue.difficulty, ForceMode.Acceleration);
+				rigidbody.AddRelativeForce(0f, 0f, 30f + 20f * difficulty, ForceMode.Acceleration);
 			}
 		}
 		updateAika = 0f;

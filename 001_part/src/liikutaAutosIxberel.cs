@@ -1791,7 +1791,7 @@ public class liikutaAutosIxberel : UnityEngine.MonoBehaviour
         UnityEngine.Rect ins2 = pa.pixelInset;
         ins2.y = b;
         pa.pixelInset = ins2;
-        UnityEngine.Object.Destroy(pa, 3);
+        UnityEngine.Object.Destroy(pa.gameObject, 3);
     }
 
     /// <summary>
@@ -2075,7 +2075,7 @@ public class liikutaAutosIxberel : UnityEngine.MonoBehaviour
             weapon.transform.parent = null;
             UnityEngine.Object.Destroy(weapon,0);
         }
-        UnityEngine.Object.Destroy(naytto_gun);
+        UnityEngine.Object.Destroy(naytto_gun.gameObject);
         aanilahde_lataus.volume = yhteisalue.fx_volume;
         aanilahde_lataus.Play();
         if (a == 0)

@@ -179,7 +179,7 @@ public class menuSceneControl : MonoBehaviour
         }
     }
 
-    public virtual void AsetaQualityLevel(int level) => QualitySettings.SetQualityLevel(3);
+    public virtual void AsetaQualityLevel(int level) => QualitySettings.SetQualityLevel(level);
 
     public virtual void AsetaValo()
     {
@@ -293,6 +293,7 @@ public class menuSceneControl : MonoBehaviour
         // The store is looked up by its clone name so returning to the menu does not create a
         // second store object.
         if (GameObject.Find("Store(Clone)") == null) this.store = (GameObject) Instantiate(this.store);
+        else this.store = GameObject.Find("Store(Clone)");
         this.myymalaScript = (Myymala) this.store.GetComponent(typeof (Myymala));
         GameObject gameObject = GameObject.Find("Yhteisalue(Clone)");
         // Any Yhteisalue clone left from an earlier scene is destroyed before a new one is made.
@@ -426,9 +427,9 @@ public class menuSceneControl : MonoBehaviour
                 Destroy(this.ikkuna);
                 this.ikkuna = null;
             }
-            // Escape then leaves any sub-screen back to the main menu. On the main menu it quits
-            // the application.
-            if (this.selected > 0)
+            // Otherwise Escape leaves any sub-screen back to the main menu. On the main menu it
+            // quits the application.
+            else if (this.selected > 0)
             {
                 this.selected = 0;
                 AudioListener.pause = false;
@@ -939,7 +940,7 @@ public class menuSceneControl : MonoBehaviour
         GUI.Label(this.skaalaa(new Rect(405f, 30f, 70f, 25f)), "Music");
         this.yleis.music_volume = GUI.VerticalSlider(this.rectMusic, this.yleis.music_volume, 1f, 0.0f);
         // Music volume is applied to the playing track as the slider moves.
-        this.taustamusa.volume = this.yleis.music_volume;
+        if (this.taustamusa != null) this.taustamusa.volume = this.yleis.music_volume;
         if (GUI.Button(this.rectExit, "Back"))
         {
             this.Klick();

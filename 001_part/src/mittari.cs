@@ -11,6 +11,7 @@ public class mittari : MonoBehaviour
 	public Light valo1;
 	public Light valo2;
 	public float aika;
+	public float aika2;
 
 	public virtual void Start()
 	{
@@ -51,11 +52,13 @@ public class mittari : MonoBehaviour
 			valo2.gameObject.SetActive(false);
 		}
 		aika = 0f;
+		aika2 = 0f;
 	}
 
 	public virtual void Update()
 	{
 		aika += Time.deltaTime;
+		aika2 += Time.deltaTime;
 		if (viisari1.localEulerAngles.z > 30f && viisari1.localEulerAngles.z < 60f)
 		{
 			// The light toggles at most once per second while the needle stays in range.
@@ -77,13 +80,12 @@ public class mittari : MonoBehaviour
 			// Outside the range the light is forced off, so it never stays lit.
 			valo1.gameObject.SetActive(false);
 		}
-		// Both lights share one timer, so a reset here also delays the next blink of the other
-		// light.
+		// The second light has its own timer, so both blink when both needles are in range.
 		if (viisari2.localEulerAngles.z < -30f || (viisari2.localEulerAngles.z > 60f && viisari2.localEulerAngles.z < 335f))
 		{
-			if (!(aika <= 1f))
+			if (!(aika2 <= 1f))
 			{
-				aika = 0f;
+				aika2 = 0f;
 				if (!valo2.gameObject.activeSelf)
 				{
 					valo2.gameObject.SetActive(true);

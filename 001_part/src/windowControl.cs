@@ -201,7 +201,7 @@ public class windowControl : MonoBehaviour {
 	}
 
 	public virtual void AsetaQualityLevel(int level){
-		QualitySettings.SetQualityLevel(5);
+		QualitySettings.SetQualityLevel(level);
 	}
 
 	/// <summary>
@@ -304,6 +304,13 @@ Destroy(this.gameObject);
 	toiminto=(string)ikkunaArray[ikkunaArray.length-1];
 	WindowSizeInit(toiminto);
 		}
+	}
+
+	/// <summary>
+	/// The click sound clone made in Start goes with the window, once its last click has played.
+	/// </summary>
+	public virtual void OnDestroy(){
+	if(klickAani!=null) Destroy(klickAani,1f);
 	}
 
 	public virtual void Klick(){
@@ -524,8 +531,8 @@ optSkin.label.fontSize=40;
 		String str=null;
 		str = m.ilmoitus;
 		if(str!=String.Empty){
-		ostoKaynnissa=false;
 		if(str=="OK"){
+		ostoKaynnissa=false;
 		Time.timeScale=1;
 		AudioListener.pause=false;
 		Application.LoadLevel(Application.loadedLevel);
@@ -563,7 +570,7 @@ GUI.DrawTexture(skaalaa(new Rect(600,215,200,100)),weapons[4].texture);
 		// Each weapon shows either a red price button or a "Bought" box, depending on whether the
 		// store still sells it. Pressing the button starts the purchase and switches the screen to
 		// the waiting state next time it draws.
-		if(m.ostettavissa("submachinegun")){
+		if(m!=null && m.ostettavissa("submachinegun")){
 		optSkin.button.normal.textColor=Color.red;
 		if(GUI.Button(skaalaa(new Rect(10,300,180,60)), hinta1)){
 			Klick();
@@ -575,7 +582,7 @@ GUI.DrawTexture(skaalaa(new Rect(600,215,200,100)),weapons[4].texture);
 		GUI.Box(skaalaa(new Rect(10,300,180,60)),"Bought");
 			}
 
-		if(m.ostettavissa("machinegun")){
+		if(m!=null && m.ostettavissa("machinegun")){
 		optSkin.button.normal.textColor=Color.red;
 		if(GUI.Button(skaalaa(new Rect(210,300,180,60)), hinta2)){
 			Klick();
@@ -587,7 +594,7 @@ GUI.DrawTexture(skaalaa(new Rect(600,215,200,100)),weapons[4].texture);
 		GUI.Box(skaalaa(new Rect(210,300,180,60)),"Bought");
 			}
 
-		if(m.ostettavissa("shotgun")){
+		if(m!=null && m.ostettavissa("shotgun")){
 		optSkin.button.normal.textColor=Color.red;
 		if(GUI.Button(skaalaa(new Rect(410,300,180,60)), hinta3)){
 			Klick();
@@ -599,7 +606,7 @@ GUI.DrawTexture(skaalaa(new Rect(600,215,200,100)),weapons[4].texture);
 		GUI.Box(skaalaa(new Rect(410,300,180,60)),"Bought");
 			}
 
-		if(m.ostettavissa("mortar")){
+		if(m!=null && m.ostettavissa("mortar")){
 		optSkin.button.normal.textColor=Color.red;
 		if(GUI.Button(skaalaa(new Rect(610,300,180,60)), hinta4)){
 			Klick();
@@ -767,7 +774,7 @@ GUI.Label(skaalaa(new Rect(345,30,70,25)),  "FX");
 yleis.fx_volume=GUI.VerticalSlider(rectFX,yleis.fx_volume,1f,0f);
 GUI.Label(skaalaa(new Rect(405,30,70,25)),  "Music");
 yleis.music_volume=GUI.VerticalSlider(rectMusic,yleis.music_volume,1f,0f);
-	taustamusa.volume=yleis.music_volume;
+	if(taustamusa!=null) taustamusa.volume=yleis.music_volume;
 
 String s11=null;
 

@@ -812,7 +812,7 @@ public class ostosIkkuna : MonoBehaviour {
 					} else {
 						// Until the store reports "tuotteet OK", the entry shows "Wait...". Once a
 						// price arrives, it is cached and the next frame shows the buy button.
-						if (m.ready != "tuotteet OK") {
+						if (m == null || m.ready != "tuotteet OK") {
 							skin.button.normal.textColor = Color.gray ;
 							GUI.Box(skale2(new Rect(10 + x, y+135+180, 180, 60),scrollPos[j].y, y, 0,-65), "Wait...") ;
 						} else if (m.ostettavissa(ostokset2[j][i].myymalaAvain)) {

@@ -221,12 +221,14 @@ namespace UnityEngine
 				if (b.enabled && !b.started && !b.destroyed) { b.started = true; Call(b, "Start", null); }
 		}
 
+		/// <summary>Destroys at once; a GameObject's scripts get OnDestroy first, after its children.</summary>
 		internal static void DestroyNow(Object o)
 		{
 			if (o is null || o.destroyed) return;
 			if (o is GameObject go)
 			{
 				foreach (Transform t in go.transform.children.ToArray()) DestroyNow(t.gameObject);
+				foreach (MonoBehaviour b in go.components.OfType<MonoBehaviour>().ToArray()) Call(b, "OnDestroy", null);
 				go.destroyed = true;
 				foreach (Component c in go.components) c.destroyed = true;
 				go.transform.SetParentLocal(null);

@@ -68,7 +68,7 @@ public class ClassicTests : Play
 		Start(0, ("tie_highwayseqInd", 1), ("tie_highwaylkmInd", 2), ("tie_highwaygasLkm", 9));
 		Do("click Episode 1", "frames 1");
 		Assert.Null(Drawn("E1/9"));
-		Do("touch 100 200 Began", "touch 900 200 Moved");
+		Do("touch 700 200 Began", "touch 0 200 Moved");
 		Assert.Equal("Button", Drawn("E1/9").Kind);
 		Assert.Equal("Box", Drawn("E1/10").Kind);
 		Do("click E1/10", "frames 1");
@@ -131,6 +131,8 @@ public class ClassicTests : Play
 		Assert.Equal(a.maxTorque, a.takapyoraVasen.motorTorque);
 		Do("key LeftControl");
 		Assert.Equal(1, a.gun.particleCount);
+		Do("hold b", "frames 5", "release b", "frames 1");
+		Assert.Equal(0, a.takapyoraOikea.brakeTorque + a.takapyoraVasen.brakeTorque);
 	}
 
 	[Fact]
@@ -157,7 +159,7 @@ public class ClassicTests : Play
 	[InlineData(30, 500, "savuValkoinen")]
 	[InlineData(50, 450, "savuMusta")]
 	[InlineData(70, 400, "savuMustempi")]
-	[InlineData(150, 250, "savuValkoinen savuMustempi savuTuli")]
+	[InlineData(150, 0, "savuValkoinen savuMusta savuMustempi savuTuli savuTuli_loppu")]
 	public void Damage_phase_sets_smoke_and_torque_and_repair_clears_them(int damage, int torque, string smoke)
 	{
 		Start(1);

@@ -158,10 +158,15 @@ public class MenuTests : Play
 		Do("click Close");
 		Assert.Equal(1, Time.timeScale);
 		Assert.True(Shows("Training"));
+		Do("click iconStoreUnlimited", "key Escape", "frames 1");
+		Assert.False(Host.QuitCalled);
+		Assert.True(Shows("Training"));
 		Do("click iconStoreUnlimited", "click $1.99", "frames 3");
 		Assert.True(Shows("Please wait."));
 		Assert.Equal(0, PlayerPrefs.GetInt("shotgun"));
 		Assert.False(PlayerPrefs.HasKey("ase"));
+		Do("send \"Store(Clone)\" kuluta shotgun", "frames 3");
+		Assert.True(Shows("Configuration failed:") && Shows("Replay"));
 	}
 
 	[Fact]
