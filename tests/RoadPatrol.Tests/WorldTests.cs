@@ -130,9 +130,10 @@ public class WorldTests : Play
 		Do("frames 100");
 		Assert.Equal((at, fired), (e.transform.position, e.gun1.emitted));
 		Assert.False(e.laserAani.isPlaying);
-		Do("click Continue", "frames 100");
-		Assert.NotEqual(at, e.transform.position);
+		Do("click Continue");
 		Assert.True(e.aaniLahde.isPlaying);
+		Do("frames 100");
+		Assert.NotEqual(at, e.transform.position);
 	}
 
 	[Fact]
