@@ -292,8 +292,9 @@ public class menuSceneControl : MonoBehaviour
         this.haku = false;
         // The store is looked up by its clone name so returning to the menu does not create a
         // second store object.
-        if (GameObject.Find("Store(Clone)") == null) this.store = (GameObject) Instantiate(this.store);
-        else this.store = GameObject.Find("Store(Clone)");
+        GameObject kauppa = GameObject.Find("Store(Clone)");
+        if (kauppa == null) this.store = (GameObject) Instantiate(this.store);
+        else this.store = kauppa;
         this.myymalaScript = (Myymala) this.store.GetComponent(typeof (Myymala));
         GameObject gameObject = GameObject.Find("Yhteisalue(Clone)");
         // Any Yhteisalue clone left from an earlier scene is destroyed before a new one is made.
