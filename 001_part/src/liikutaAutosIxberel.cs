@@ -1302,18 +1302,17 @@ public class liikutaAutosIxberel : UnityEngine.MonoBehaviour
     /// </summary>
     public virtual void Update()
     {
-        bool hikz = true;
         // After sammuta the whole loop is skipped except for keeping the engine sound stopped.
-        if (sammutettu == hikz)
+        if (sammutettu)
         {
             gameObject.audio.Stop();
         }
         else
         {
-            if (pause==hikz && ikkunaAuki==hikz)
+            if (pause && ikkunaAuki)
             {
             }
-            else if (UnityEngine.AudioListener.pause == hikz || UnityEngine.AudioListener.volume < 1)
+            else if (UnityEngine.AudioListener.pause || UnityEngine.AudioListener.volume < 1)
             {
                 UnityEngine.AudioListener.pause = false;
                 apuAika = apuAika + UnityEngine.Time.deltaTime;
@@ -1334,71 +1333,61 @@ public class liikutaAutosIxberel : UnityEngine.MonoBehaviour
             if (collCam != null && collCam.active)
             {
                 if (collTop.active)
-                    UnityEngine.Physics.IgnoreCollision(collTop, collCam, hikz);
+                    UnityEngine.Physics.IgnoreCollision(collTop, collCam, true);
                 if (collBase.active)
-                    UnityEngine.Physics.IgnoreCollision(collBase, collCam, hikz);
-                UnityEngine.Physics.IgnoreCollision(collFL, collCam, hikz);
-                UnityEngine.Physics.IgnoreCollision(collFR, collCam, hikz);
-                UnityEngine.Physics.IgnoreCollision(collRL, collCam, hikz);
-                UnityEngine.Physics.IgnoreCollision(collRR, collCam, hikz);
+                    UnityEngine.Physics.IgnoreCollision(collBase, collCam, true);
+                UnityEngine.Physics.IgnoreCollision(collFL, collCam, true);
+                UnityEngine.Physics.IgnoreCollision(collFR, collCam, true);
+                UnityEngine.Physics.IgnoreCollision(collRL, collCam, true);
+                UnityEngine.Physics.IgnoreCollision(collRR, collCam, true);
             }
             if (collDam != null && collDam.active)
             {
                 if (collTop.active)
-                    UnityEngine.Physics.IgnoreCollision(collTop, collDam, hikz);
+                    UnityEngine.Physics.IgnoreCollision(collTop, collDam, true);
                 if (collBase.active)
-                    UnityEngine.Physics.IgnoreCollision(collBase, collDam, hikz);
-                UnityEngine.Physics.IgnoreCollision(collFL, collDam, hikz);
-                UnityEngine.Physics.IgnoreCollision(collFR, collDam, hikz);
-                UnityEngine.Physics.IgnoreCollision(collRL, collDam, hikz);
-                UnityEngine.Physics.IgnoreCollision(collRR, collDam, hikz);
+                    UnityEngine.Physics.IgnoreCollision(collBase, collDam, true);
+                UnityEngine.Physics.IgnoreCollision(collFL, collDam, true);
+                UnityEngine.Physics.IgnoreCollision(collFR, collDam, true);
+                UnityEngine.Physics.IgnoreCollision(collRL, collDam, true);
+                UnityEngine.Physics.IgnoreCollision(collRR, collDam, true);
             }
-            UnityEngine.Vector3 a = gameObject.rigidbody.velocity;
-            float c = a.magnitude;
-            speed = c;
+            speed = gameObject.rigidbody.velocity.magnitude;
             // In water below vedenPinta the car gets drag 0.85. Splash speed is speed / 2, capped
             // at 3.5, and splash volume is speed / 10, capped at 1. Example: speed 10 gives full
             // volume and splash speed 3.5.
             if (vedessa)
             {
-                UnityEngine.Vector3 tf = transform.position;
-                if (tf.y < vedenPinta)
+                if (transform.position.y < vedenPinta)
                 {
                     gameObject.rigidbody.drag = 0.85f;
-                    float d = speed / 2;
-                    vesiRoiske1.startSpeed = d;
+                    vesiRoiske1.startSpeed = speed / 2;
                     if (vesiRoiske1.startSpeed > 3.5f)
                         vesiRoiske1.startSpeed = 3.5f;
-                    float e = speed / 2;
-                    vesiRoiske2.startSpeed = e;
+                    vesiRoiske2.startSpeed = speed / 2;
                     if (vesiRoiske2.startSpeed > 3.5f)
                         vesiRoiske2.startSpeed = 3.5f;
-                    float f =speed / 10;
-                    vesiSound.volume = f;
+                    vesiSound.volume = speed / 10;
                     if (vesiSound.volume > 1)
                         vesiSound.volume = 1;
 
-                    bool g = vesiRoiske1.isPlaying;
-                    if (!g)
+                    if (!vesiRoiske1.isPlaying)
                     {
                         vesiRoiske1.Play();
                         vesiSound.Play();
                     }
-                    bool h = vesiRoiske2.isPlaying;
-                    if (!h)
+                    if (!vesiRoiske2.isPlaying)
                         vesiRoiske2.Play();
                 }
                 else
                 {
                     gameObject.rigidbody.drag = 0;
-                    bool v = vesiRoiske1.isPlaying;
-                    if (v)
+                    if (vesiRoiske1.isPlaying)
                     {
                         vesiRoiske1.Stop();
                         vesiSound.Stop();
                     }
-                    bool w = vesiRoiske2.isPlaying;
-                    if (w)
+                    if (vesiRoiske2.isPlaying)
                         vesiRoiske2.Stop();
                 }
             }
@@ -1414,8 +1403,7 @@ public class liikutaAutosIxberel : UnityEngine.MonoBehaviour
             {
                 // Ammo -1 means unlimited and is never decremented. Zero ammo switches to another
                 // weapon instead of firing.
-                bool h5 = ammukset[ase] > 0;
-                if (h5 || ammukset[ase] == -1)
+                if (ammukset[ase] > 0 || ammukset[ase] == -1)
                 {
                     if (ammukset[ase] != -1)
                         ammukset[ase] = ammukset[ase] - 1;
@@ -1442,24 +1430,21 @@ public class liikutaAutosIxberel : UnityEngine.MonoBehaviour
                     }
                     else
                     {
-                        UnityEngine.Vector3 asS = transform.position;
-                        UnityEngine.GameObject am = (UnityEngine.GameObject)UnityEngine.Object.Instantiate(ammus, asS, UnityEngine.Quaternion.Euler(new UnityEngine.Vector3(0, 0, 0)));
+                        UnityEngine.GameObject am = (UnityEngine.GameObject)UnityEngine.Object.Instantiate(ammus, transform.position, UnityEngine.Quaternion.Euler(new UnityEngine.Vector3(0, 0, 0)));
                         // The mortar round is parented to the car only to place it by a local
                         // offset and angle. It is then unparented and given the car velocity, so
                         // the shot adds to the car speed.
                         am.transform.parent = transform;
-                        float il = 3.4f;
                         UnityEngine.Vector3 v6 = am.transform.localPosition;
-                        v6.y = il;
+                        v6.y = 3.4f;
                         am.transform.localPosition = v6;
-                        float zi3 = -1.58f;
                         UnityEngine.Vector3 v5 = am.transform.localPosition;
-                        v5.z = zi3;
+                        v5.z = -1.58f;
                         am.transform.localPosition = v5;
                         am.transform.localRotation = UnityEngine.Quaternion.Euler(new UnityEngine.Vector3(-40, 0, 0));
                         // Keeps the fresh round from hitting the camera collider it spawns near.
                         if (collCam != null)
-                            UnityEngine.Physics.IgnoreCollision(am.collider, collCam, hikz);
+                            UnityEngine.Physics.IgnoreCollision(am.collider, collCam, true);
                         am.rigidbody.AddRelativeForce(0, 0, 600, UnityEngine.ForceMode.Impulse);
                         am.transform.parent = null;
                         am.rigidbody.AddForce(rigidbody.velocity, UnityEngine.ForceMode.VelocityChange);
@@ -1469,33 +1454,20 @@ public class liikutaAutosIxberel : UnityEngine.MonoBehaviour
                 else
                     vaihdaAse();
             }
-            {
-                float a2 = wheelRL.rpm;
-                float b2 = wheelRR.rpm;
-                float c2 = a2 + b2;
-                float d2 = c2 / 2;
-                // Abs makes reversing pitch the same as driving forward.
-                float f2 = UnityEngine.Mathf.Abs(d2);
-                rpm = f2;
-            }
+            // Abs makes reversing pitch the same as driving forward.
+            rpm = UnityEngine.Mathf.Abs((wheelRL.rpm + wheelRR.rpm) / 2);
             // Engine pitch follows the average rear wheel rpm in bands. For 0 to 300 it is (200 +
             // rpm) / 200, so rpm 100 gives 1.5. For 300 to 600 it is 1.3 + (rpm - 300) / 200, so
             // rpm 400 gives 1.8.
-            if ((rpm >= 0 && rpm < 300) == hikz)
+            if (rpm >= 0 && rpm < 300)
             {
-                float g1 = rpm;
-                float fff = (200 + g1)/200;
-                aanikerroin = fff;
+                aanikerroin = (200 + rpm)/200;
             }
-            else if ((rpm >= 300 && rpm < 600) == hikz)
+            else if (rpm >= 300 && rpm < 600)
             {
-                float hhh = rpm;
-                float qq = hhh - 300;
-                float wwww = qq / 200;
-                float tt = 1.3f + wwww;
-                aanikerroin = tt;
+                aanikerroin = 1.3f + ((rpm - 300) / 200);
             }
-            else if ((rpm >= 600 && rpm < 900) == hikz)
+            else if (rpm >= 600 && rpm < 900)
             {
                 aanikerroin = 1.3f + ((rpm - 600) / 200);
             }
@@ -1516,11 +1488,9 @@ public class liikutaAutosIxberel : UnityEngine.MonoBehaviour
             {
                 if (episode != "Demo" && episode != "Tutorial")
                 {
-                    bool phi;
                     // The episode counter text is rebuilt only when gameCurr changes. ed_gameCurr
                     // starts at 0 so the first frame writes it.
-                    phi = gameCurr != ed_gameCurr;
-                    if (phi)
+                    if (gameCurr != ed_gameCurr)
                     {
                         naytto_matka.text = episode + " " + gameCurr + "/" + gameLkm;
                         ed_gameCurr = gameCurr;
@@ -1551,15 +1521,15 @@ public class liikutaAutosIxberel : UnityEngine.MonoBehaviour
             UnityEngine.WheelHit hit = new UnityEngine.WheelHit();
             // Detects landing after all four wheels were off the ground. The first wheel found
             // with positive force clears the flag.
-            if (kaikkiIlmassa == hikz)
+            if (kaikkiIlmassa)
             {
-                if (wheelFL.GetGroundHit(out hit) == hikz && hit.force > 0)
+                if (wheelFL.GetGroundHit(out hit) && hit.force > 0)
                     kaikkiIlmassa = false;
-                else if (wheelFR.GetGroundHit(out hit) == hikz && hit.force > 0)
+                else if (wheelFR.GetGroundHit(out hit) && hit.force > 0)
                     kaikkiIlmassa = false;
-                else if (wheelRL.GetGroundHit(out hit) == hikz && hit.force > 0)
+                else if (wheelRL.GetGroundHit(out hit) && hit.force > 0)
                     kaikkiIlmassa = false;
-                else if (wheelRR.GetGroundHit(out hit) == hikz && hit.force > 0)
+                else if (wheelRR.GetGroundHit(out hit) && hit.force > 0)
                     kaikkiIlmassa = false;
                 if (kaikkiIlmassa == false)
                     tormaysAani(UnityEngine.Mathf.Sqrt(hit.force) / 10, false);
@@ -1576,9 +1546,8 @@ public class liikutaAutosIxberel : UnityEngine.MonoBehaviour
                 damage = damage - (UnityEngine.Time.deltaTime * 2);
             // Slides the damage bar in from the left. With a width of 100 and damage 50, x = 50 -
             // 100 = -50, so half the bar shows. Damage 0 hides it fully at x = -width.
-            float i = (damage * naytto_carDamage.pixelInset.width) / 100 - naytto_carDamage.pixelInset.width;
             UnityEngine.Rect ins = naytto_carDamage.pixelInset;
-            ins.x = i;
+            ins.x = (damage * naytto_carDamage.pixelInset.width) / 100 - naytto_carDamage.pixelInset.width;
             naytto_carDamage.pixelInset = ins;
             // Damage phase is ceil(damage / 20). Damage 0 gives phase 0, 1 to 20 gives phase 1,
             // and 81 to 100 gives phase 5. Fractional damage from the decay rounds up, so 0.1 is
@@ -1589,10 +1558,9 @@ public class liikutaAutosIxberel : UnityEngine.MonoBehaviour
             if (phase != prev_phase)
             {
                 prev_phase = phase;
-                int fjfj = phase;
                 // Phase 0 means fully repaired, so the bell plays only on the step back down to no
                 // damage.
-                if (fjfj == 0)
+                if (phase == 0)
                 {
                     maxTorque = 500;
                     savuValkoinen.active = false;
@@ -1604,7 +1572,7 @@ public class liikutaAutosIxberel : UnityEngine.MonoBehaviour
                     aanilahdeBell.volume = yhteisalue.fx_volume;
                     aanilahdeBell.Play();
                 }
-                else if (fjfj == 1)
+                else if (phase == 1)
                 {
                     maxTorque = 500;
                     savuValkoinen.active = false;
@@ -1614,7 +1582,7 @@ public class liikutaAutosIxberel : UnityEngine.MonoBehaviour
                     savuTuli_loppu.active = false;
                     gameObject.audio.enabled = true;
                 }
-                else if (fjfj == 2)
+                else if (phase == 2)
                 {
                     maxTorque = 500;
                     savuValkoinen.active = false;
@@ -1624,7 +1592,7 @@ public class liikutaAutosIxberel : UnityEngine.MonoBehaviour
                     savuTuli_loppu.active = false;
                     gameObject.audio.enabled = true;
                 }
-                else if (fjfj == 3)
+                else if (phase == 3)
                 {
                     maxTorque = 500;
                     savuValkoinen.active = false;
@@ -1634,7 +1602,7 @@ public class liikutaAutosIxberel : UnityEngine.MonoBehaviour
                     savuTuli_loppu.active = false;
                     gameObject.audio.enabled = true;
                 }
-                else if (fjfj == 4)
+                else if (phase == 4)
                 {
                     maxTorque = 500;
                     savuValkoinen.active = false;
@@ -1644,7 +1612,7 @@ public class liikutaAutosIxberel : UnityEngine.MonoBehaviour
                     savuTuli_loppu.active = false;
                     gameObject.audio.enabled = true;
                 }
-                else if (fjfj == 5)
+                else if (phase == 5)
                 {
                     maxTorque = 500;
                     savuMusta.active = false;
@@ -1670,10 +1638,9 @@ public class liikutaAutosIxberel : UnityEngine.MonoBehaviour
             {
                 if (rajahdys != null)
                 {
-                    UnityEngine.GameObject sw2 = null;
-                    sw2 = (UnityEngine.GameObject)UnityEngine.Object.Instantiate(rajahdys, transform.position, transform.rotation);
-                    sw2.audio.volume = yhteisalue.fx_volume;
-                    sw2.audio.Play();
+                    UnityEngine.GameObject uusiRajahdys = (UnityEngine.GameObject)UnityEngine.Object.Instantiate(rajahdys, transform.position, transform.rotation);
+                    uusiRajahdys.audio.volume = yhteisalue.fx_volume;
+                    uusiRajahdys.audio.Play();
                     // Clearing rajahdys makes the explosion and the wreck swap happen once. Later
                     // frames skip this block.
                     rajahdys = null;
@@ -1692,10 +1659,9 @@ public class liikutaAutosIxberel : UnityEngine.MonoBehaviour
                         // of savuTuli_loppu refer to the instance.
                         savuTuli_loppu = (UnityEngine.GameObject)UnityEngine.Object.Instantiate(savuTuli_loppu, transform.position, transform.rotation);
                         savuTuli_loppu.transform.parent = transform;
-                        float bcd = transform.position.y + 2;
-                        UnityEngine.Vector3 a36 = savuTuli_loppu.transform.position;
-                        a36.y = bcd;
-                        savuTuli_loppu.transform.position = a36;
+                        UnityEngine.Vector3 tulenPaikka = savuTuli_loppu.transform.position;
+                        tulenPaikka.y = transform.position.y + 2;
+                        savuTuli_loppu.transform.position = tulenPaikka;
                     }
                 }
                 gameObject.audio.enabled = false;
