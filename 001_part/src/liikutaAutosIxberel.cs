@@ -664,8 +664,7 @@ public class liikutaAutosIxberel : UnityEngine.MonoBehaviour
     /// </summary>
     public virtual void uusiAse(int a)
     {
-        bool b = true;
-        if (aseet[a] == b)
+        if (aseet[a])
             asetaAse(a);
         else
             UnityEngine.Debug.Log("liikutaAutosIxberel uusiAse Yritetty asettaa ase " + a + " , joka ei ole voimassa");
@@ -909,7 +908,6 @@ public class liikutaAutosIxberel : UnityEngine.MonoBehaviour
     /// </summary>
     public virtual void getInputTut()
     {
-        bool school = true;
         getInput();
         if (tutorialPhase == "gas")
         {
@@ -1023,7 +1021,7 @@ public class liikutaAutosIxberel : UnityEngine.MonoBehaviour
         }
         if (tutorialPhase == "buy")
         {
-            if (tutorialBuy == school)
+            if (tutorialBuy)
             {
                 UnityEngine.PlayerPrefs.SetInt("academy", 1);
                 UnityEngine.PlayerPrefs.Save();
@@ -1061,7 +1059,6 @@ public class liikutaAutosIxberel : UnityEngine.MonoBehaviour
 
     public virtual void getInput()
     {
-        bool u = true;
         float h = UnityEngine.Mathf.Clamp(UnityEngine.Input.GetAxis("Horizontal"), -1, 1);
         float v = UnityEngine.Mathf.Clamp(UnityEngine.Input.GetAxis("Vertical"), 0, 1);
         float b = UnityEngine.Mathf.Clamp(UnityEngine.Input.GetAxis("Vertical"), -1, 0) * -1;
@@ -1115,7 +1112,7 @@ public class liikutaAutosIxberel : UnityEngine.MonoBehaviour
         // level, "menu" loads level 0, and anything else just destroys the window. With no window
         // open, Escape saves and goes to the store or menu.
         if (UnityEngine.Input.GetKeyDown(UnityEngine.KeyCode.Escape))
-            if (ikkunaAuki == u)
+            if (ikkunaAuki)
             {
                 ikkunaAuki = false;
                 // Closing by Escape also undoes a pause: audio resumes and time scale returns to
@@ -1143,10 +1140,9 @@ public class liikutaAutosIxberel : UnityEngine.MonoBehaviour
         if (!ikkunaAuki)
         {
             UnityEngine.Touch[] perakohta = UnityEngine.Input.touches;
-            int ttt;
-            for (ttt = 0; ttt < perakohta.Length; ttt++)
+            for (int i = 0; i < perakohta.Length; i++)
             {
-                UnityEngine.Touch ua = perakohta[ttt];
+                UnityEngine.Touch ua = perakohta[i];
                 if (ua.phase == UnityEngine.TouchPhase.Began)
                 {
                     if (naytto_reload.HitTest(ua.position))
@@ -1248,12 +1244,10 @@ public class liikutaAutosIxberel : UnityEngine.MonoBehaviour
             smuutos = sdelta / (0.25f * speed + 1) + 0.1f;
             if (UnityEngine.Input.acceleration.x != 0)
             {
-                float xx;
                 // Tilt becomes a steering angle in degrees. With acceleration.x = 0.2 at
                 // standstill this is 0.2 * 90 * 1.1 = 19.8 degrees. The result is clamped to the
                 // range minSteer to maxSteer.
-                xx = UnityEngine.Input.acceleration.x * 90 * smuutos;
-                curSteer = xx;
+                curSteer = UnityEngine.Input.acceleration.x * 90 * smuutos;
                 if (curSteer > maxSteer)
                     curSteer = maxSteer;
                 else if (curSteer < minSteer)
@@ -1266,13 +1260,9 @@ public class liikutaAutosIxberel : UnityEngine.MonoBehaviour
             // damage.
             if (gas != 0)
             { 
-                bool play;
-                play = gameObject.audio.isPlaying;
-                if (!play)
+                if (!gameObject.audio.isPlaying)
                 {
-                    bool enabl;
-                    enabl = gameObject.audio.enabled;
-                    if (!enabl)
+                    if (!gameObject.audio.enabled)
                         gameObject.audio.enabled = true;
                     gameObject.audio.Play();
                 }
