@@ -1852,9 +1852,7 @@ public class liikutaAutosIxberel : UnityEngine.MonoBehaviour
             return;
         if (damageCar.particleSystem == null)
             return;
-        bool h;
-        h = damageCar.particleSystem.isPlaying;
-        if (!h)
+        if (!damageCar.particleSystem.isPlaying)
             damageCar.particleSystem.Play();
     }
 
@@ -2041,13 +2039,11 @@ public class liikutaAutosIxberel : UnityEngine.MonoBehaviour
             naytto_gun = (UnityEngine.GUITexture)UnityEngine.Object.Instantiate(naytto_pistol, new UnityEngine.Vector3(0, 0, 0), UnityEngine.Quaternion.EulerAngles(0, 0, 0));
             naytto_gun.transform.localScale = new UnityEngine.Vector3(0, 0, 0);
             asetaKoko(naytto_gun);
-            float e = UnityEngine.Screen.width - naytto_gun.pixelInset.width;
             UnityEngine.Rect ins13 = naytto_gun.pixelInset;
-            ins13.x = e;
+            ins13.x = UnityEngine.Screen.width - naytto_gun.pixelInset.width;
             naytto_gun.pixelInset = ins13;
-            float b = naytto_kaasu.pixelInset.height * 1.5f;
             UnityEngine.Rect ins14 = naytto_gun.pixelInset;
-            ins14.y = b;
+            ins14.y = naytto_kaasu.pixelInset.height * 1.5f;
             naytto_gun.pixelInset = ins14;
         }
         if (a == 1)
@@ -2056,13 +2052,11 @@ public class liikutaAutosIxberel : UnityEngine.MonoBehaviour
             naytto_gun = (UnityEngine.GUITexture)UnityEngine.Object.Instantiate(naytto_tommygun, new UnityEngine.Vector3(0, 0, 0), UnityEngine.Quaternion.EulerAngles(0, 0, 0));
             naytto_gun.transform.localScale = new UnityEngine.Vector3(0, 0, 0);
             asetaKoko(naytto_gun);
-            float g = UnityEngine.Screen.width - naytto_gun.pixelInset.width;
             UnityEngine.Rect ins15 = naytto_gun.pixelInset;
-            ins15.x = g;
+            ins15.x = UnityEngine.Screen.width - naytto_gun.pixelInset.width;
             naytto_gun.pixelInset = ins15;
-            float c = naytto_kaasu.pixelInset.height * 1.5f;
             UnityEngine.Rect ins16 = naytto_gun.pixelInset;
-            ins16.y = c;
+            ins16.y = naytto_kaasu.pixelInset.height * 1.5f;
             naytto_gun.pixelInset = ins16;
             ase = a;
         }
@@ -2072,13 +2066,11 @@ public class liikutaAutosIxberel : UnityEngine.MonoBehaviour
             naytto_gun = (UnityEngine.GUITexture)UnityEngine.Object.Instantiate(naytto_machine, new UnityEngine.Vector3(0, 0, 0), UnityEngine.Quaternion.EulerAngles(0, 0, 0));
             naytto_gun.transform.localScale = new UnityEngine.Vector3(0, 0, 0);
             asetaKoko(naytto_gun);
-            float h = UnityEngine.Screen.width - naytto_gun.pixelInset.width;
             UnityEngine.Rect ins17 = naytto_gun.pixelInset;
-            ins17.x = h;
+            ins17.x = UnityEngine.Screen.width - naytto_gun.pixelInset.width;
             naytto_gun.pixelInset = ins17;
-            float fff = naytto_kaasu.pixelInset.height * 1.5f;
             UnityEngine.Rect ins18 = naytto_gun.pixelInset;
-            ins18.y = fff;
+            ins18.y = naytto_kaasu.pixelInset.height * 1.5f;
             naytto_gun.pixelInset = ins18;
             ase = a;
         }
@@ -2088,13 +2080,11 @@ public class liikutaAutosIxberel : UnityEngine.MonoBehaviour
             naytto_gun = (UnityEngine.GUITexture)UnityEngine.Object.Instantiate(naytto_shotgun, new UnityEngine.Vector3(0, 0, 0), UnityEngine.Quaternion.EulerAngles(0, 0, 0));
             naytto_gun.transform.localScale = new UnityEngine.Vector3(0, 0, 0);
             asetaKoko(naytto_gun);
-            float i = UnityEngine.Screen.width - naytto_gun.pixelInset.width;
             UnityEngine.Rect ins19 = naytto_gun.pixelInset;
-            ins19.x = i;
+            ins19.x = UnityEngine.Screen.width - naytto_gun.pixelInset.width;
             naytto_gun.pixelInset = ins19;
-            float q = naytto_kaasu.pixelInset.height * 1.5f;
             UnityEngine.Rect ins20 = naytto_gun.pixelInset;
-            ins20.y = q;
+            ins20.y = naytto_kaasu.pixelInset.height * 1.5f;
             naytto_gun.pixelInset = ins20;
             ase = a;
         }
@@ -2104,13 +2094,11 @@ public class liikutaAutosIxberel : UnityEngine.MonoBehaviour
             naytto_gun = (UnityEngine.GUITexture)UnityEngine.Object.Instantiate(naytto_mortar, new UnityEngine.Vector3(0, 0, 0), UnityEngine.Quaternion.EulerAngles(0, 0, 0));
             naytto_gun.transform.localScale = new UnityEngine.Vector3(0, 0, 0);
             asetaKoko(naytto_gun);
-            float j = UnityEngine.Screen.width - naytto_gun.pixelInset.width;
             UnityEngine.Rect ins21 = naytto_gun.pixelInset;
-            ins21.x = j;
+            ins21.x = UnityEngine.Screen.width - naytto_gun.pixelInset.width;
             naytto_gun.pixelInset = ins21;
-            float k = naytto_kaasu.pixelInset.height * 1.5f;
             UnityEngine.Rect ins22 = naytto_gun.pixelInset;
-            ins22.y = k;
+            ins22.y = naytto_kaasu.pixelInset.height * 1.5f;
             naytto_gun.pixelInset = ins22;
             ase = a;
         }
@@ -2154,15 +2142,12 @@ public class liikutaAutosIxberel : UnityEngine.MonoBehaviour
         UnityEngine.GameObject sw = null;
         // Thresholds apply to the same scale as laskeTormayksenVaikuttavuus output, so its cap of
         // 40 always lands in the large band.
-        bool val = v > 15;
-        if (val)
+        if (v > 15)
         {
             if (sirpaleet)
             {
                 sw = (UnityEngine.GameObject)UnityEngine.Object.Instantiate(tormays_rajahdys, transform.position, transform.rotation);
-                bool r;
-                r = sw.audio != null;
-                if (r)
+                if (sw.audio != null)
                     sw.audio.volume = yhteisalue.fx_volume;
             }
             aaniLahdeSuuri.volume = yhteisalue.fx_volume;
@@ -2170,17 +2155,14 @@ public class liikutaAutosIxberel : UnityEngine.MonoBehaviour
         }
         else
         {
-            bool val2 = v > 5;
-            if (val2)
+            if (v > 5)
             {
                 aaniLahdeKeski.volume = yhteisalue.fx_volume;
                 aaniLahdeKeski.Play();
                 if (sirpaleet)
                 {
                     sw = (UnityEngine.GameObject)UnityEngine.Object.Instantiate(tormays_rajahdys, transform.position, transform.rotation);
-                    bool obj;
-                    obj = sw.audio != null;
-                    if (obj)
+                    if (sw.audio != null)
                         sw.audio.volume = yhteisalue.fx_volume;
                 }
             }
