@@ -818,13 +818,11 @@ public class liikutaAutosIxberel : UnityEngine.MonoBehaviour
     {
         Car.rigidbody.velocity = UnityEngine.Vector3.zero;
         Car.rigidbody.angularVelocity = UnityEngine.Vector3.zero;
-        int i = 0;
         UnityEngine.Vector3 v3 = Car.transform.localEulerAngles;
-        v3.x = i;
+        v3.x = 0;
         Car.transform.localEulerAngles = v3;
-        int j = 0;
         UnityEngine.Vector3 v4 = Car.transform.localEulerAngles;
-        v4.z = j;
+        v4.z = 0;
         Car.transform.localEulerAngles = v4;
         Car.transform.position = Car.transform.position + new UnityEngine.Vector3(UnityEngine.Random.Range(-0.2f, 0.2f), 0.6f, UnityEngine.Random.Range(-0.2f, 0.2f));
     }
@@ -1889,13 +1887,11 @@ public class liikutaAutosIxberel : UnityEngine.MonoBehaviour
     {
         gameObject.rigidbody.velocity = UnityEngine.Vector3.zero;
         gameObject.rigidbody.angularVelocity = UnityEngine.Vector3.zero;
-        int i = 0;
         UnityEngine.Vector3 v3 = gameObject.transform.localEulerAngles;
-        v3.x = i;
+        v3.x = 0;
         gameObject.transform.localEulerAngles = v3;
-        int j = 0;
         UnityEngine.Vector3 v4 = gameObject.transform.localEulerAngles;
-        v4.z = j;
+        v4.z = 0;
         gameObject.transform.localEulerAngles = v4;
         float xa;
         xa = script.suuntaGas;
