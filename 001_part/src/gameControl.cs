@@ -12,11 +12,9 @@ public class gameControl : MonoBehaviour
 	/// </summary>
 	public virtual void Update()
 	{
-		bool flag = true;
-		Touch[] touches = Input.touches;
-		foreach (Touch touch in touches)
+		foreach (Touch touch in Input.touches)
 		{
-			if (touch.phase != TouchPhase.Began || !(gameObject.guiTexture.HitTest(touch.position) == flag))
+			if (touch.phase != TouchPhase.Began || !gameObject.guiTexture.HitTest(touch.position))
 			{
 				continue;
 			}
