@@ -97,8 +97,6 @@ public class MenuControl : MonoBehaviour {
 	}
 	// Update is called once per frame
 	public void Update () {
-		bool tama = true;
-		
 		// While the level window is open, touch drags scroll it and Escape closes it; all other
 		// input is swallowed by the early return.
 		if(yleis.tasoIkkuna){
@@ -115,7 +113,7 @@ public class MenuControl : MonoBehaviour {
 			return;
 		}
 		// Another window (Exit or Options) is open, so only Escape is handled, toggling it shut.
-		if(yleis.ikkuna == tama){
+		if(yleis.ikkuna){
 			if(Input.GetKeyDown(KeyCode.Escape)){
 				selected = 0;
 				yleis.ikkuna = !yleis.ikkuna;
@@ -222,7 +220,7 @@ public class MenuControl : MonoBehaviour {
 			}//end of if(GUIText != null)
 			
 			else if(episodeName == "Store"){
-				guitx = guitx = (GUITexture)this.gameObject.GetComponentInChildren(typeof(GUITexture));
+				guitx = (GUITexture)this.gameObject.GetComponentInChildren(typeof(GUITexture));
 				
 				if(guitx != null){
 					if(guitx.HitTest(Input.mousePosition)){
