@@ -107,7 +107,6 @@ public class menuSceneControl : MonoBehaviour
 
     public virtual void camTargetGuid()
     {
-        bool flag = true;
         // At least two points are needed to form a leg. With a null or one-element array the
         // camera target is left alone.
         if (RuntimeServices.op_Equality(this.camPisteet, null)) return;
@@ -115,7 +114,7 @@ public class menuSceneControl : MonoBehaviour
         // The target only advances once it sits within 0.01 units of the next point, which it
         // reaches as pos2 nears 1. The index pair then shifts by one and the leg restarts from
         // zero.
-        if ((double) Vector3.Distance(this.cameraTarget.transform.position, this.camPisteet[this.camInd2]) < 0.00999999977648258)
+        if (Vector3.Distance(this.cameraTarget.transform.position, this.camPisteet[this.camInd2]) < 0.01f)
         {
             ++this.camInd;
             // Both indices wrap to 0 at the end of the array, so the path loops and camInd2 always
@@ -134,7 +133,7 @@ public class menuSceneControl : MonoBehaviour
         // The turn starts once per leg, when the leg is three quarters done. kaantyminen blocks a
         // second start until the next leg resets it. Each turn flips kohde, so the target
         // alternates between facing 180° and 0° in yaw.
-        if ((double) this.pos2 > 0.75 && this.kaantyminen == flag)
+        if (this.pos2 > 0.75f && this.kaantyminen)
         {
             this.tk = 0.0f;
             this.kaantyminen = false;
@@ -144,11 +143,11 @@ public class menuSceneControl : MonoBehaviour
         this.cameraTarget.transform.position = Vector3.Lerp(this.camPisteet[this.camInd], this.camPisteet[this.camInd2], this.pos2);
         this.tk += Time.deltaTime * 0.09f;
         // Clamping tk at 1 ends the turn, because the rotation block below only runs while tk < 1.
-        if ((double) this.tk > 1.0) this.tk = 1f;
+        if (this.tk > 1f) this.tk = 1f;
         // Turn progress eases in as tk2 = 1 + sin(tk·π/2 − π/2): tk 0 gives 0, tk 0.5 gives about
         // 0.29 and tk 1 gives 1. tk grows 0.09 per second, so a turn lasts about 11 seconds.
         this.tk2 = (float) (1.0 + Mathf.Sin((float) (tk * (double) PIper2 - (double) PIper2)));
-        if ((double) this.tk < 1.0)
+        if (this.tk < 1f)
         {
             float num;
             Quaternion quaternion2;
@@ -413,14 +412,13 @@ public class menuSceneControl : MonoBehaviour
 
     public virtual void Update()
     {
-        bool flag1 = true;
         Vector3 vector3;
         vector3 = default(Vector3);
         GameObject gameObject = null;
         if (Input.GetKeyDown(KeyCode.Escape))
         {
             // Escape first closes an open store window and restores the time scale and audio.
-            if (this.ikkunaAuki == flag1)
+            if (this.ikkunaAuki)
             {
                 this.ikkunaAuki = false;
                 AudioListener.pause = false;
@@ -437,7 +435,7 @@ public class menuSceneControl : MonoBehaviour
             }
             else Application.Quit();
         }
-        if (this.taustamusa != null && (double) this.taustamusa.volume != (double) this.yleis.music_volume) this.taustamusa.volume = this.yleis.music_volume;
+        if (this.taustamusa != null && this.taustamusa.volume != this.yleis.music_volume) this.taustamusa.volume = this.yleis.music_volume;
         // State 10 lasts only while a "storekit(Clone)" object exists. When that object is gone
         // the menu returns to state 0.
         if (this.selected == 10 && GameObject.Find("storekit(Clone)") == null) this.selected = 0;
@@ -460,21 +458,21 @@ public class menuSceneControl : MonoBehaviour
                 // Holding a finger still stops the scroll at once.
                 if (Input.touches[num].phase == TouchPhase.Stationary) this.vierNop = 0f;
             }
-            if ((double) this.vierNop > 60.0) this.vierNop = 60f;
-            if ((double) this.vierNop < -60.0) this.vierNop = -60f;
+            if (this.vierNop > 60f) this.vierNop = 60f;
+            if (this.vierNop < -60f) this.vierNop = -60f;
             if (this.selected == 7) this.scrollPosition.y = scrollPosition.y + vierNop;
             else this.scrollPosition.x = scrollPosition.x - vierNop;
             // The scroll coasts and then slows by 60 units per second toward zero. It snaps to 0
             // within 0.1, so a speed of 30 stops after about half a second.
-            if ((double) this.vierNop > 0.0)
+            if (this.vierNop > 0f)
             {
                 this.vierNop -= Time.deltaTime * 60f;
-                if ((double) this.vierNop < 0.100000001490116) this.vierNop = 0.0f;
+                if (this.vierNop < 0.1f) this.vierNop = 0.0f;
             }
             else
             {
                 this.vierNop += Time.deltaTime * 60f;
-                if ((double) this.vierNop > -0.100000001490116) this.vierNop = 0.0f;
+                if (this.vierNop > -0.1f) this.vierNop = 0.0f;
             }
         }
         else
@@ -485,18 +483,18 @@ public class menuSceneControl : MonoBehaviour
             this.camTargetGuid();
             if (!this.runing) return;
             this.aika -= Time.deltaTime;
-            if ((double) this.aika < 0.0)
+            if (this.aika < 0f)
             {
                 // A single particle is fired along this object's forward axis at 150 units per
                 // second, with a sound. The next shot comes after another random 0.5–2 seconds.
-                this.gun.worldVelocity = (float) 150 * this.transform.forward;
+                this.gun.worldVelocity = 150f * this.transform.forward;
                 this.gun.Emit(1);
                 this.aaniLahde.audio.Play();
                 this.aika = UnityEngine.Random.Range(0.5f, 2f);
             }
             else this.gun.emit = false;
             this.aika2 -= Time.deltaTime;
-            if ((double) this.aika2 < 0.0)
+            if (this.aika2 < 0f)
             {
                 this.aika2 = UnityEngine.Random.Range(1f, 2.5f);
                 vector3.x = 0.0f;
@@ -532,7 +530,7 @@ public class menuSceneControl : MonoBehaviour
                 this.k += 0.1f;
                 // Past z 15000 the object jumps back to 0 and its speed resets to 20, so the scene
                 // loops.
-                if ((double) this.m.position.z > 15000.0)
+                if (this.m.position.z > 15000f)
                 {
                     num5 = 0f;
                     vector4 = this.m.position;
@@ -559,7 +557,7 @@ public class menuSceneControl : MonoBehaviour
         // Converts a level number to the scroll offset of its column in the two-row level grid.
         // num = round((l + 0.6) / 2): level 1 gives 1, levels 2–3 give 2, levels 4–5 give 3. The
         // halfway case never occurs for whole l.
-        num = Mathf.RoundToInt((float) ((l + 0.600000023841858) / 2.0));
+        num = Mathf.RoundToInt((l + 0.6f) / 2f);
         float num2;
         // Columns are 180·kw apart, matching the button spacing in tasoValinta. Level 5 (num 3)
         // scrolls to 30·kw + 180·kw = 210·kw.
