@@ -182,39 +182,39 @@ public class menuSceneControl : MonoBehaviour
 
     public virtual void AsetaValo()
     {
-        GameObject gameObject1 = GameObject.Find("Aurinko");
-        GameObject gameObject2 = GameObject.Find("Kuu");
+        GameObject aurinko = GameObject.Find("Aurinko");
+        GameObject kuu = GameObject.Find("Kuu");
         LensFlare lensFlare = null;
         // Light toggle: shadow 1 enables the light and lens flare of the "Aurinko" and "Kuu"
         // objects, and any other value disables them. Either object may be absent from the scene,
         // in which case it is skipped.
         if (this.yleis.shadow == 1)
         {
-            if (gameObject1 != null)
+            if (aurinko != null)
             {
-                if (gameObject1.light != null) gameObject1.light.enabled = true;
-                lensFlare = (LensFlare) gameObject1.GetComponent(typeof (LensFlare));
+                if (aurinko.light != null) aurinko.light.enabled = true;
+                lensFlare = (LensFlare) aurinko.GetComponent(typeof (LensFlare));
                 if (lensFlare != null) lensFlare.enabled = true;
             }
-            if (gameObject2 != null)
+            if (kuu != null)
             {
-                if (gameObject2.light != null) gameObject2.light.enabled = true;
-                lensFlare = (LensFlare) gameObject2.GetComponent(typeof (LensFlare));
+                if (kuu.light != null) kuu.light.enabled = true;
+                lensFlare = (LensFlare) kuu.GetComponent(typeof (LensFlare));
                 if (lensFlare != null) lensFlare.enabled = true;
             }
         }
         else
         {
-            if (gameObject1 != null)
+            if (aurinko != null)
             {
-                if (gameObject1.light != null) gameObject1.light.enabled = false;
-                lensFlare = (LensFlare) gameObject1.GetComponent(typeof (LensFlare));
+                if (aurinko.light != null) aurinko.light.enabled = false;
+                lensFlare = (LensFlare) aurinko.GetComponent(typeof (LensFlare));
                 if (lensFlare != null) lensFlare.enabled = false;
             }
-            if (gameObject2 != null)
+            if (kuu != null)
             {
-                if (gameObject2.light != null) gameObject2.light.enabled = false;
-                lensFlare = (LensFlare) gameObject2.GetComponent(typeof(LensFlare));
+                if (kuu.light != null) kuu.light.enabled = false;
+                lensFlare = (LensFlare) kuu.GetComponent(typeof(LensFlare));
                 if (lensFlare != null) lensFlare.enabled = false;
             }
         }
@@ -295,10 +295,10 @@ public class menuSceneControl : MonoBehaviour
         if (kauppa == null) this.store = (GameObject) Instantiate(this.store);
         else this.store = kauppa;
         this.myymalaScript = (Myymala) this.store.GetComponent(typeof (Myymala));
-        GameObject gameObject = GameObject.Find("Yhteisalue(Clone)");
+        GameObject vanhaYhteis = GameObject.Find("Yhteisalue(Clone)");
         // Any Yhteisalue clone left from an earlier scene is destroyed before a new one is made.
         // Settings are then reloaded into the fresh instance from PlayerPrefs.
-        if (gameObject != null) Destroy(gameObject);
+        if (vanhaYhteis != null) Destroy(vanhaYhteis);
         this.yhteis = (GameObject) Instantiate(this.yhteis);
         // yleis must be assigned before the preference loading below and before
         // PaatteleGraphOletusarvot, which both write into it.
