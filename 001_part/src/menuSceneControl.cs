@@ -412,9 +412,9 @@ public class menuSceneControl : MonoBehaviour
 
     public virtual void Update()
     {
-        Vector3 vector3;
-        vector3 = default(Vector3);
-        GameObject gameObject = null;
+        Vector3 paikka;
+        paikka = default(Vector3);
+        GameObject uusi = null;
         if (Input.GetKeyDown(KeyCode.Escape))
         {
             // Escape first closes an open store window and restores the time scale and audio.
@@ -440,8 +440,8 @@ public class menuSceneControl : MonoBehaviour
         // the menu returns to state 0.
         if (this.selected == 10 && GameObject.Find("storekit(Clone)") == null) this.selected = 0;
         int num;
-        int num3;
-        AudioSource audioSource2;
+        int romuInd;
+        AudioSource romuAani;
         Vector3 vector4;
         float num5;
         Vector3 vector5;
@@ -497,26 +497,26 @@ public class menuSceneControl : MonoBehaviour
             if (this.aika2 < 0f)
             {
                 this.aika2 = UnityEngine.Random.Range(1f, 2.5f);
-                vector3.x = 0.0f;
-                vector3.y = 40f;
-                vector3.z = 36f;
+                paikka.x = 0.0f;
+                paikka.y = 40f;
+                paikka.z = 36f;
                 // Integer Range excludes the upper bound, so this picks 0–5. A 0 spawns nothing,
-                // leaving gameObject null so the broadcast below is skipped.
-                int num6 = UnityEngine.Random.Range(0, 6);
-                if (num6 == 1) gameObject = (GameObject) Instantiate(this.l1, vector3, Quaternion.Euler(new Vector3((float) 270, (float) 270, (float) 0)));
-                else if (num6 == 2) gameObject = (GameObject) Instantiate(this.l2, vector3, Quaternion.Euler(new Vector3((float) 270, (float) 270, (float) 0)));
-                else if (num6 == 3) gameObject = (GameObject) Instantiate(this.l3, vector3, Quaternion.Euler(new Vector3((float) 270, (float) 270, (float) 0)));
-                else if (num6 == 4) gameObject = (GameObject) Instantiate(this.t1, vector3, Quaternion.Euler(new Vector3(UnityEngine.Random.Range(0f, 360f), UnityEngine.Random.Range(0f, 360f), UnityEngine.Random.Range(0f, 360f))));
+                // leaving uusi null so the broadcast below is skipped.
+                int valinta = UnityEngine.Random.Range(0, 6);
+                if (valinta == 1) uusi = (GameObject) Instantiate(this.l1, paikka, Quaternion.Euler(new Vector3(270f, 270f, 0f)));
+                else if (valinta == 2) uusi = (GameObject) Instantiate(this.l2, paikka, Quaternion.Euler(new Vector3(270f, 270f, 0f)));
+                else if (valinta == 3) uusi = (GameObject) Instantiate(this.l3, paikka, Quaternion.Euler(new Vector3(270f, 270f, 0f)));
+                else if (valinta == 4) uusi = (GameObject) Instantiate(this.t1, paikka, Quaternion.Euler(new Vector3(UnityEngine.Random.Range(0f, 360f), UnityEngine.Random.Range(0f, 360f), UnityEngine.Random.Range(0f, 360f))));
                 // Debris is chosen at random from romut. An empty array spawns nothing.
-                if (num6 == 5 && this.romut.Length > 0)
+                if (valinta == 5 && this.romut.Length > 0)
                 {
-                    num3 = UnityEngine.Random.Range(0, this.romut.Length);
-                    gameObject = (GameObject) Instantiate(this.romut[num3], vector3, Quaternion.Euler(new Vector3(UnityEngine.Random.Range(0f, 360f), UnityEngine.Random.Range(0f, 360f), UnityEngine.Random.Range(0f, 360f))));
-                    audioSource2 = (AudioSource) gameObject.GetComponentInChildren(typeof (AudioSource));
+                    romuInd = UnityEngine.Random.Range(0, this.romut.Length);
+                    uusi = (GameObject) Instantiate(this.romut[romuInd], paikka, Quaternion.Euler(new Vector3(UnityEngine.Random.Range(0f, 360f), UnityEngine.Random.Range(0f, 360f), UnityEngine.Random.Range(0f, 360f))));
+                    romuAani = (AudioSource) uusi.GetComponentInChildren(typeof (AudioSource));
                     // Spawned debris sound follows the FX volume setting.
-                    if (audioSource2 != null) audioSource2.audio.volume = this.yleis.fx_volume;
+                    if (romuAani != null) romuAani.audio.volume = this.yleis.fx_volume;
                 }
-                if (gameObject != null) gameObject.BroadcastMessage("asetaAse", 1);
+                if (uusi != null) uusi.BroadcastMessage("asetaAse", 1);
             }
             if (this.m != null)
             {
