@@ -222,7 +222,7 @@ public class menuSceneControl : MonoBehaviour
 
     public virtual void PaatteleGraphOletusarvot()
     {
-        int num = PaattelGraphics();
+        int arvio = PaattelGraphics();
         // A saved value always wins over the hardware guess. A missing key gets the guess and is
         // written back, so the guess is fixed at first launch and later hardware changes do not
         // alter it.
@@ -235,19 +235,19 @@ public class menuSceneControl : MonoBehaviour
         if (PlayerPrefs.HasKey("shader")) this.yleis.shader = PlayerPrefs.GetInt("shader");
         else
         {
-            this.yleis.shader = num;
+            this.yleis.shader = arvio;
             PlayerPrefs.SetInt("shader", this.yleis.shader);
         }
         if (PlayerPrefs.HasKey("shadowQuality")) this.yleis.shadowQuality = PlayerPrefs.GetInt("shadowQuality");
         else
         {
-            this.yleis.shadowQuality = num;
+            this.yleis.shadowQuality = arvio;
             PlayerPrefs.SetInt("shadowQuality", this.yleis.shadowQuality);
         }
         if (PlayerPrefs.HasKey("tree")) this.yleis.tree = PlayerPrefs.GetInt("tree");
         else
         {
-            this.yleis.tree = num;
+            this.yleis.tree = arvio;
             // Tree is capped to 0 or 1 here, although the Options grid offers three levels.
             if (this.yleis.tree > 1) this.yleis.tree = 1;
             PlayerPrefs.SetInt("tree", this.yleis.tree);
@@ -255,7 +255,7 @@ public class menuSceneControl : MonoBehaviour
         if (PlayerPrefs.HasKey("shadow")) this.yleis.shadow = PlayerPrefs.GetInt("shadow");
         else
         {
-            this.yleis.shadow = num;
+            this.yleis.shadow = arvio;
             // shadow is read as an on/off flag (AsetaValo and the Light toggle test for 1), so the
             // guess is capped to 1.
             if (this.yleis.shadow > 1) this.yleis.shadow = 1;
