@@ -759,32 +759,32 @@ public class menuSceneControl : MonoBehaviour
 
     public virtual void tasoValinta(int windowId)
     {
-        int num;
-        int num2;
-        int num3;
+        int taso;
+        int sarake;
+        int rivi;
         if (this.selected < 3)
         {
             this.scrollPosition = GUI.BeginScrollView(new Rect(0f, 0f, (float) Screen.width, (float) Screen.height), this.scrollPosition, new Rect(0f, 0f, 1800f * this.kw, (float) Screen.height), true, false);
             // An unread level count of 0 is treated as 1, so level 1 of Episodes 1 and 2 is always
             // clickable.
             if (this.luettuTaso == 0) this.luettuTaso = 1;
-            num2 = 0;
-            for (; num2 < 10; ++num2)
+            sarake = 0;
+            for (; sarake < 10; ++sarake)
             {
-                num3 = 0;
-                for (; num3 < 2; ++num3)
+                rivi = 0;
+                for (; rivi < 2; ++rivi)
                 {
                     // The level number is laid out column by column, two per column: column c, row
                     // r holds level 2c + r + 1, giving 1 to 20 over the 10 columns.
-                    num = 2 * num2 + num3 + 1;
+                    taso = 2 * sarake + rivi + 1;
                     // Only levels below 20 are drawn, so the last cell stays empty.
-                    if (this.selected == 1 && num < 20 || this.selected == 2 && num < 20)
-                        if (this.luettuTaso >= num)
+                    if (this.selected == 1 && taso < 20 || this.selected == 2 && taso < 20)
+                        if (this.luettuTaso >= taso)
                         {
-                            if (GUI.Button(new Rect(this.kw * 20f + this.kw * (float) num2 * 180f, this.kh * 20f + this.kh * (float) num3 * 120f, this.kw * 160f, this.kh * 80f), RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition("E", this.selected), "/"), num)))
+                            if (GUI.Button(new Rect(this.kw * 20f + this.kw * (float) sarake * 180f, this.kh * 20f + this.kh * (float) rivi * 120f, this.kw * 160f, this.kh * 80f), RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition("E", this.selected), "/"), taso)))
                             {
                                 this.Klick();
-                                PlayerPrefs.SetInt("valittuTaso", num);
+                                PlayerPrefs.SetInt("valittuTaso", taso);
                                 // Each episode loads the scene whose build index equals its
                                 // episode number. The chosen level goes through valittuTaso.
                                 if (this.selected == 1) Application.LoadLevel(1);
@@ -793,7 +793,7 @@ public class menuSceneControl : MonoBehaviour
                                 this.ikkunaText = "Loading level...";
                             }
                         }
-                        else GUI.Box(new Rect(this.kw * 20f + this.kw * (float) num2 * 180f, this.kh * 20f + this.kh * (float) num3 * 120f, this.kw * 160f, this.kh * 80f), RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition("E", this.selected), "/"), num));
+                        else GUI.Box(new Rect(this.kw * 20f + this.kw * (float) sarake * 180f, this.kh * 20f + this.kh * (float) rivi * 120f, this.kw * 160f, this.kh * 80f), RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition("E", this.selected), "/"), taso));
                 }
             }
             GUI.EndScrollView();
@@ -801,26 +801,26 @@ public class menuSceneControl : MonoBehaviour
         else
         {
             this.scrollPosition = GUI.BeginScrollView(new Rect(0f, 0f, (float) Screen.width, (float) Screen.height), this.scrollPosition, new Rect(0f, 0f, 1800f * this.kw, (float) Screen.height), true, false);
-            num2 = 0;
-            for (; num2 < 10; ++num2)
+            sarake = 0;
+            for (; sarake < 10; ++sarake)
             {
-                num3 = 0;
-                for (; num3 < 2; ++num3)
+                rivi = 0;
+                for (; rivi < 2; ++rivi)
                 {
-                    num = 2 * num2 + num3 + 1;
-                    if (this.selected == 3 && num < 20)
-                        if (this.luettuTaso >= num)
+                    taso = 2 * sarake + rivi + 1;
+                    if (this.selected == 3 && taso < 20)
+                        if (this.luettuTaso >= taso)
                         {
-                            if (GUI.Button(new Rect(this.kw * 20f + this.kw * (float) num2 * 180f, this.kh * 20f + this.kh * (float) num3 * 120f, this.kw * 160f, this.kh * 80f), RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition("E", this.selected), "/"), num)))
+                            if (GUI.Button(new Rect(this.kw * 20f + this.kw * (float) sarake * 180f, this.kh * 20f + this.kh * (float) rivi * 120f, this.kw * 160f, this.kh * 80f), RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition("E", this.selected), "/"), taso)))
                             {
                                 this.Klick();
-                                PlayerPrefs.SetInt("valittuTaso", num);
+                                PlayerPrefs.SetInt("valittuTaso", taso);
                                 if (this.selected == 3) Application.LoadLevel(3);
                                 this.selected = 6;
                                 this.ikkunaText = "Loading level...";
                             }
                         }
-                        else GUI.Box(new Rect(this.kw * 20f + this.kw * (float) num2 * 180f, this.kh * 20f + this.kh * (float) num3 * 120f, this.kw * 160f, this.kh * 80f), RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition("E", this.selected), "/"), num));
+                        else GUI.Box(new Rect(this.kw * 20f + this.kw * (float) sarake * 180f, this.kh * 20f + this.kh * (float) rivi * 120f, this.kw * 160f, this.kh * 80f), RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition("E", this.selected), "/"), taso));
                 }
             }
             GUI.EndScrollView();
