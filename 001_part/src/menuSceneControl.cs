@@ -835,11 +835,11 @@ public class menuSceneControl : MonoBehaviour
 
     public virtual void Options(int windowId)
     {
-        int num = this.yleis.difficulty;
-        int num2 = this.yleis.shadowQuality;
-        int num4 = this.yleis.tree;
-        int num6 = this.yleis.shader;
-        string[] array = new string[3]
+        int vaikeus = this.yleis.difficulty;
+        int varjoLaatu = this.yleis.shadowQuality;
+        int puut = this.yleis.tree;
+        int varjostin = this.yleis.shader;
+        string[] valinnat = new string[3]
         {
             "Low",
             "Normal",
@@ -852,20 +852,20 @@ public class menuSceneControl : MonoBehaviour
         // SelectionGrid returns the chosen index. A change is detected by comparing it with the
         // stored value, and only then is it saved. The grid starts one font height down so the
         // group title stays visible.
-        num = GUI.SelectionGrid(new Rect(0f, this.style.fontSize, this.rectDiff.width, this.rectDiff.height - (float) this.style.fontSize), num, array, 1);
-        if (num != this.yleis.difficulty)
+        vaikeus = GUI.SelectionGrid(new Rect(0f, this.style.fontSize, this.rectDiff.width, this.rectDiff.height - (float) this.style.fontSize), vaikeus, valinnat, 1);
+        if (vaikeus != this.yleis.difficulty)
         {
             this.Klick();
-            this.yleis.difficulty = num;
+            this.yleis.difficulty = vaikeus;
             PlayerPrefs.SetInt("difficulty", this.yleis.difficulty);
             PlayerPrefs.Save();
         }
         GUI.EndGroup();
         GUI.BeginGroup(this.rectGraph, "Shadow", this.style);
-        num2 = GUI.SelectionGrid(new Rect(0f, this.style.fontSize, this.rectGraph.width, this.rectGraph.height - (float) this.style.fontSize), num2, array, 1);
-        if (num2 != this.yleis.shadowQuality)
+        varjoLaatu = GUI.SelectionGrid(new Rect(0f, this.style.fontSize, this.rectGraph.width, this.rectGraph.height - (float) this.style.fontSize), varjoLaatu, valinnat, 1);
+        if (varjoLaatu != this.yleis.shadowQuality)
         {
-            this.yleis.shadowQuality = num2;
+            this.yleis.shadowQuality = varjoLaatu;
             this.Klick();
             PlayerPrefs.SetInt("shadowQuality", this.yleis.shadowQuality);
             PlayerPrefs.Save();
@@ -876,11 +876,11 @@ public class menuSceneControl : MonoBehaviour
         }
         GUI.EndGroup();
         GUI.BeginGroup(this.rectShader, "Shader", this.style);
-        num6 = GUI.SelectionGrid(new Rect(0f, this.style.fontSize, this.rectShader.width, this.rectShader.height - (float) this.style.fontSize), num6, array, 1);
-        if (num6 != this.yleis.shader)
+        varjostin = GUI.SelectionGrid(new Rect(0f, this.style.fontSize, this.rectShader.width, this.rectShader.height - (float) this.style.fontSize), varjostin, valinnat, 1);
+        if (varjostin != this.yleis.shader)
         {
             this.Klick();
-            this.yleis.shader = num6;
+            this.yleis.shader = varjostin;
             PlayerPrefs.SetInt("shader", this.yleis.shader);
             PlayerPrefs.Save();
             Instantiate(this.asetaMateriaalit);
@@ -888,11 +888,11 @@ public class menuSceneControl : MonoBehaviour
         }
         GUI.EndGroup();
         GUI.BeginGroup(this.rectTree, "Trees", this.style);
-        num4 = GUI.SelectionGrid(new Rect(0f, this.style.fontSize, this.rectTree.width, this.rectTree.height - (float) this.style.fontSize), num4, array, 1);
-        if (num4 != this.yleis.tree)
+        puut = GUI.SelectionGrid(new Rect(0f, this.style.fontSize, this.rectTree.width, this.rectTree.height - (float) this.style.fontSize), puut, valinnat, 1);
+        if (puut != this.yleis.tree)
         {
             this.Klick();
-            this.yleis.tree = num4;
+            this.yleis.tree = puut;
             PlayerPrefs.SetInt("tree", this.yleis.tree);
             PlayerPrefs.Save();
             this.selected = 5;
