@@ -90,7 +90,6 @@ public class windowControl : MonoBehaviour {
 
 
 	public virtual void Start () {
-		int f=0;
 		GameObject x=GameObject.Find("Yhteisalue(Clone)");
 		if(x!=null) yleis=(Yhteisalue)x.GetComponent(typeof(Yhteisalue));
 		x=GameObject.Find("Taustamusaa(Clone)");
@@ -184,7 +183,7 @@ public class windowControl : MonoBehaviour {
 		weapons[4]=new GUITexture();
 		weapons[4]=naytto_mortar;
 
-		aika=(int)(float)f;
+		aika=0;
 		i=0;
 		// Pauses physics and time-based updates while any window from this stack is open. Only
 		// SuljeIkkuna, when the stack empties, or a button that leaves the level sets it back to
@@ -290,8 +289,7 @@ if(toiminto=="tutorial"){
 	/// becomes current and is resized for its own layout.
 	/// </summary>
 	public virtual void SuljeIkkuna(){
-	string popped=null;
-	popped=(string)ikkunaArray.Pop();
+	ikkunaArray.Pop();
 	if(ikkunaArray.length<=0){ 
 		Klick();
 		Time.timeScale=1;
@@ -669,21 +667,11 @@ optSkin.button.normal.textColor=Color.white;
 
 int vaikeus=yleis.difficulty;
 int varjotus=yleis.shadowQuality;
-int FPStaso=yleis.FPS;
 int tree=yleis.tree;
-int shadow=yleis.shadow;
 int shaderi=yleis.shader;
 String[] vaihtoehdot={"Low","Normal","High"};
-String[] jarrut={"Off","ON"};
 GUI.skin=optSkin;
-String s2=null;
-String s3=null;
-String s4=null;
-String s5=null;
-String s6=null;
-String s7=null;
 String s8=null;
-String s9=null;
 String s10=null;
 
 GUI.BeginGroup(rectDiff,"Difficulty",style);
@@ -775,8 +763,6 @@ yleis.fx_volume=GUI.VerticalSlider(rectFX,yleis.fx_volume,1f,0f);
 GUI.Label(skaalaa(new Rect(405,30,70,25)),  "Music");
 yleis.music_volume=GUI.VerticalSlider(rectMusic,yleis.music_volume,1f,0f);
 	if(taustamusa!=null) taustamusa.volume=yleis.music_volume;
-
-String s11=null;
 
 // Back saves the volumes, obstacles and FPS setting, reapplies lighting, and pops back to the
 // window that opened the options.
