@@ -208,29 +208,29 @@ public class windowControl : MonoBehaviour {
 	/// yleis.shadow. Either object may be absent from the scene.
 	/// </summary>
 	public virtual void AsetaValo(){
-		GameObject x=GameObject.Find("Aurinko");
-		GameObject y=GameObject.Find("Kuu");
+		GameObject aurinko=GameObject.Find("Aurinko");
+		GameObject kuu=GameObject.Find("Kuu");
 		LensFlare lf=null;
 		if(yleis.shadow==1){
-		if(x!=null){
-			if(x.light!=null) x.light.enabled=true;
-			lf=(LensFlare)x.GetComponent(typeof(LensFlare));
+		if(aurinko!=null){
+			if(aurinko.light!=null) aurinko.light.enabled=true;
+			lf=(LensFlare)aurinko.GetComponent(typeof(LensFlare));
 			if(lf!=null) lf.enabled=true;
 			}
-		if(y!=null){
-			if(y.light!=null) y.light.enabled=true;
-			lf=(LensFlare)y.GetComponent(typeof(LensFlare));
+		if(kuu!=null){
+			if(kuu.light!=null) kuu.light.enabled=true;
+			lf=(LensFlare)kuu.GetComponent(typeof(LensFlare));
 			if(lf!=null) lf.enabled=true;
 			}
 		} else {
-		if(x!=null){
-			if(x.light!=null) x.light.enabled=false;
-			lf=(LensFlare)x.GetComponent(typeof(LensFlare));
+		if(aurinko!=null){
+			if(aurinko.light!=null) aurinko.light.enabled=false;
+			lf=(LensFlare)aurinko.GetComponent(typeof(LensFlare));
 			if(lf!=null) lf.enabled=false;
 			}
-		if(y!=null){
-			if(y.light!=null) y.light.enabled=false;
-			lf=(LensFlare)y.GetComponent(typeof(LensFlare));
+		if(kuu!=null){
+			if(kuu.light!=null) kuu.light.enabled=false;
+			lf=(LensFlare)kuu.GetComponent(typeof(LensFlare));
 			if(lf!=null) lf.enabled=false;
 			}
 		}
@@ -630,13 +630,13 @@ optSkin.button.normal.textColor=Color.white;
 		// The second button depends on where the window was opened from. The menu screen gets
 		// Continue and the menu scene gets Close; both just close the window. Anywhere else it is
 		// Replay, which reloads the level.
-		String str=null;
-		if(alitoiminto=="menu") str="Continue"; 
-		else if (alitoiminto=="menuscene") str="Close";
-		else str="Replay";
-			if(GUI.Button(move(skaalaa(new Rect(166,385,200,60))), str)){
+		String napinTeksti=null;
+		if(alitoiminto=="menu") napinTeksti="Continue"; 
+		else if (alitoiminto=="menuscene") napinTeksti="Close";
+		else napinTeksti="Replay";
+			if(GUI.Button(move(skaalaa(new Rect(166,385,200,60))), napinTeksti)){
 			Klick();
-			if(str=="Replay"){
+			if(napinTeksti=="Replay"){
 				AudioListener.pause=false;
 				Time.timeScale=1;
 				Application.LoadLevel(Application.loadedLevel);
@@ -671,8 +671,8 @@ int tree=yleis.tree;
 int shaderi=yleis.shader;
 String[] vaihtoehdot={"Low","Normal","High"};
 GUI.skin=optSkin;
-String s8=null;
-String s10=null;
+String valoTila=null;
+String fpsTila=null;
 
 GUI.BeginGroup(rectDiff,"Difficulty",style);
 // The grid index maps straight to the stored value: 0 Low, 1 Normal, 2 High.
@@ -722,25 +722,25 @@ GUI.EndGroup();
 optSkin.label.fontSize=(int)(22*Screen.width/480f);
 optSkin.toggle.fontSize=(int)(22*Screen.width/480f);
 
-if(yleis.FPS==1) s10="on";
-else s10="off";
+if(yleis.FPS==1) fpsTila="on";
+else fpsTila="off";
 
-if(GUI.Button(rectFPS,"FPS "+s10)){
+if(GUI.Button(rectFPS,"FPS "+fpsTila)){
 	Klick();
-	if(s10=="on") yleis.FPS=0;
+	if(fpsTila=="on") yleis.FPS=0;
 	else yleis.FPS=1;
 	PlayerPrefs.SetInt("FPS",yleis.FPS);
 	PlayerPrefs.Save();
 	}
 
-if(yleis.shadow==1) s8="on";
-else s8="off";
+if(yleis.shadow==1) valoTila="on";
+else valoTila="off";
 
 // The label says "Light", but it toggles yleis.shadow. When a road script is present it applies
 // the change itself; otherwise only the sun and moon here are switched.
-if(GUI.Button(rectShadow,"Light "+s8)){
+if(GUI.Button(rectShadow,"Light "+valoTila)){
 	Klick();
-	if(s8=="on") yleis.shadow=0;
+	if(valoTila=="on") yleis.shadow=0;
 	else yleis.shadow=1;
 	PlayerPrefs.SetInt("shadow",yleis.shadow);
 	PlayerPrefs.Save();
