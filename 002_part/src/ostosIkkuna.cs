@@ -475,27 +475,27 @@ public class ostosIkkuna : MonoBehaviour {
 		// For each column, this picks the most expensive item the player can afford as the
 		// starting scroll target. The starting value of -2 lets a zero-price entry qualify. If
 		// nothing is affordable, the last item is used.
-		int j1 = 0 ;
+		int suurinHinta = 0 ;
 		scrollTargetPos = new int[4] ;
-		for (int j2 = 0 ; j2 < 4 ; j2 ++) {
-			j1 = -2 ;
-			for (int j3 = 0 ; j3 <ostokset2[j2].Count ; j3 ++) {
-				if (pelaajanPisteet >= ostokset2[j2][j3].hinta && ostokset2[j2][j3].hinta>j1) {
-					scrollTargetPos[j2] = j3 ;
-					j1 = ostokset2[j2][j3].hinta ;
+		for (int i = 0 ; i < 4 ; i ++) {
+			suurinHinta = -2 ;
+			for (int j = 0 ; j <ostokset2[i].Count ; j ++) {
+				if (pelaajanPisteet >= ostokset2[i][j].hinta && ostokset2[i][j].hinta>suurinHinta) {
+					scrollTargetPos[i] = j ;
+					suurinHinta = ostokset2[i][j].hinta ;
 				}
 			}
-			if (j1 == -2) {
-				scrollTargetPos[j2] = ostokset2[j2].Count-1 ;
+			if (suurinHinta == -2) {
+				scrollTargetPos[i] = ostokset2[i].Count-1 ;
 			}
 		}
 		
 		soitettu = new bool[4] ;
-		for (int j5 = 0 ; j5 < 4 ; j5 ++) {
+		for (int i = 0 ; i < 4 ; i ++) {
 			// This gives each column a small initial velocity. Update overwrites it with 0 on the
 			// first frame.
-			scrollV[j5] = 15*kh ;
-			soitettu[j5] = false;
+			scrollV[i] = 15*kh ;
+			soitettu[i] = false;
 		}
 	}
 
@@ -516,27 +516,27 @@ public class ostosIkkuna : MonoBehaviour {
 			}
 		}
 		float vy = 0;
-		for (int i1 = 0 ; i1 < Input.touches.Length ; i1 ++) {
-			if (Input.touches[i1].phase == TouchPhase.Moved) {
-				for (int j1 = 0 ; j1 < 4 ; j1++) {
-					if (scrollRect[j1].Contains(Input.touches[i1].position)) {
-						scrollPos[j1].y+=Input.touches[i1].deltaPosition.y ;
+		for (int kosketus = 0 ; kosketus < Input.touches.Length ; kosketus ++) {
+			if (Input.touches[kosketus].phase == TouchPhase.Moved) {
+				for (int i = 0 ; i < 4 ; i++) {
+					if (scrollRect[i].Contains(Input.touches[kosketus].position)) {
+						scrollPos[i].y+=Input.touches[kosketus].deltaPosition.y ;
 						// Only the last moving touch's delta is kept. A touch ending in a column
 						// uses it as the fling velocity.
-						vy = Input.touches[i1].deltaPosition.y ;
+						vy = Input.touches[kosketus].deltaPosition.y ;
 					}
 				}
 				touchDown = true ;
-			} else if (Input.touches[i1].phase == TouchPhase.Stationary) {
-				for (int j1 = 0 ; j1 < 4 ; j1++) {
-					if (scrollRect[j1].Contains(Input.touches[i1].position)) {
-						scrollV[j1]=0 ;
+			} else if (Input.touches[kosketus].phase == TouchPhase.Stationary) {
+				for (int i = 0 ; i < 4 ; i++) {
+					if (scrollRect[i].Contains(Input.touches[kosketus].position)) {
+						scrollV[i]=0 ;
 					}
 				}
-			} else if (Input.touches[i1].phase == TouchPhase.Ended) {
-				for (int j1 = 0 ; j1 < 4 ; j1++) {
-					if (scrollRect[j1].Contains(Input.touches[i1].position)) {
-						scrollV[j1]=vy ;
+			} else if (Input.touches[kosketus].phase == TouchPhase.Ended) {
+				for (int i = 0 ; i < 4 ; i++) {
+					if (scrollRect[i].Contains(Input.touches[kosketus].position)) {
+						scrollV[i]=vy ;
 					}
 				}
 				touchDown=false;
