@@ -233,7 +233,6 @@ public class LiikutaAutoa : MonoBehaviour
 	
 	//Drive method manipulates the wheel collider and translate them to their 3d wheel counterpart.
 	public virtual void Update() { 
-		bool kosketus = true;
 		// Nopeuden haku
 		speed = gameObject.rigidbody.velocity.magnitude;
 
@@ -264,25 +263,25 @@ public class LiikutaAutoa : MonoBehaviour
 		// ### Touches 
 		foreach(Touch touch in Input.touches) {
 				if (touch.phase == TouchPhase.Began) {
-					if (naytto_reload.HitTest(touch.position) == kosketus ) {
+					if (naytto_reload.HitTest(touch.position)) {
 						// Before reload, save the points
 						PlayerPrefs.SetInt("pisteet", pisteet);
 						PlayerPrefs.Save();
 						Application.LoadLevel(Application.loadedLevel);
 					}
-					if (naytto_exit.HitTest(touch.position) == kosketus ) {
+					if (naytto_exit.HitTest(touch.position)) {
 						PlayerPrefs.SetInt("pisteet", pisteet);
 						PlayerPrefs.Save();
 						Application.Quit();
 					}
 
-					if (naytto_menu.HitTest(touch.position) == kosketus ) {
+					if (naytto_menu.HitTest(touch.position)) {
 						PlayerPrefs.SetInt("pisteet", pisteet);
 						PlayerPrefs.Save();
 						Application.LoadLevel(0);
 					}
 					
-					if (naytto_shoot.HitTest(touch.position) == kosketus ) {
+					if (naytto_shoot.HitTest(touch.position)) {
 						shoot=1;
 					}
 				} // if (touch.phase == TouchPhase.Began) 
@@ -291,11 +290,11 @@ public class LiikutaAutoa : MonoBehaviour
 					|| touch.phase == TouchPhase.Moved){
 					// The gas pedal wins when a touch hits both pedals; several fingers are read
 					// in turn, so the last touch decides.
-					if (naytto_kaasu.HitTest(touch.position) == kosketus ) verti =1;
-					else if (naytto_jarru.HitTest(touch.position) == kosketus ) verti =-1;
+					if (naytto_kaasu.HitTest(touch.position)) verti =1;
+					else if (naytto_jarru.HitTest(touch.position)) verti =-1;
 
 					if ((ase == 3 || ase == 2)) {
-						 if (naytto_shoot.HitTest(touch.position) == kosketus ) {
+						 if (naytto_shoot.HitTest(touch.position)) {
 							// This uses the same timer as the key, so holding the touch button and
 							// the key together does not fire faster.
 							if (aseAika > 0.1f) 
