@@ -100,37 +100,37 @@ public class LiikutaAutoa : MonoBehaviour
 		// ampumisnapin asemointi
 		inset = naytto_shoot.pixelInset; inset.x = vasen + 10; naytto_shoot.pixelInset = inset;
 		// mittari gas osoitin
-		mittari  = (GameObject)GameObject.Find("viisari1");
+		mittari  = GameObject.Find("viisari1");
 		naytto_gas_mittari =mittari.transform;
-		mittari  = (GameObject)GameObject.Find("viisari2");
+		mittari  = GameObject.Find("viisari2");
 		naytto_temp_mittari =mittari.transform;
 		//===============================
 		// Gas interface
-		mittari = (GameObject)GameObject.Find("Poljin_jarru");
+		mittari = GameObject.Find("Poljin_jarru");
 		if (mittari != null) naytto_jarru = mittari.guiTexture;
 		else print("LiikutaAutoa Start POLJIN_JARRU EI LÖYDY!!!");
 
-		mittari = (GameObject)GameObject.Find("Naytto_matka");
+		mittari = GameObject.Find("Naytto_matka");
 		naytto_matka = mittari.guiText;
 
-		mittari = (GameObject)GameObject.Find("Naytto_pisteet");
+		mittari = GameObject.Find("Naytto_pisteet");
 		naytto_pisteet = mittari.guiText;
 
 		// kaasupolkimen asemointi
-		mittari = (GameObject)GameObject.Find("Poljin_kaasu");
+		mittari = GameObject.Find("Poljin_kaasu");
 		if (mittari != null) naytto_kaasu = mittari.guiTexture;
 		else print("LiikutaAutoa Start POLJIN_KAASU EI LÖYDY!!!");
 
-		mittari = (GameObject)GameObject.Find("icon_replay50x50");
+		mittari = GameObject.Find("icon_replay50x50");
 		naytto_reload = mittari.guiTexture;
 
-		mittari = (GameObject)GameObject.Find("icon_exit50x50");
+		mittari = GameObject.Find("icon_exit50x50");
 		naytto_exit = mittari.guiTexture;
 
-		mittari = (GameObject)GameObject.Find("icon_valikkoon50x50");
+		mittari = GameObject.Find("icon_valikkoon50x50");
 		naytto_menu = mittari.guiTexture;
 
-		mittari = (GameObject)GameObject.Find("shoot_button");
+		mittari = GameObject.Find("shoot_button");
 		naytto_shoot = mittari.guiTexture;
 
 		// Gas sits in the bottom right corner, 100 pixels from the edge, and the brake in the
