@@ -135,64 +135,43 @@ public class LiikutaAutoa : MonoBehaviour
 
 		// Gas sits in the bottom right corner, 100 pixels from the edge, and the brake in the
 		// bottom left; menu, reload and exit sit 100 pixels apart around the middle.
-		int arvo = Screen.width - 100;
-		inset = naytto_kaasu.pixelInset; inset.x = arvo; naytto_kaasu.pixelInset = inset;
-		arvo = 0;
-		inset = naytto_kaasu.pixelInset; inset.y = arvo; naytto_kaasu.pixelInset = inset;
+		inset = naytto_kaasu.pixelInset; inset.x = Screen.width - 100; naytto_kaasu.pixelInset = inset;
+		inset = naytto_kaasu.pixelInset; inset.y = 0; naytto_kaasu.pixelInset = inset;
 		// jarru poljin asemointi
-		arvo = 0;
-		inset = naytto_jarru.pixelInset; inset.x = arvo; naytto_jarru.pixelInset = inset;
-		arvo = 0;
-		inset = naytto_jarru.pixelInset; inset.y = arvo; naytto_jarru.pixelInset = inset;
+		inset = naytto_jarru.pixelInset; inset.x = 0; naytto_jarru.pixelInset = inset;
+		inset = naytto_jarru.pixelInset; inset.y = 0; naytto_jarru.pixelInset = inset;
 		// ammus asemointi
-		arvo = 0;
-		inset = naytto_shoot.pixelInset; inset.x = arvo; naytto_shoot.pixelInset = inset;
-		arvo = 150;
-		inset = naytto_shoot.pixelInset; inset.y = arvo; naytto_shoot.pixelInset = inset;
+		inset = naytto_shoot.pixelInset; inset.x = 0; naytto_shoot.pixelInset = inset;
+		inset = naytto_shoot.pixelInset; inset.y = 150; naytto_shoot.pixelInset = inset;
 		// reload asemointi		
-		arvo = Screen.width / 2;
-		inset = naytto_reload.pixelInset; inset.x = arvo; naytto_reload.pixelInset = inset;
-		arvo = 0;
-		inset = naytto_reload.pixelInset; inset.y = arvo; naytto_reload.pixelInset = inset;
+		inset = naytto_reload.pixelInset; inset.x = Screen.width / 2; naytto_reload.pixelInset = inset;
+		inset = naytto_reload.pixelInset; inset.y = 0; naytto_reload.pixelInset = inset;
 		// Exit to OS
-		arvo = Screen.width / 2 + 100;
-		inset = naytto_exit.pixelInset; inset.x = arvo; naytto_exit.pixelInset = inset;
-		arvo = 0;
-		inset = naytto_exit.pixelInset; inset.y = arvo; naytto_exit.pixelInset = inset;
+		inset = naytto_exit.pixelInset; inset.x = Screen.width / 2 + 100; naytto_exit.pixelInset = inset;
+		inset = naytto_exit.pixelInset; inset.y = 0; naytto_exit.pixelInset = inset;
 		// Menu valinta
-		arvo = Screen.width / 2 - 100;
-		inset = naytto_menu.pixelInset; inset.x = arvo; naytto_menu.pixelInset = inset;
-		arvo = 0;
-		inset = naytto_menu.pixelInset; inset.y = arvo; naytto_menu.pixelInset = inset;
+		inset = naytto_menu.pixelInset; inset.x = Screen.width / 2 - 100; naytto_menu.pixelInset = inset;
+		inset = naytto_menu.pixelInset; inset.y = 0; naytto_menu.pixelInset = inset;
 		// tekstien sijoittelut
-		arvo = 0;
-		offset = naytto_pisteet.pixelOffset; offset.x = arvo; naytto_pisteet.pixelOffset = offset;
-		arvo = Screen.height;
-		offset = naytto_pisteet.pixelOffset; offset.y = arvo; naytto_pisteet.pixelOffset = offset;
+		offset = naytto_pisteet.pixelOffset; offset.x = 0; naytto_pisteet.pixelOffset = offset;
+		offset = naytto_pisteet.pixelOffset; offset.y = Screen.height; naytto_pisteet.pixelOffset = offset;
 		//
-		arvo = Screen.width - 150;
-		offset = naytto_matka.pixelOffset; offset.x = arvo; naytto_matka.pixelOffset = offset;
-		arvo = Screen.height;
-		offset = naytto_matka.pixelOffset; offset.y = arvo; naytto_matka.pixelOffset = offset;
+		offset = naytto_matka.pixelOffset; offset.x = Screen.width - 150; naytto_matka.pixelOffset = offset;
+		offset = naytto_matka.pixelOffset; offset.y = Screen.height; naytto_matka.pixelOffset = offset;
 		// Bullet emission
 		gun.emit = false;
 		if (naytto_nopeus != null) {
-			arvo = vasen;
-			offset = naytto_nopeus.pixelOffset; offset.x = arvo; naytto_nopeus.pixelOffset = offset;
+			offset = naytto_nopeus.pixelOffset; offset.x = vasen; naytto_nopeus.pixelOffset = offset;
 		}//if
 		if (naytto_kiihtyvyysanturi != null) {
-			arvo = vasen;
-			offset = naytto_kiihtyvyysanturi.pixelOffset; offset.x = arvo; naytto_kiihtyvyysanturi.pixelOffset = offset;
+			offset = naytto_kiihtyvyysanturi.pixelOffset; offset.x = vasen; naytto_kiihtyvyysanturi.pixelOffset = offset;
 		}//if
 		if (naytto_kierrokset != null) {
-			arvo = vasen + 100;
-			offset = naytto_kierrokset.pixelOffset; offset.x = arvo; naytto_kierrokset.pixelOffset = offset;
-			arvo = yla + 20;
-			offset = naytto_kierrokset.pixelOffset; offset.y = arvo; naytto_kierrokset.pixelOffset = offset;
+			offset = naytto_kierrokset.pixelOffset; offset.x = vasen + 100; naytto_kierrokset.pixelOffset = offset;
+			offset = naytto_kierrokset.pixelOffset; offset.y = yla + 20; naytto_kierrokset.pixelOffset = offset;
 		}//if
 		if (naytto_maassa != null) {
-			arvo = vasen;
-			offset = naytto_maassa.pixelOffset; offset.x = arvo; naytto_maassa.pixelOffset = offset;
+			offset = naytto_maassa.pixelOffset; offset.x = vasen; naytto_maassa.pixelOffset = offset;
 		}//if
 		// kolari initialisation
 		damage = 0;
