@@ -587,11 +587,11 @@ public class LiikutaAutoa : MonoBehaviour
 	{
 		// wPoistettu is set but never read.
 		int wPoistettu = 0;// aikaisempi ase poistettu
-		Vector3 qw;
+		Vector3 asePaikka;
 		// sijoitetaan ase auton paalle
-		qw = transform.position;
-		qw.y = qw.y + 1f;
-		qw.z = qw.z + 1f;
+		asePaikka = transform.position;
+		asePaikka.y = asePaikka.y + 1f;
+		asePaikka.z = asePaikka.z + 1f;
 		// mikali joku ase voimassa poistetaan se
 		if (weapon != null)
 		{
@@ -602,13 +602,13 @@ public class LiikutaAutoa : MonoBehaviour
 		 	Destroy(weapon,0);
 		}// if weapon
 		// aseen muodostaminen
-		if (a == 0) { weapon = (GameObject)Instantiate(weapon1,qw,transform.rotation);
+		if (a == 0) { weapon = (GameObject)Instantiate(weapon1,asePaikka,transform.rotation);
 					  ase = a;}
-		if (a == 1) { weapon = (GameObject)Instantiate(weapon2,qw,transform.rotation); 
+		if (a == 1) { weapon = (GameObject)Instantiate(weapon2,asePaikka,transform.rotation); 
 					  ase = a;} 
-	    if (a == 2) { weapon = (GameObject)Instantiate(weapon3,qw,transform.rotation); 
+	    if (a == 2) { weapon = (GameObject)Instantiate(weapon3,asePaikka,transform.rotation); 
 					  ase = a;}
-		if (a == 3) { weapon = (GameObject)Instantiate(weapon4,qw,transform.rotation); 
+		if (a == 3) { weapon = (GameObject)Instantiate(weapon4,asePaikka,transform.rotation); 
 					  ase = a;}
 		// A value of a outside 0 to 3 leaves ase unchanged; weapon still points at the destroyed
 		// object, so this block may act on it.
