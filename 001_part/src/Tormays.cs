@@ -174,14 +174,13 @@ public class Tormays : MonoBehaviour {
 	{		
 		// soitetaan ääni, jos vaikuttava nopeus riittävä.
 		// ja asetus sallii ääniefektit:
-		bool yeah = true;
 
 		// The relative speed is stored so it can be compared with the threshold below.
 		nopeus = collision.relativeVelocity.magnitude;
 		
 		// relatiivinen nopeus, joka riittävä samalla ääniefekti sallittu
 		if (nopeus > raja && this.gameObject.audio != null
-			 && this.gameObject.audio.enabled == yeah )
+			 && this.gameObject.audio.enabled)
 		{
 
 			if (yhteisalue != null)
@@ -462,7 +461,7 @@ public class Tormays : MonoBehaviour {
 		}
 				
 		// renderöintiä koskevat seuraavat funktiot, melko tarpeetonta tuhoutuennihan:
-		mesh.vertices = (Vector3[]) vertices;
+		mesh.vertices = vertices;
 		// Normals and bounds are rebuilt so lighting and culling match the moved vertices.
 		mesh.RecalculateNormals();
 		mesh.RecalculateBounds();
