@@ -43,13 +43,13 @@ public Yhteisalue yhteisalue;
 		if (PlayerPrefs.HasKey("ase")) ase = PlayerPrefs.GetInt("ase");
 		else ase = 0;
 		
-		GameObject obj = null;
-    	obj = GameObject.Find("L200-FBX_oma");
-    	if (obj != null) skripti = obj.GetComponent<liikutaAutosIxberel>();
+		GameObject kohde = null;
+    	kohde = GameObject.Find("L200-FBX_oma");
+    	if (kohde != null) skripti = kohde.GetComponent<liikutaAutosIxberel>();
     	
-    	obj = GameObject.Find("Yhteisalue(Clone)");
-    	if (obj != null)  {
-    		yhteisalue = obj.GetComponent<Yhteisalue>();
+    	kohde = GameObject.Find("Yhteisalue(Clone)");
+    	if (kohde != null)  {
+    		yhteisalue = kohde.GetComponent<Yhteisalue>();
     		if (this.gameObject.audio != null)
     			this.gameObject.audio.volume = yhteisalue.fx_volume;	
     	}
@@ -57,11 +57,11 @@ public Yhteisalue yhteisalue;
     	// An alus set in the inspector wins; otherwise the episode 1 mothership is tried before
     	// episode 2.
     	if (alus==null) {
-    		obj = GameObject.Find("Mothership_ep1(Clone)");
-    		if (obj!=null) alus=obj;
+    		kohde = GameObject.Find("Mothership_ep1(Clone)");
+    		if (kohde!=null) alus=kohde;
     		else {
-    			obj = GameObject.Find("Mothership_ep2(Clone)");
-    			if (obj!=null) alus=obj;    			
+    			kohde = GameObject.Find("Mothership_ep2(Clone)");
+    			if (kohde!=null) alus=kohde;    			
     		}
     	}
 	}
@@ -128,11 +128,11 @@ public Yhteisalue yhteisalue;
 		
 		
 		if (rajahdys!=null) {
-			GameObject obj = null;
-			obj = (GameObject)Instantiate(rajahdys, transform.position, transform.rotation);
+			GameObject uusiRajahdys = null;
+			uusiRajahdys = (GameObject)Instantiate(rajahdys, transform.position, transform.rotation);
 			// This requires yhteisalue to be found in Start; otherwise this line throws.
-			obj.audio.volume = yhteisalue.fx_volume;
-			obj.audio.Play();
+			uusiRajahdys.audio.volume = yhteisalue.fx_volume;
+			uusiRajahdys.audio.Play();
 			if (tuliParticle!=null) Destroy(tuliParticle);
 			// Each hit lit a fire of its own as a child of this object, so all of them are put out.
 			if (tuli!=null) foreach (Transform lapsi in transform) if (lapsi.name==tuli.name+"(Clone)") Destroy(lapsi.gameObject);
