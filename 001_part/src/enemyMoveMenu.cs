@@ -234,8 +234,6 @@ public class enemyMoveMenu : MonoBehaviour
 
 	public virtual void Update()
 	{
-		// flag is always true; comparisons with it are plain boolean tests.
-		bool flag = true;
 		updateAika += Time.deltaTime;
 		rayAika += Time.deltaTime;
 		aika += Time.deltaTime;
@@ -300,7 +298,7 @@ public class enemyMoveMenu : MonoBehaviour
 				gun2.Stop();
 			}
 		}
-		else if (kulkee != flag)
+		else if (!kulkee)
 		{
 			if (gun1 != null)
 			{
@@ -346,9 +344,8 @@ public class enemyMoveMenu : MonoBehaviour
 			{
 				// With no target it wanders: a new random heading is picked when blocked within 2
 				// units or near targetArvottu, then turned to over one second while k goes 0 to 1.
-				float z = 90f;
 				Vector3 force = constantForce.relativeForce;
-				force.z = z;
+				force.z = 90f;
 				constantForce.relativeForce = force;
 				RaycastHit sweepHit;
 				// k below 1 means a turn is still running, so a new heading is not picked
@@ -361,7 +358,7 @@ public class enemyMoveMenu : MonoBehaviour
 				}
 				if (!(k < 0f) && !(k >= 1f))
 				{
-					k += Time.deltaTime * 1f;
+					k += Time.deltaTime;
 					if (k > 1f)
 					{
 						k = 1f;
@@ -375,7 +372,7 @@ public class enemyMoveMenu : MonoBehaviour
 			// Needs a target while driving, since distance is read without a null check.
 			if (Vector3.Distance(target.transform.position, transform.position) >= 4f)
 			{
-				if (poraa == flag)
+				if (poraa)
 				{
 					if (sade != null)
 					{
