@@ -17,32 +17,28 @@ public class mittari : MonoBehaviour
 	{
 		// Half-gap between the dials grows with screen width, e.g. a width of 960 gives 960 * 0.25
 		// / 480 = 0.5, so x = 0.7.
-		float num = (float)Screen.width * 1f * 0.25f / 480f;
-		float num2 = 0.2f;
-		float num3 = num + num2;
+		float leveysOsa = Screen.width * 0.25f / 480f;
+		float perusVali = 0.2f;
 		Vector3 localPosition = mittari1.localPosition;
-		localPosition.x = num3;
+		localPosition.x = leveysOsa + perusVali;
 		mittari1.localPosition = localPosition;
 		// The second dial and needle mirror the first across x = 0.
-		float num8 = 0 - num - num2;
-		Vector3 localPosition15 = mittari2.localPosition;
-		localPosition15.x = num8;
-		mittari2.localPosition = localPosition15;
-		float num9 = num + num2;
-		Vector3 localPosition16 = viisari1.localPosition;
-		localPosition16.x = num9;
-		viisari1.localPosition = localPosition16;
-		float num10 = 0 - num - num2;
-		Vector3 localPosition17 = viisari2.localPosition;
-		localPosition17.x = num10;
-		viisari2.localPosition = localPosition17;
+		Vector3 mittari2Paikka = mittari2.localPosition;
+		mittari2Paikka.x = -leveysOsa - perusVali;
+		mittari2.localPosition = mittari2Paikka;
+		Vector3 viisari1Paikka = viisari1.localPosition;
+		viisari1Paikka.x = leveysOsa + perusVali;
+		viisari1.localPosition = viisari1Paikka;
+		Vector3 viisari2Paikka = viisari2.localPosition;
+		viisari2Paikka.x = -leveysOsa - perusVali;
+		viisari2.localPosition = viisari2Paikka;
 		// The same uniform scale on dials and needles keeps each needle matched to its dial.
-		float num11 = 0.022f;
-		Vector3 b = new Vector3(num11, num11, num11);
-		mittari1.localScale = b;
-		mittari2.localScale = b;
-		viisari1.localScale = b;
-		viisari2.localScale = b;
+		float koko = 0.022f;
+		Vector3 skaala = new Vector3(koko, koko, koko);
+		mittari1.localScale = skaala;
+		mittari2.localScale = skaala;
+		viisari1.localScale = skaala;
+		viisari2.localScale = skaala;
 		if (valo1 != null)
 		{
 			valo1.gameObject.SetActive(false);
