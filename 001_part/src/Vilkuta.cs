@@ -16,7 +16,6 @@ public tormaysCore skripti;
 	}
 
 	public virtual void  Update (){
-	bool onOff = true;
 		// The light and sound stay off until vilku sets a period.
 		if (vilkkuu>0) {
 			if ((this.gameObject.audio !=null) && (!this.gameObject.audio.isPlaying)) this.gameObject.audio.Play();
@@ -25,7 +24,7 @@ public tormaysCore skripti;
 				aika = 0;
 				// This flips the light once each period, so a full on and off cycle takes twice
 				// vilkkuu.
-				if (this.gameObject.light.enabled==onOff) this.gameObject.light.enabled=false;
+				if (this.gameObject.light.enabled) this.gameObject.light.enabled=false;
 				else this.gameObject.light.enabled=true;
 			}
 		}
