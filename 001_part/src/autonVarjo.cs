@@ -18,12 +18,12 @@ public class autonVarjo : MonoBehaviour {
 			transform.position =  target.position+offset;
 		
 			// Only the target's yaw is copied; the shadow keeps its own pitch and roll.
-			float angleX = target.rotation.eulerAngles.y;		
+			float angleY = target.rotation.eulerAngles.y;		
 			
 			Quaternion newRot = transform.rotation;
 			
 			Vector3 temp = newRot.eulerAngles;
-			temp.y = angleX;
+			temp.y = angleY;
 			newRot.eulerAngles = temp;
 			
 			transform.rotation = newRot;
