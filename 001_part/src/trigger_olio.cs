@@ -8,9 +8,9 @@ public liikutaAutosIxberel script;
 public bool paalle;
 
 	public virtual void Start () {
-		GameObject obj = null;
-    	obj = GameObject.Find("L200-FBX_oma");
-    	if (obj!=null) script = obj.GetComponent<liikutaAutosIxberel>();			
+		GameObject auto = null;
+    	auto = GameObject.Find("L200-FBX_oma");
+    	if (auto!=null) script = auto.GetComponent<liikutaAutosIxberel>();			
 	}
 	
 	public virtual void OnTriggerEnter(Collider other) {
