@@ -1,5 +1,4 @@
 using System;
-using Boo.Lang.Runtime;
 using UnityEngine;
 
 /// <summary>
@@ -109,7 +108,7 @@ public class menuSceneControl : MonoBehaviour
     {
         // At least two points are needed to form a leg. With a null or one-element array the
         // camera target is left alone.
-        if (RuntimeServices.op_Equality(this.camPisteet, null)) return;
+        if (this.camPisteet == null) return;
         if (this.camPisteet.Length < 2) return;
         // The target only advances once it sits within 0.01 units of the next point, which it
         // reaches as pos2 nears 1. The index pair then shifts by one and the leg restarts from
@@ -595,9 +594,9 @@ public class menuSceneControl : MonoBehaviour
                 this.selected = 9;
                 // Keys are built by joining strings, e.g. "tieTestDrive" + "seqInd" reads the key
                 // "tieTestDriveseqInd".
-                this.seq = PlayerPrefs.GetInt(RuntimeServices.op_Addition("tieTestDrive", "seqInd"));
-                this.lkm = PlayerPrefs.GetInt(RuntimeServices.op_Addition("tieTestDrive", "lkmInd"));
-                this.luettuTaso = PlayerPrefs.GetInt(RuntimeServices.op_Addition("tieTestDrive", "gasLkm"));
+                this.seq = PlayerPrefs.GetInt("tieTestDrive" + "seqInd");
+                this.lkm = PlayerPrefs.GetInt("tieTestDrive" + "lkmInd");
+                this.luettuTaso = PlayerPrefs.GetInt("tieTestDrive" + "gasLkm");
             }
             // Episode 1 opens either after the academy flag is set or when its own flag is set.
             // Locked episodes are drawn as a Box, which shows the label but cannot be clicked.
@@ -612,7 +611,7 @@ public class menuSceneControl : MonoBehaviour
                     AudioListener.pause = true;
                     // The episode's level count from the "gasLkm" key decides how many levels are
                     // clickable. The grid opens scrolled to the column of that level.
-                    this.luettuTaso = PlayerPrefs.GetInt(RuntimeServices.op_Addition("tie_highway", "gasLkm"));
+                    this.luettuTaso = PlayerPrefs.GetInt("tie_highway" + "gasLkm");
                     this.scrollPosition.x = XPos(luettuTaso);
                 }
             }
@@ -624,7 +623,7 @@ public class menuSceneControl : MonoBehaviour
                     this.Klick();
                     this.selected = 2;
                     AudioListener.pause = true;
-                    this.luettuTaso = PlayerPrefs.GetInt(RuntimeServices.op_Addition("tie_kaupunki", "gasLkm"));
+                    this.luettuTaso = PlayerPrefs.GetInt("tie_kaupunki" + "gasLkm");
                     this.scrollPosition.x = XPos(luettuTaso);
                 }
             }
@@ -636,7 +635,7 @@ public class menuSceneControl : MonoBehaviour
                     this.Klick();
                     this.selected = 3;
                     AudioListener.pause = true;
-                    this.luettuTaso = PlayerPrefs.GetInt(RuntimeServices.op_Addition("tie_motherShip", "gasLkm"));
+                    this.luettuTaso = PlayerPrefs.GetInt("tie_motherShip" + "gasLkm");
                     this.scrollPosition.x = XPos(luettuTaso);
                 }
             }
@@ -781,7 +780,7 @@ public class menuSceneControl : MonoBehaviour
                     if (this.selected == 1 && taso < 20 || this.selected == 2 && taso < 20)
                         if (this.luettuTaso >= taso)
                         {
-                            if (GUI.Button(new Rect(this.kw * 20f + this.kw * (float) sarake * 180f, this.kh * 20f + this.kh * (float) rivi * 120f, this.kw * 160f, this.kh * 80f), RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition("E", this.selected), "/"), taso)))
+                            if (GUI.Button(new Rect(this.kw * 20f + this.kw * (float) sarake * 180f, this.kh * 20f + this.kh * (float) rivi * 120f, this.kw * 160f, this.kh * 80f), "E" + this.selected + "/" + taso))
                             {
                                 this.Klick();
                                 PlayerPrefs.SetInt("valittuTaso", taso);
@@ -793,7 +792,7 @@ public class menuSceneControl : MonoBehaviour
                                 this.ikkunaText = "Loading level...";
                             }
                         }
-                        else GUI.Box(new Rect(this.kw * 20f + this.kw * (float) sarake * 180f, this.kh * 20f + this.kh * (float) rivi * 120f, this.kw * 160f, this.kh * 80f), RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition("E", this.selected), "/"), taso));
+                        else GUI.Box(new Rect(this.kw * 20f + this.kw * (float) sarake * 180f, this.kh * 20f + this.kh * (float) rivi * 120f, this.kw * 160f, this.kh * 80f), "E" + this.selected + "/" + taso);
                 }
             }
             GUI.EndScrollView();
@@ -811,7 +810,7 @@ public class menuSceneControl : MonoBehaviour
                     if (this.selected == 3 && taso < 20)
                         if (this.luettuTaso >= taso)
                         {
-                            if (GUI.Button(new Rect(this.kw * 20f + this.kw * (float) sarake * 180f, this.kh * 20f + this.kh * (float) rivi * 120f, this.kw * 160f, this.kh * 80f), RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition("E", this.selected), "/"), taso)))
+                            if (GUI.Button(new Rect(this.kw * 20f + this.kw * (float) sarake * 180f, this.kh * 20f + this.kh * (float) rivi * 120f, this.kw * 160f, this.kh * 80f), "E" + this.selected + "/" + taso))
                             {
                                 this.Klick();
                                 PlayerPrefs.SetInt("valittuTaso", taso);
@@ -820,7 +819,7 @@ public class menuSceneControl : MonoBehaviour
                                 this.ikkunaText = "Loading level...";
                             }
                         }
-                        else GUI.Box(new Rect(this.kw * 20f + this.kw * (float) sarake * 180f, this.kh * 20f + this.kh * (float) rivi * 120f, this.kw * 160f, this.kh * 80f), RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition("E", this.selected), "/"), taso));
+                        else GUI.Box(new Rect(this.kw * 20f + this.kw * (float) sarake * 180f, this.kh * 20f + this.kh * (float) rivi * 120f, this.kw * 160f, this.kh * 80f), "E" + this.selected + "/" + taso);
                 }
             }
             GUI.EndScrollView();
@@ -904,7 +903,7 @@ public class menuSceneControl : MonoBehaviour
         this.optSkin.toggle.fontSize = (int) ((double) (22 * Screen.width) / 480.0);
         if (this.yleis.FPS == 1) str9 = "on";
         else str9 = "off";
-        if (GUI.Button(this.rectFPS, RuntimeServices.op_Addition("FPS ", str9)))
+        if (GUI.Button(this.rectFPS, "FPS " + str9))
         {
             this.Klick();
             // The FPS and Light buttons toggle between 1 and 0, based on the label shown this
@@ -916,7 +915,7 @@ public class menuSceneControl : MonoBehaviour
         }
         if (this.yleis.shadow == 1) str6 = "on";
         else str6 = "off";
-        if (GUI.Button(this.rectShadow, RuntimeServices.op_Addition("Light ", str6)))
+        if (GUI.Button(this.rectShadow, "Light " + str6))
         {
             this.Klick();
             if (str6 == "on") this.yleis.shadow = 0;
@@ -925,11 +924,11 @@ public class menuSceneControl : MonoBehaviour
             PlayerPrefs.Save();
             this.AsetaValo();
         }
-        GUI.Label(this.rectLabel1, RuntimeServices.op_Addition(RuntimeServices.op_Addition(SystemInfo.deviceModel, " CPU count="), SystemInfo.processorCount), this.styleLabel);
-        GUI.Label(this.rectLabel2, RuntimeServices.op_Addition("Memory=", SystemInfo.systemMemorySize), this.styleLabel);
+        GUI.Label(this.rectLabel1, SystemInfo.deviceModel + " CPU count=" + SystemInfo.processorCount, this.styleLabel);
+        GUI.Label(this.rectLabel2, "Memory=" + SystemInfo.systemMemorySize, this.styleLabel);
         GUI.Label(this.rectLabel3, SystemInfo.graphicsDeviceVendor, this.styleLabel);
-        GUI.Label(this.rectLabel4, RuntimeServices.op_Addition(RuntimeServices.op_Addition(SystemInfo.graphicsDeviceName, " "), SystemInfo.graphicsDeviceID), this.styleLabel);
-        GUI.Label(this.rectLabel5, RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition("G Mem=", SystemInfo.graphicsMemorySize), " ShaderL="), SystemInfo.graphicsShaderLevel), " Shad="), SystemInfo.supportsShadows), this.styleLabel);
+        GUI.Label(this.rectLabel4, SystemInfo.graphicsDeviceName + " " + SystemInfo.graphicsDeviceID, this.styleLabel);
+        GUI.Label(this.rectLabel5, "G Mem=" + SystemInfo.graphicsMemorySize + " ShaderL=" + SystemInfo.graphicsShaderLevel + " Shad=" + SystemInfo.supportsShadows, this.styleLabel);
         // Volume labels are given in 480×320 reference coordinates and are scaled on every draw.
         GUI.Label(this.skaalaa(new Rect(355f, 0f, 120f, 25f)), "Volume");
         GUI.Label(this.skaalaa(new Rect(345f, 30f, 70f, 25f)), "FX");

@@ -1,29 +1,6 @@
-// Stand-in for Unity's scripting runtime (Boo.Lang.dll, UnityScript.Lang.dll): the pieces the
-// scripts call, Boo.Lang.Runtime.RuntimeServices and UnityScript.Lang.Array.
+// Stand-in for Unity's scripting runtime (UnityScript.Lang.dll): the piece the scripts call,
+// UnityScript.Lang.Array.
 using System.Collections.Generic;
-
-namespace Boo.Lang.Runtime
-{
-	public static class RuntimeServices
-	{
-		public static bool op_Equality(object lhs, object rhs)
-		{
-			if (lhs == rhs) return true;
-			if (lhs == null) return rhs.Equals(lhs);
-			return lhs.Equals(rhs);
-		}
-
-		public static string op_Addition(string lhs, string rhs)
-		{
-			return lhs + rhs;
-		}
-
-		public static string op_Addition(string lhs, object rhs)
-		{
-			return lhs + rhs;
-		}
-	}
-}
 
 namespace UnityScript.Lang
 {
