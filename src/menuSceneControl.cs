@@ -148,31 +148,31 @@ public class menuSceneControl : MonoBehaviour
         this.tk2 = (float) (1.0 + Mathf.Sin((float) (tk * (double) PIper2 - (double) PIper2)));
         if (this.tk < 1f)
         {
-            float num;
-            Quaternion quaternion2;
-            Vector3 euler2;
-            float num2;
-            Quaternion quaternion3;
-            Vector3 euler3;
+            float kaannos;
+            Quaternion kierto;
+            Vector3 kulmat;
+            float kaannosTakaisin;
+            Quaternion kiertoTakaisin;
+            Vector3 kulmatTakaisin;
             if (this.kohde == 1)
             {
-                num = Mathf.Lerp(0.0f, 180f, this.tk2);
-                quaternion2 = this.cameraTarget.transform.rotation;
-                euler2 = quaternion2.eulerAngles;
+                kaannos = Mathf.Lerp(0.0f, 180f, this.tk2);
+                kierto = this.cameraTarget.transform.rotation;
+                kulmat = kierto.eulerAngles;
                 // Only the yaw is overwritten. Pitch and roll keep whatever the target already
                 // had.
-                euler2.y = num;
-                quaternion2.eulerAngles = euler2;
-                this.cameraTarget.transform.rotation = quaternion2;
+                kulmat.y = kaannos;
+                kierto.eulerAngles = kulmat;
+                this.cameraTarget.transform.rotation = kierto;
             }
             else
             {
-                num2 = Mathf.Lerp(180f, 0.0f, this.tk2);
-                quaternion3 = this.cameraTarget.transform.rotation;
-                euler3 = quaternion3.eulerAngles;
-                euler3.y = num2;
-                quaternion3.eulerAngles = euler3;
-                this.cameraTarget.transform.rotation = quaternion3;
+                kaannosTakaisin = Mathf.Lerp(180f, 0.0f, this.tk2);
+                kiertoTakaisin = this.cameraTarget.transform.rotation;
+                kulmatTakaisin = kiertoTakaisin.eulerAngles;
+                kulmatTakaisin.y = kaannosTakaisin;
+                kiertoTakaisin.eulerAngles = kulmatTakaisin;
+                this.cameraTarget.transform.rotation = kiertoTakaisin;
             }
         }
     }
@@ -270,16 +270,16 @@ public class menuSceneControl : MonoBehaviour
 
     public virtual int PaattelGraphics()
     {
-        int num = 0;
+        int arvio = 0;
         // A hardware score of 0–3: one point each for more than two cores, more than 1000 MB of
         // video memory and more than 1000 MB of system memory.
-        if (SystemInfo.processorCount > 2) ++num;
-        if (SystemInfo.graphicsMemorySize > 1000) ++num;
-        if (SystemInfo.systemMemorySize > 1000) ++num;
+        if (SystemInfo.processorCount > 2) ++arvio;
+        if (SystemInfo.graphicsMemorySize > 1000) ++arvio;
+        if (SystemInfo.systemMemorySize > 1000) ++arvio;
         // Capped at 2 so the score can index the three-entry Low/Normal/High selection grids in
         // Options.
-        if (num > 2) num = 2;
-        return num;
+        if (arvio > 2) arvio = 2;
+        return arvio;
     }
 
     public virtual void Start()
@@ -348,10 +348,10 @@ public class menuSceneControl : MonoBehaviour
         this.k = 20f;
         // The layout is authored for a 480×320 screen. kw and kh are the scale factors, e.g. a
         // 960×640 screen gives kw = kh = 2.
-        this.kw = (float) Screen.width / 480f;
-        this.kh = (float) Screen.height / 320f;
-        this.w = (float) (200 * Screen.width / 480);
-        this.h = (float) (120 * Screen.height / 320);
+        this.kw = Screen.width / 480f;
+        this.kh = Screen.height / 320f;
+        this.w = 200 * Screen.width / 480;
+        this.h = 120 * Screen.height / 320;
         // The scroll limit is 1320 reference pixels, scaled to the screen width.
         this.maxScrollX = 1320f * this.kw;
         this.rectOtsi = this.skaalaa(this.rectOtsi);
@@ -380,18 +380,18 @@ public class menuSceneControl : MonoBehaviour
         this.rectMusic = this.skaalaa(this.rectMusic);
         this.rectObstacles = this.skaalaa(this.rectObstacles);
         // Font sizes scale with width only, e.g. 24 px at 480 wide becomes 48 px at 960 wide.
-        this.optSkin.button.fontSize = (int) ((double) (24 * Screen.width) / 480.0);
+        this.optSkin.button.fontSize = (int) (24 * Screen.width / 480.0);
         this.optSkin.button.font = this.pieniF;
-        this.optSkin.label.fontSize = (int) ((double) (24 * Screen.width) / 480.0);
+        this.optSkin.label.fontSize = (int) (24 * Screen.width / 480.0);
         this.optSkin.label.font = this.pieniF;
-        this.style.fontSize = (int) ((double) (24 * Screen.width) / 480.0);
+        this.style.fontSize = (int) (24 * Screen.width / 480.0);
         this.style.font = this.pieniF;
         this.styleLabel.font = this.pieniF;
-        this.styleLabel.fontSize = (int) ((double) (12 * Screen.width) / 480.0);
+        this.styleLabel.fontSize = (int) (12 * Screen.width / 480.0);
         this.skin.button.font = this.pieniF;
-        this.skin.button.fontSize = (int) ((double) (36 * Screen.width) / 480.0);
+        this.skin.button.fontSize = (int) (36 * Screen.width / 480.0);
         this.skin.label.font = this.pieniF;
-        this.skin.label.fontSize = (int) ((double) (36 * Screen.width) / 480.0);
+        this.skin.label.fontSize = (int) (36 * Screen.width / 480.0);
         AudioListener.pause = false;
         if (this.klickAani != null) this.klickAani = (GameObject) Instantiate(this.klickAani);
     }
@@ -438,24 +438,23 @@ public class menuSceneControl : MonoBehaviour
         // State 10 lasts only while a "storekit(Clone)" object exists. When that object is gone
         // the menu returns to state 0.
         if (this.selected == 10 && GameObject.Find("storekit(Clone)") == null) this.selected = 0;
-        int num;
+        int kosketus;
         int romuInd;
         AudioSource romuAani;
-        Vector3 vector4;
-        float num5;
-        Vector3 vector5;
+        Vector3 alkuPaikka;
+        Vector3 uusiPaikka;
         // States 1–3 (episode grids) and 7 are scrollable by touch. State 7 scrolls vertically,
         // the others horizontally.
         if ((this.selected > 0 && this.selected < 5 || this.selected == 7))
         {
-            num = 0;
-            for (; num < Input.touches.Length; ++num)
+            kosketus = 0;
+            for (; kosketus < Input.touches.Length; ++kosketus)
             {
-                if (Input.touches[num].phase == TouchPhase.Moved)
-                    if (this.selected == 7) this.vierNop = Input.touches[num].deltaPosition.y / Input.touches[num].deltaTime * 0.1f;
-                    else this.vierNop = Input.touches[num].deltaPosition.x / Input.touches[num].deltaTime * 0.1f;
+                if (Input.touches[kosketus].phase == TouchPhase.Moved)
+                    if (this.selected == 7) this.vierNop = Input.touches[kosketus].deltaPosition.y / Input.touches[kosketus].deltaTime * 0.1f;
+                    else this.vierNop = Input.touches[kosketus].deltaPosition.x / Input.touches[kosketus].deltaTime * 0.1f;
                 // Holding a finger still stops the scroll at once.
-                if (Input.touches[num].phase == TouchPhase.Stationary) this.vierNop = 0f;
+                if (Input.touches[kosketus].phase == TouchPhase.Stationary) this.vierNop = 0f;
             }
             if (this.vierNop > 60f) this.vierNop = 60f;
             if (this.vierNop < -60f) this.vierNop = -60f;
@@ -519,22 +518,19 @@ public class menuSceneControl : MonoBehaviour
             }
             if (this.m != null)
             {
-                float num7;
                 // m moves along z at speed k. k grows by 0.1 every frame, so the acceleration
                 // depends on frame rate.
-                num7 = this.m.position.z + Time.deltaTime * this.k;
-                vector5 = this.m.position;
-                vector5.z = num7;
-                this.m.position = vector5;
+                uusiPaikka = this.m.position;
+                uusiPaikka.z = this.m.position.z + Time.deltaTime * this.k;
+                this.m.position = uusiPaikka;
                 this.k += 0.1f;
                 // Past z 15000 the object jumps back to 0 and its speed resets to 20, so the scene
                 // loops.
                 if (this.m.position.z > 15000f)
                 {
-                    num5 = 0f;
-                    vector4 = this.m.position;
-                    vector4.z = num5;
-                    this.m.position = vector4;
+                    alkuPaikka = this.m.position;
+                    alkuPaikka.z = 0f;
+                    this.m.position = alkuPaikka;
                     this.k = 20f;
                 }
             }
@@ -552,19 +548,19 @@ public class menuSceneControl : MonoBehaviour
 
     public virtual float XPos(int l)
     {
-        int num;
+        int sarake;
         // Converts a level number to the scroll offset of its column in the two-row level grid.
-        // num = round((l + 0.6) / 2): level 1 gives 1, levels 2–3 give 2, levels 4–5 give 3. The
+        // sarake = round((l + 0.6) / 2): level 1 gives 1, levels 2–3 give 2, levels 4–5 give 3. The
         // halfway case never occurs for whole l.
-        num = Mathf.RoundToInt((l + 0.6f) / 2f);
-        float num2;
-        // Columns are 180·kw apart, matching the button spacing in tasoValinta. Level 5 (num 3)
+        sarake = Mathf.RoundToInt((l + 0.6f) / 2f);
+        float siirto;
+        // Columns are 180·kw apart, matching the button spacing in tasoValinta. Level 5 (sarake 3)
         // scrolls to 30·kw + 180·kw = 210·kw.
-        num2 = 30f * this.kw + 180f * this.kw * (float) (num - 2);
-        // The first columns stay at offset 0. Anything beyond num 9 is pinned to maxScrollX.
-        if (num < 2) num2 = 0.0f;
-        if (num > 9) num2 = this.maxScrollX;
-        return num2;
+        siirto = 30f * this.kw + 180f * this.kw * (sarake - 2);
+        // The first columns stay at offset 0. Anything beyond sarake 9 is pinned to maxScrollX.
+        if (sarake < 2) siirto = 0.0f;
+        if (sarake > 9) siirto = this.maxScrollX;
+        return siirto;
     }
 
     public virtual void OnGUI()
@@ -576,13 +572,13 @@ public class menuSceneControl : MonoBehaviour
         // States of selected: 0 main menu, 1–3 episode level grids, 5 options, 6 plain notice, 8
         // notice with OK, 9 training, 10 store kit.
         if (this.selected > 0)
-            if (this.selected == 6) GUI.Window(3, new Rect(0f, 0f, (float) Screen.width, (float) Screen.height), new GUI.WindowFunction(this.ilmoitus), string.Empty);
-            else if (this.selected == 8) GUI.Window(4, new Rect(0f, 0f, (float) Screen.width, (float) Screen.height), new GUI.WindowFunction(this.ilmoitus_ok), string.Empty);
+            if (this.selected == 6) GUI.Window(3, new Rect(0f, 0f, Screen.width, Screen.height), new GUI.WindowFunction(this.ilmoitus), string.Empty);
+            else if (this.selected == 8) GUI.Window(4, new Rect(0f, 0f, Screen.width, Screen.height), new GUI.WindowFunction(this.ilmoitus_ok), string.Empty);
             else
             {
-                if (this.selected == 9) GUI.Window(5, new Rect(0f, 0f, (float) Screen.width, (float) Screen.height), new GUI.WindowFunction(this.training), string.Empty);
-                if (this.selected == 5) GUI.Window(1, new Rect(0f, 0f, (float) Screen.width, (float) Screen.height), new GUI.WindowFunction(this.Options), string.Empty);
-                if (this.selected == 1 || this.selected == 2 || this.selected == 3) GUI.Window(0, new Rect(0f, 0f, (float) Screen.width, (float) Screen.height), new GUI.WindowFunction(this.tasoValinta), string.Empty);
+                if (this.selected == 9) GUI.Window(5, new Rect(0f, 0f, Screen.width, Screen.height), new GUI.WindowFunction(this.training), string.Empty);
+                if (this.selected == 5) GUI.Window(1, new Rect(0f, 0f, Screen.width, Screen.height), new GUI.WindowFunction(this.Options), string.Empty);
+                if (this.selected == 1 || this.selected == 2 || this.selected == 3) GUI.Window(0, new Rect(0f, 0f, Screen.width, Screen.height), new GUI.WindowFunction(this.tasoValinta), string.Empty);
             }
         else
         {
@@ -700,13 +696,13 @@ public class menuSceneControl : MonoBehaviour
 
     public virtual void training(int windowId)
     {
-        int num;
-        int num2;
-        num = 0;
-        num2 = 0;
-        // Training buttons sit on a grid with cell (num, num2): 220 reference pixels per column
+        int sarake;
+        int rivi;
+        sarake = 0;
+        rivi = 0;
+        // Training buttons sit on a grid with cell (sarake, rivi): 220 reference pixels per column
         // and 120 per row, starting at 20,20.
-        if (GUI.Button(new Rect(this.kw * 20f + this.kw * (float) num * 220f, this.kh * 20f + this.kh * (float) num2 * 120f, this.kw * 200f, this.kh * 100f), "Academy"))
+        if (GUI.Button(new Rect(this.kw * 20f + this.kw * sarake * 220f, this.kh * 20f + this.kh * rivi * 120f, this.kw * 200f, this.kh * 100f), "Academy"))
         {
             this.Klick();
             // valittuTaso tells the loaded scene which training mode was chosen: 1 Academy, 2
@@ -722,9 +718,9 @@ public class menuSceneControl : MonoBehaviour
         // Drive and Shoot appear only once the academy flag is set.
         if (PlayerPrefs.GetInt("academy") == 1)
         {
-            num = 1;
-            num2 = 0;
-            if (GUI.Button(new Rect(this.kw * 20f + this.kw * (float) num * 220f, this.kh * 20f + this.kh * (float) num2 * 120f, this.kw * 200f, this.kh * 100f), "Drive"))
+            sarake = 1;
+            rivi = 0;
+            if (GUI.Button(new Rect(this.kw * 20f + this.kw * sarake * 220f, this.kh * 20f + this.kh * rivi * 120f, this.kw * 200f, this.kh * 100f), "Drive"))
             {
                 this.Klick();
                 PlayerPrefs.SetInt("valittuTaso", 2);
@@ -736,9 +732,9 @@ public class menuSceneControl : MonoBehaviour
         }
         if (PlayerPrefs.GetInt("academy") == 1)
         {
-            num = 0;
-            num2 = 1;
-            if (GUI.Button(new Rect(this.kw * 20f + this.kw * (float) num * 220f, this.kh * 20f + this.kh * (float) num2 * 120f, this.kw * 200f, this.kh * 100f), "Shoot"))
+            sarake = 0;
+            rivi = 1;
+            if (GUI.Button(new Rect(this.kw * 20f + this.kw * sarake * 220f, this.kh * 20f + this.kh * rivi * 120f, this.kw * 200f, this.kh * 100f), "Shoot"))
             {
                 this.Klick();
                 PlayerPrefs.SetInt("valittuTaso", 3);
@@ -763,7 +759,7 @@ public class menuSceneControl : MonoBehaviour
         int rivi;
         if (this.selected < 3)
         {
-            this.scrollPosition = GUI.BeginScrollView(new Rect(0f, 0f, (float) Screen.width, (float) Screen.height), this.scrollPosition, new Rect(0f, 0f, 1800f * this.kw, (float) Screen.height), true, false);
+            this.scrollPosition = GUI.BeginScrollView(new Rect(0f, 0f, Screen.width, Screen.height), this.scrollPosition, new Rect(0f, 0f, 1800f * this.kw, Screen.height), true, false);
             // An unread level count of 0 is treated as 1, so level 1 of Episodes 1 and 2 is always
             // clickable.
             if (this.luettuTaso == 0) this.luettuTaso = 1;
@@ -780,7 +776,7 @@ public class menuSceneControl : MonoBehaviour
                     if (this.selected == 1 && taso < 20 || this.selected == 2 && taso < 20)
                         if (this.luettuTaso >= taso)
                         {
-                            if (GUI.Button(new Rect(this.kw * 20f + this.kw * (float) sarake * 180f, this.kh * 20f + this.kh * (float) rivi * 120f, this.kw * 160f, this.kh * 80f), "E" + this.selected + "/" + taso))
+                            if (GUI.Button(new Rect(this.kw * 20f + this.kw * sarake * 180f, this.kh * 20f + this.kh * rivi * 120f, this.kw * 160f, this.kh * 80f), "E" + this.selected + "/" + taso))
                             {
                                 this.Klick();
                                 PlayerPrefs.SetInt("valittuTaso", taso);
@@ -792,14 +788,14 @@ public class menuSceneControl : MonoBehaviour
                                 this.ikkunaText = "Loading level...";
                             }
                         }
-                        else GUI.Box(new Rect(this.kw * 20f + this.kw * (float) sarake * 180f, this.kh * 20f + this.kh * (float) rivi * 120f, this.kw * 160f, this.kh * 80f), "E" + this.selected + "/" + taso);
+                        else GUI.Box(new Rect(this.kw * 20f + this.kw * sarake * 180f, this.kh * 20f + this.kh * rivi * 120f, this.kw * 160f, this.kh * 80f), "E" + this.selected + "/" + taso);
                 }
             }
             GUI.EndScrollView();
         }
         else
         {
-            this.scrollPosition = GUI.BeginScrollView(new Rect(0f, 0f, (float) Screen.width, (float) Screen.height), this.scrollPosition, new Rect(0f, 0f, 1800f * this.kw, (float) Screen.height), true, false);
+            this.scrollPosition = GUI.BeginScrollView(new Rect(0f, 0f, Screen.width, Screen.height), this.scrollPosition, new Rect(0f, 0f, 1800f * this.kw, Screen.height), true, false);
             sarake = 0;
             for (; sarake < 10; ++sarake)
             {
@@ -810,7 +806,7 @@ public class menuSceneControl : MonoBehaviour
                     if (this.selected == 3 && taso < 20)
                         if (this.luettuTaso >= taso)
                         {
-                            if (GUI.Button(new Rect(this.kw * 20f + this.kw * (float) sarake * 180f, this.kh * 20f + this.kh * (float) rivi * 120f, this.kw * 160f, this.kh * 80f), "E" + this.selected + "/" + taso))
+                            if (GUI.Button(new Rect(this.kw * 20f + this.kw * sarake * 180f, this.kh * 20f + this.kh * rivi * 120f, this.kw * 160f, this.kh * 80f), "E" + this.selected + "/" + taso))
                             {
                                 this.Klick();
                                 PlayerPrefs.SetInt("valittuTaso", taso);
@@ -819,7 +815,7 @@ public class menuSceneControl : MonoBehaviour
                                 this.ikkunaText = "Loading level...";
                             }
                         }
-                        else GUI.Box(new Rect(this.kw * 20f + this.kw * (float) sarake * 180f, this.kh * 20f + this.kh * (float) rivi * 120f, this.kw * 160f, this.kh * 80f), "E" + this.selected + "/" + taso);
+                        else GUI.Box(new Rect(this.kw * 20f + this.kw * sarake * 180f, this.kh * 20f + this.kh * rivi * 120f, this.kw * 160f, this.kh * 80f), "E" + this.selected + "/" + taso);
                 }
             }
             GUI.EndScrollView();
@@ -845,13 +841,13 @@ public class menuSceneControl : MonoBehaviour
             "High"
         };
         GUI.skin = this.optSkin;
-        string str6 = null;
-        string str9 = null;
+        string valoTila = null;
+        string fpsTila = null;
         GUI.BeginGroup(this.rectDiff, "Difficulty", this.style);
         // SelectionGrid returns the chosen index. A change is detected by comparing it with the
         // stored value, and only then is it saved. The grid starts one font height down so the
         // group title stays visible.
-        vaikeus = GUI.SelectionGrid(new Rect(0f, this.style.fontSize, this.rectDiff.width, this.rectDiff.height - (float) this.style.fontSize), vaikeus, valinnat, 1);
+        vaikeus = GUI.SelectionGrid(new Rect(0f, this.style.fontSize, this.rectDiff.width, this.rectDiff.height - this.style.fontSize), vaikeus, valinnat, 1);
         if (vaikeus != this.yleis.difficulty)
         {
             this.Klick();
@@ -861,7 +857,7 @@ public class menuSceneControl : MonoBehaviour
         }
         GUI.EndGroup();
         GUI.BeginGroup(this.rectGraph, "Shadow", this.style);
-        varjoLaatu = GUI.SelectionGrid(new Rect(0f, this.style.fontSize, this.rectGraph.width, this.rectGraph.height - (float) this.style.fontSize), varjoLaatu, valinnat, 1);
+        varjoLaatu = GUI.SelectionGrid(new Rect(0f, this.style.fontSize, this.rectGraph.width, this.rectGraph.height - this.style.fontSize), varjoLaatu, valinnat, 1);
         if (varjoLaatu != this.yleis.shadowQuality)
         {
             this.yleis.shadowQuality = varjoLaatu;
@@ -875,7 +871,7 @@ public class menuSceneControl : MonoBehaviour
         }
         GUI.EndGroup();
         GUI.BeginGroup(this.rectShader, "Shader", this.style);
-        varjostin = GUI.SelectionGrid(new Rect(0f, this.style.fontSize, this.rectShader.width, this.rectShader.height - (float) this.style.fontSize), varjostin, valinnat, 1);
+        varjostin = GUI.SelectionGrid(new Rect(0f, this.style.fontSize, this.rectShader.width, this.rectShader.height - this.style.fontSize), varjostin, valinnat, 1);
         if (varjostin != this.yleis.shader)
         {
             this.Klick();
@@ -887,7 +883,7 @@ public class menuSceneControl : MonoBehaviour
         }
         GUI.EndGroup();
         GUI.BeginGroup(this.rectTree, "Trees", this.style);
-        puut = GUI.SelectionGrid(new Rect(0f, this.style.fontSize, this.rectTree.width, this.rectTree.height - (float) this.style.fontSize), puut, valinnat, 1);
+        puut = GUI.SelectionGrid(new Rect(0f, this.style.fontSize, this.rectTree.width, this.rectTree.height - this.style.fontSize), puut, valinnat, 1);
         if (puut != this.yleis.tree)
         {
             this.Klick();
@@ -899,26 +895,26 @@ public class menuSceneControl : MonoBehaviour
         GUI.EndGroup();
         // These sizes are written into the shared optSkin on every draw and are not restored, so
         // they persist after the first Options frame.
-        this.optSkin.label.fontSize = (int) ((double) (22 * Screen.width) / 480.0);
-        this.optSkin.toggle.fontSize = (int) ((double) (22 * Screen.width) / 480.0);
-        if (this.yleis.FPS == 1) str9 = "on";
-        else str9 = "off";
-        if (GUI.Button(this.rectFPS, "FPS " + str9))
+        this.optSkin.label.fontSize = (int) (22 * Screen.width / 480.0);
+        this.optSkin.toggle.fontSize = (int) (22 * Screen.width / 480.0);
+        if (this.yleis.FPS == 1) fpsTila = "on";
+        else fpsTila = "off";
+        if (GUI.Button(this.rectFPS, "FPS " + fpsTila))
         {
             this.Klick();
             // The FPS and Light buttons toggle between 1 and 0, based on the label shown this
             // frame.
-            if (str9 == "on") this.yleis.FPS = 0;
+            if (fpsTila == "on") this.yleis.FPS = 0;
             else this.yleis.FPS = 1;
             PlayerPrefs.SetInt("FPS", this.yleis.FPS);
             PlayerPrefs.Save();
         }
-        if (this.yleis.shadow == 1) str6 = "on";
-        else str6 = "off";
-        if (GUI.Button(this.rectShadow, "Light " + str6))
+        if (this.yleis.shadow == 1) valoTila = "on";
+        else valoTila = "off";
+        if (GUI.Button(this.rectShadow, "Light " + valoTila))
         {
             this.Klick();
-            if (str6 == "on") this.yleis.shadow = 0;
+            if (valoTila == "on") this.yleis.shadow = 0;
             else this.yleis.shadow = 1;
             PlayerPrefs.SetInt("shadow", this.yleis.shadow);
             PlayerPrefs.Save();
