@@ -678,7 +678,7 @@ public class menuSceneControl : MonoBehaviour
         }
     }
 
-    public virtual void ilmoitus(int windowId) => GUILayout.Label(this.ikkunaText, new GUILayoutOption[0]);
+    public virtual void ilmoitus(int windowId) => GUILayout.Label(this.ikkunaText);
 
     public virtual void asetaIkkunaAuki() => this.ikkunaAuki = true;
 
@@ -686,8 +686,8 @@ public class menuSceneControl : MonoBehaviour
 
     public virtual void ilmoitus_ok(int windowId)
     {
-        GUILayout.Label(this.ikkunaText, new GUILayoutOption[0]);
-        if (GUILayout.Button("OK", new GUILayoutOption[0]))
+        GUILayout.Label(this.ikkunaText);
+        if (GUILayout.Button("OK"))
         {
             this.selected = 0;
             AudioListener.pause = false;

@@ -188,12 +188,10 @@ namespace UnityEngine
 		internal static void LayoutLabel(string text) => Draw("Label", NextLayout(20), text);
 	}
 
-	public class GUILayoutOption { }
-
 	public static class GUILayout
 	{
-		public static void Label(string text, params GUILayoutOption[] options) => GUI.LayoutLabel(text);
-		public static bool Button(string text, params GUILayoutOption[] options) => GUI.LayoutButton(text);
+		public static void Label(string text) => GUI.LayoutLabel(text);
+		public static bool Button(string text) => GUI.LayoutButton(text);
 	}
 
 	public class GUIElement : Behaviour
