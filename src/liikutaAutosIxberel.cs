@@ -632,13 +632,11 @@ public class liikutaAutosIxberel : UnityEngine.MonoBehaviour
     /// </summary>
     public virtual void asetaKoko(UnityEngine.GUITexture icon)
     {
-        float i = icon.pixelInset.width * UnityEngine.Screen.width / 800;
         UnityEngine.Rect ins = icon.pixelInset;
-        ins.width = i;
+        ins.width = icon.pixelInset.width * UnityEngine.Screen.width / 800;
         icon.pixelInset = ins;
-        float h = icon.pixelInset.height * UnityEngine.Screen.height / 480;
         UnityEngine.Rect ins2 = icon.pixelInset;
-        ins2.height = h;
+        ins2.height = icon.pixelInset.height * UnityEngine.Screen.height / 480;
         icon.pixelInset = ins2;
     }
 
@@ -1089,8 +1087,7 @@ public class liikutaAutosIxberel : UnityEngine.MonoBehaviour
             hb = 0;
         if (UnityEngine.Input.GetKeyDown(UnityEngine.KeyCode.Q))
         {
-            int seuraava = this.ase;
-            seuraava = seuraava + 1;
+            int seuraava = this.ase + 1;
             // In Demo every weapon slot can be cycled to, owned or not. Elsewhere unowned slots
             // are skipped, and cycling wraps back to slot 0 past the end.
             if (episode != "Demo")
@@ -1149,8 +1146,7 @@ public class liikutaAutosIxberel : UnityEngine.MonoBehaviour
                         PauseIkkuna();
                     if (naytto_gun.HitTest(ua.position))
                     {
-                        int seuraava = this.ase;
-                        seuraava = seuraava + 1;
+                        int seuraava = this.ase + 1;
                         if (episode != "Demo")
                         {
                             while (seuraava < aseet.Length && aseet[seuraava] == false)
@@ -1893,10 +1889,8 @@ public class liikutaAutosIxberel : UnityEngine.MonoBehaviour
         UnityEngine.Vector3 v4 = gameObject.transform.localEulerAngles;
         v4.z = 0;
         gameObject.transform.localEulerAngles = v4;
-        float xa;
-        xa = script.suuntaGas;
         UnityEngine.Vector3 v5 = gameObject.transform.localEulerAngles;
-        v5.y = xa;
+        v5.y = script.suuntaGas;
         gameObject.transform.localEulerAngles = v5;
     }
 
@@ -1953,38 +1947,31 @@ public class liikutaAutosIxberel : UnityEngine.MonoBehaviour
     /// </summary>
     public virtual System.Collections.IEnumerator animoiCoins()
     {
-        int i;
-        i = 0;
+        int i = 0;
         while (i<40)
         {
             if (i < 20)
             {
-                float g = naytto_coins.pixelInset.height + 0.5f;
                 UnityEngine.Rect ins = naytto_coins.pixelInset;
-                ins.height = g;
+                ins.height = naytto_coins.pixelInset.height + 0.5f;
                 naytto_coins.pixelInset = ins;
-                float d = naytto_coins.pixelInset.width + 0.5f;
                 UnityEngine.Rect ins3 = naytto_coins.pixelInset;
-                ins3.width = d;
+                ins3.width = naytto_coins.pixelInset.width + 0.5f;
                 naytto_coins.pixelInset = ins3;
-                float b = naytto_coins.pixelInset.y - 0.5f;
                 UnityEngine.Rect ins4 = naytto_coins.pixelInset;
-                ins4.y = b;
+                ins4.y = naytto_coins.pixelInset.y - 0.5f;
                 naytto_coins.pixelInset = ins4;
             }
             else
             {
-                float c = naytto_coins.pixelInset.height - 0.5f;
                 UnityEngine.Rect ins5 = naytto_coins.pixelInset;
-                ins5.height = c;
+                ins5.height = naytto_coins.pixelInset.height - 0.5f;
                 naytto_coins.pixelInset = ins5;
-                float e = naytto_coins.pixelInset.width - 0.5f;
                 UnityEngine.Rect ins6 = naytto_coins.pixelInset;
-                ins6.width = e;
+                ins6.width = naytto_coins.pixelInset.width - 0.5f;
                 naytto_coins.pixelInset = ins6;
-                float f = naytto_coins.pixelInset.y + 0.5f;
                 UnityEngine.Rect ins7 = naytto_coins.pixelInset;
-                ins7.y = f;
+                ins7.y = naytto_coins.pixelInset.y + 0.5f;
                 naytto_coins.pixelInset = ins7;
             }
             yield return null;
@@ -2100,13 +2087,11 @@ public class liikutaAutosIxberel : UnityEngine.MonoBehaviour
         }
         // The ammo count is centred under the new icon, a quarter of its height below its bottom
         // edge.
-        float l = naytto_gun.pixelInset.x + naytto_gun.pixelInset.width / 2;
         UnityEngine.Vector2 paikka = naytto_ammukset.pixelOffset;
-        paikka.x = l;
+        paikka.x = naytto_gun.pixelInset.x + naytto_gun.pixelInset.width / 2;
         naytto_ammukset.pixelOffset = paikka;
-        float n = naytto_gun.pixelInset.y - naytto_gun.pixelInset.height / 4;
         UnityEngine.Vector2 paikka2 = naytto_ammukset.pixelOffset;
-        paikka2.y = n;
+        paikka2.y = naytto_gun.pixelInset.y - naytto_gun.pixelInset.height / 4;
         naytto_ammukset.pixelOffset = paikka2;
         if (weapon!=null)
         {
