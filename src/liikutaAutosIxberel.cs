@@ -1730,18 +1730,16 @@ public class liikutaAutosIxberel : UnityEngine.MonoBehaviour
     /// </summary>
     public virtual void naytaIlmoitus(UnityEngine.GUITexture ilmoitus)
     {
-        UnityEngine.GUITexture pa = null;
-        pa = (UnityEngine.GUITexture)UnityEngine.Object.Instantiate(ilmoitus, new UnityEngine.Vector3(0, 0, 0), UnityEngine.Quaternion.EulerAngles(0, 0, 0));
-        pa.transform.localScale = new UnityEngine.Vector3(0, 0, 0);
-        float a = UnityEngine.Screen.width / 2f - 128;
-        UnityEngine.Rect ins = pa.pixelInset;
-        ins.x = a;
-        pa.pixelInset = ins;
-        float b = 0;
-        UnityEngine.Rect ins2 = pa.pixelInset;
-        ins2.y = b;
-        pa.pixelInset = ins2;
-        UnityEngine.Object.Destroy(pa.gameObject, 3);
+        UnityEngine.GUITexture uusiIlmoitus = null;
+        uusiIlmoitus = (UnityEngine.GUITexture)UnityEngine.Object.Instantiate(ilmoitus, new UnityEngine.Vector3(0, 0, 0), UnityEngine.Quaternion.EulerAngles(0, 0, 0));
+        uusiIlmoitus.transform.localScale = new UnityEngine.Vector3(0, 0, 0);
+        UnityEngine.Rect ins = uusiIlmoitus.pixelInset;
+        ins.x = UnityEngine.Screen.width / 2f - 128;
+        uusiIlmoitus.pixelInset = ins;
+        UnityEngine.Rect ins2 = uusiIlmoitus.pixelInset;
+        ins2.y = 0;
+        uusiIlmoitus.pixelInset = ins2;
+        UnityEngine.Object.Destroy(uusiIlmoitus.gameObject, 3);
     }
 
     /// <summary>
