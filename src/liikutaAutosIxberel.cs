@@ -1687,35 +1687,35 @@ public class liikutaAutosIxberel : UnityEngine.MonoBehaviour
     public virtual void DeformMeshAutoHajosi(UnityEngine.Vector3 point, UnityEngine.Vector3 force, UnityEngine.GameObject g)
     {
         UnityEngine.Transform tf = null;
-        float j;
-        j = 2.5f;
-        float k;
-        k = 0.5f;
-        float m;
-        m = 2.5f;
-        UnityEngine.MeshFilter f = null;
+        float radius;
+        radius = 2.5f;
+        float jitter;
+        jitter = 0.5f;
+        float maxForce;
+        maxForce = 2.5f;
+        UnityEngine.MeshFilter meshFilter = null;
         UnityEngine.Mesh mesh = null;
-        f = (UnityEngine.MeshFilter)g.GetComponent("MeshFilter");
-        if (f == null)
+        meshFilter = (UnityEngine.MeshFilter)g.GetComponent("MeshFilter");
+        if (meshFilter == null)
             return;
         // MeshFilter.mesh gives this object its own mesh instance, so the dent does not change the
         // shared asset.
-        mesh = f.mesh;
+        mesh = meshFilter.mesh;
         if (mesh == null)
             return;
         UnityEngine.Vector3[] vertices;
         vertices = mesh.vertices;
-        tf = f.transform;
+        tf = meshFilter.transform;
         UnityEngine.Vector3 rp = tf.InverseTransformPoint(point);
         UnityEngine.Vector3 rf = tf.InverseTransformDirection(force);
-        if (rf.magnitude > m)
-            rf = rf.normalized * m;
+        if (rf.magnitude > maxForce)
+            rf = rf.normalized * maxForce;
         int i;
         for (i = 0; i < vertices.Length; i++)
         {
             float dist = (rp - vertices[i]).magnitude;
-            if (dist < j)
-                vertices[i] = vertices[i] + ((rf * (j - dist) / j) + UnityEngine.Random.onUnitSphere * k);
+            if (dist < radius)
+                vertices[i] = vertices[i] + ((rf * (radius - dist) / radius) + UnityEngine.Random.onUnitSphere * jitter);
         }
         // Vertices must be written back as a whole array. Normals and bounds are then recomputed
         // for lighting and culling.
