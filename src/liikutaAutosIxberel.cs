@@ -1134,17 +1134,17 @@ public class liikutaAutosIxberel : UnityEngine.MonoBehaviour
         // keep the values set below.
         if (!ikkunaAuki)
         {
-            UnityEngine.Touch[] perakohta = UnityEngine.Input.touches;
-            for (int i = 0; i < perakohta.Length; i++)
+            UnityEngine.Touch[] kosketukset = UnityEngine.Input.touches;
+            for (int i = 0; i < kosketukset.Length; i++)
             {
-                UnityEngine.Touch ua = perakohta[i];
-                if (ua.phase == UnityEngine.TouchPhase.Began)
+                UnityEngine.Touch kosketus = kosketukset[i];
+                if (kosketus.phase == UnityEngine.TouchPhase.Began)
                 {
-                    if (naytto_reload.HitTest(ua.position))
+                    if (naytto_reload.HitTest(kosketus.position))
                         pysaytaAuto();
-                    if (naytto_exit.HitTest(ua.position))
+                    if (naytto_exit.HitTest(kosketus.position))
                         PauseIkkuna();
-                    if (naytto_gun.HitTest(ua.position))
+                    if (naytto_gun.HitTest(kosketus.position))
                     {
                         int seuraava = this.ase + 1;
                         if (episode != "Demo")
@@ -1156,19 +1156,19 @@ public class liikutaAutosIxberel : UnityEngine.MonoBehaviour
                             seuraava = 0;
                         asetaAse(seuraava);
                     }
-                    if (naytto_shoot.HitTest(ua.position))
+                    if (naytto_shoot.HitTest(kosketus.position))
                         shoot = 1;
                 }
                 // Pedals are held inputs, so Began, Stationary and Moved all count. Buttons above
                 // react only on Began.
-                if (ua.phase == UnityEngine.TouchPhase.Began || ua.phase == UnityEngine.TouchPhase.Stationary || ua.phase == UnityEngine.TouchPhase.Moved)
+                if (kosketus.phase == UnityEngine.TouchPhase.Began || kosketus.phase == UnityEngine.TouchPhase.Stationary || kosketus.phase == UnityEngine.TouchPhase.Moved)
                 {
-                    if (naytto_kaasu.HitTest(ua.position))
+                    if (naytto_kaasu.HitTest(kosketus.position))
                     {
                         verti = 1;
                         v = 1;
                     }
-                    else if (naytto_jarru.HitTest(ua.position))
+                    else if (naytto_jarru.HitTest(kosketus.position))
                     {
                         verti = -1;
                         b = 1;
@@ -1178,7 +1178,7 @@ public class liikutaAutosIxberel : UnityEngine.MonoBehaviour
                     // frames where the button is held.
                     if (ase == 1 || ase == 2)
                     {
-                        if (naytto_shoot.HitTest(ua.position))
+                        if (naytto_shoot.HitTest(kosketus.position))
                         {
                             if (aseAika > 0.1f)
                             {
@@ -1194,7 +1194,7 @@ public class liikutaAutosIxberel : UnityEngine.MonoBehaviour
                 }
                 // Lifting any finger clears gas and brake, even if another finger is still on a
                 // pedal.
-                if (ua.phase == UnityEngine.TouchPhase.Ended)
+                if (kosketus.phase == UnityEngine.TouchPhase.Ended)
                 {
                     verti = 0;
                     v = 0;
