@@ -656,9 +656,4 @@ public class LiikutaAutoa : MonoBehaviour
 		}
 	}
 	
-	public virtual void Main()
-	{
-
-	}
-	
 }

@@ -97,8 +97,4 @@ public class mittari : MonoBehaviour
 			valo2.gameObject.SetActive(false);
 		}
 	}
-
-	public virtual void Main()
-	{
-	}
 }

@@ -11,10 +11,6 @@ public class tieModels : MonoBehaviour
 	public roadBlock[] roadBlocks;
 	public roadModel[] roadModels;
 	public blockit tieBlocks;
-
-	public virtual void Main()
-	{
-	}
 }
 
 [Serializable]
