@@ -94,44 +94,44 @@ public class LiikutaAutoa : MonoBehaviour
 		int yla = -Screen.height / 2;
 		int vasen = -Screen.width / 2;
 		int oikea = Screen.width / 2;
-		GameObject mittari;
+		GameObject kohde;
 		Rect inset;
 		Vector2 offset;
 		// ampumisnapin asemointi
 		inset = naytto_shoot.pixelInset; inset.x = vasen + 10; naytto_shoot.pixelInset = inset;
 		// mittari gas osoitin
-		mittari  = GameObject.Find("viisari1");
-		naytto_gas_mittari =mittari.transform;
-		mittari  = GameObject.Find("viisari2");
-		naytto_temp_mittari =mittari.transform;
+		kohde  = GameObject.Find("viisari1");
+		naytto_gas_mittari =kohde.transform;
+		kohde  = GameObject.Find("viisari2");
+		naytto_temp_mittari =kohde.transform;
 		//===============================
 		// Gas interface
-		mittari = GameObject.Find("Poljin_jarru");
-		if (mittari != null) naytto_jarru = mittari.guiTexture;
+		kohde = GameObject.Find("Poljin_jarru");
+		if (kohde != null) naytto_jarru = kohde.guiTexture;
 		else print("LiikutaAutoa Start POLJIN_JARRU EI LÖYDY!!!");
 
-		mittari = GameObject.Find("Naytto_matka");
-		naytto_matka = mittari.guiText;
+		kohde = GameObject.Find("Naytto_matka");
+		naytto_matka = kohde.guiText;
 
-		mittari = GameObject.Find("Naytto_pisteet");
-		naytto_pisteet = mittari.guiText;
+		kohde = GameObject.Find("Naytto_pisteet");
+		naytto_pisteet = kohde.guiText;
 
 		// kaasupolkimen asemointi
-		mittari = GameObject.Find("Poljin_kaasu");
-		if (mittari != null) naytto_kaasu = mittari.guiTexture;
+		kohde = GameObject.Find("Poljin_kaasu");
+		if (kohde != null) naytto_kaasu = kohde.guiTexture;
 		else print("LiikutaAutoa Start POLJIN_KAASU EI LÖYDY!!!");
 
-		mittari = GameObject.Find("icon_replay50x50");
-		naytto_reload = mittari.guiTexture;
+		kohde = GameObject.Find("icon_replay50x50");
+		naytto_reload = kohde.guiTexture;
 
-		mittari = GameObject.Find("icon_exit50x50");
-		naytto_exit = mittari.guiTexture;
+		kohde = GameObject.Find("icon_exit50x50");
+		naytto_exit = kohde.guiTexture;
 
-		mittari = GameObject.Find("icon_valikkoon50x50");
-		naytto_menu = mittari.guiTexture;
+		kohde = GameObject.Find("icon_valikkoon50x50");
+		naytto_menu = kohde.guiTexture;
 
-		mittari = GameObject.Find("shoot_button");
-		naytto_shoot = mittari.guiTexture;
+		kohde = GameObject.Find("shoot_button");
+		naytto_shoot = kohde.guiTexture;
 
 		// Gas sits in the bottom right corner, 100 pixels from the edge, and the brake in the
 		// bottom left; menu, reload and exit sit 100 pixels apart around the middle.
